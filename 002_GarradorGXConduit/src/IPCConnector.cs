@@ -1,0 +1,88 @@
+using System;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+
+
+
+
+namespace Garrador.GXConduit
+{
+    /// <summary>
+    /// Opens a client IPC channel and holds a remoting proxy to the object the running client
+    /// publishes. Callers use SharedObject once EstablishConnection has returned true.
+    /// </summary>
+    public class IPCConnector
+    {
+        private const string _IPC_NAME = "GXChannel1";
+        private const string _OBJECT_URI = "Server";
+
+        // Private data members
+        private IpcClientChannel _ipcChannel = null;
+        private IIPCSharedObject _ipcSharedObject = null;
+
+
+        // Destructor - closes the IPC connection if open
+        ~IPCConnector() 
+        {
+            CloseConnection();
+        }
+
+        // This is a public method used to open the connection
+        public bool EstablishConnection() 
+        {
+            return EstablishConnection(_IPC_NAME);
+        }
+
+        public bool EstablishConnection(string ipcChannelName)
+        {
+            try
+            {
+                string path = String.Format("ipc://GXChannel" + "{0}/" + _OBJECT_URI, ipcChannelName);
+
+                _ipcChannel = new IpcClientChannel();
+                ChannelServices.RegisterChannel(_ipcChannel, true);
+
+                // Activator.GetObject only builds a proxy and does not contact the server. A true
+                // result does not mean the client is running. An unreachable server shows up as an
+                // exception on the first call made through SharedObject.
+                _ipcSharedObject = (IIPCSharedObject) Activator.GetObject(typeof(IIPCSharedObject),
+                                                                 path);
+                return true;
+            }
+            catch (Exception)
+            {
+                // Any failure is reported as false and the exception is discarded.
+                return false;
+            }
+        }
+
+        public IIPCSharedObject SharedObject {
+            get { return _ipcSharedObject; }
+        }
+
+
+
+        // This is a public method used to close the connection.
+        public void CloseConnection()
+        {
+            if (_ipcChannel != null)
+            {
+                try
+                {
+                    // The reference is cleared only after unregistering succeeds. If it throws,
+                    // the channel stays referenced and a later call tries again.
+                    ChannelServices.UnregisterChannel(_ipcChannel);
+                    _ipcChannel = null;
+                }
+                catch
+                {
+                    // Not much we can do really.
+                }
+            }
+        }
+
+
+
+    }
+}

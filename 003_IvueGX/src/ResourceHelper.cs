@@ -1,0 +1,15 @@
+using System;
+
+namespace IvueGX
+{
+    internal static class ResourceHelper
+    {
+        /// <summary>
+        /// Turns each literal backslash-n pair into Environment.NewLine. res must not be null.
+        /// </summary>
+        public static string FixString(string res)
+        {
+            return res.Replace("\\n", Environment.NewLine);
+        }
+    }
+}
