@@ -1,0 +1,149 @@
+// Stand-in for the maker's cloud client (Garrador.Cloud.Client.CloudClient and its service proxies); it logs in to and works against a local store (LocalStore).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using Garrador.Cloud.WsAuthentication;
+using Garrador.Cloud.WsCore;
+using Garrador.Cloud.WsIndex;
+
+namespace Garrador.Cloud.Client
+{
+    public class CloudClient
+    {
+        private static readonly ApplicationServiceClient _applicationService = new ApplicationServiceClient();
+        private static readonly IndexingServiceClient _indexingService = new IndexingServiceClient();
+        private StoreSession _session;
+
+        public string SessionID { get { return _session == null ? null : _session.Id; } }
+        public string ApplicationDomain { get { return _session == null ? null : _session.Domain; } }
+        public bool IsConnected { get { return _session != null; } }
+        public static ApplicationServiceClient ApplicationService { get { return _applicationService; } }
+        public static IndexingServiceClient IndexingService { get { return _indexingService; } }
+
+        /// <summary>
+        /// Logs in to the store that providerUrl names (a path or a file:// URL). Returns 0 on success, 1 when
+        /// there is no store there, 2 for an unknown user or a wrong password, 3 when the domain is not the store's.
+        /// An empty userId is the integrated user (Environment.UserName), whose password is not asked.
+        /// </summary>
+        public int Connect(string providerUrl, string domain, string userId, string password)
+        {
+            LocalStore store = LocalStore.Open(providerUrl);
+            if (store == null) return 1;
+            lock (store.Sync)
+            {
+                if (!string.IsNullOrEmpty(domain) && !string.Equals(domain, store.Domain, StringComparison.OrdinalIgnoreCase))
+                    return 3;
+                bool integrated = string.IsNullOrEmpty(userId);
+                string user = store.FindUser(integrated ? Environment.UserName : userId, password, integrated);
+                if (user == null) return 2;
+                _session = new StoreSession(store, user, store.Domain);
+            }
+            _applicationService.Session = _session;
+            _indexingService.Session = _session;
+            return 0;
+        }
+
+        /// <summary>The applications on which the logged-in user has rights.</summary>
+        public UserApplication[] GetUserApplications()
+        {
+            return Session(_session).Store.UserApplications(_session.User);
+        }
+
+        internal static StoreSession Session(StoreSession session)
+        {
+            if (session == null) throw new InvalidOperationException("Not connected to a provider.");
+            return session;
+        }
+    }
+
+    internal class StoreSession
+    {
+        internal readonly string Id = Guid.NewGuid().ToString("N");
+        internal readonly LocalStore Store;
+        internal readonly string User;
+        internal readonly string Domain;
+
+        internal StoreSession(LocalStore store, string user, string domain)
+        {
+            Store = store;
+            User = user;
+            Domain = domain;
+        }
+    }
+
+    public class ApplicationServiceClient
+    {
+        internal StoreSession Session;
+
+        public IcmApplicationMetadata GetApplicationMetadata(int appId)
+        {
+            StoreSession s = CloudClient.Session(Session);
+            return s.Store.GetApplication(appId, s.User);
+        }
+
+        public FolderUpdateResponse ExecuteFolderUpdate(FolderUpdateRequest request)
+        {
+            StoreSession s = CloudClient.Session(Session);
+            Dictionary<string, string> values = new Dictionary<string, string>();
+            foreach (FieldInput fi in request.FieldInputs ?? new FieldInput[0])
+                values[fi.Name] = fi.Value;
+            return s.Store.UpdateFolder(request.AppId, request.FolderId, request.AccessLevel, values, s.User);
+        }
+
+        public FolderUpdateResponse UpdateFolderIndexes(int appId, int folderId, Dictionary<string, string> changed)
+        {
+            StoreSession s = CloudClient.Session(Session);
+            return s.Store.UpdateFolder(appId, folderId, -1, changed, s.User);
+        }
+    }
+
+    public class IndexingServiceClient
+    {
+        internal StoreSession Session;
+        private readonly IndexingWebService _service = new IndexingWebService();
+
+        private LocalStore Store { get { return CloudClient.Session(Session).Store; } }
+        private string User { get { return CloudClient.Session(Session).User; } }
+
+        public IndexingWebService GetService() { return _service; }
+
+        /// <summary>detail 1 adds the statistics rows ("*" and one per user holding documents).</summary>
+        public IndexListsInfo GetIndexLists(int detail) { return Store.GetIndexLists(User, detail == 1); }
+
+        public IndexDocument[] CheckoutIndexListDocuments(int listId, int max, string filter) { return Store.Checkout(listId, max, filter, User); }
+        public void CheckinIndexListDocuments(int listId) { Store.Checkin(listId, User); }
+        public void CheckinDocuments(int listId, string user) { Store.Checkin(listId, user); }
+        public bool ResequenceDocument(int listId, int docId) { return Store.Resequence(listId, docId); }
+        public string DownloadFileFromServer(int listId, int docId, int pageId, string tempDir) { return Store.Download(listId, docId, pageId, tempDir); }
+        public bool DeleteIndexListDocumentPages(int listId, int docId, int[] pageIds) { return Store.DeletePages(listId, docId, pageIds); }
+        public bool DeleteDocument(int listId, int docId) { return Store.DeleteDocument(listId, docId); }
+        public void CommitIndexDocument(IndexDocumentContainer container) { Store.Commit(container, User); }
+
+        public SeparateIndexListDocumentResult SeparateDocument(int listId, int docId, int firstPageOfNew) { throw new NotSupportedException(); }
+        public bool CombineDocuments(int listId, IndexDocument toDoc, IndexDocument fromDoc) { throw new NotSupportedException(); }
+        public int AddIndexListDocument(int listId, int docType, string comment, string metaInfo) { throw new NotSupportedException(); }
+        public int AddIndexListDocumentWithCheckout(int listId, int docType, string comment, string metaInfo) { throw new NotSupportedException(); }
+        public int AddIndexListDocumentPage(int listId, int docId, string extension, byte[] content) { throw new NotSupportedException(); }
+        public XmlNode GetIndexingRDAData() { throw new NotSupportedException(); }
+        public RunRemoteRDAResult RunRemoteRDA(int appId, RDANameValuePair[] inputs) { throw new NotSupportedException(); }
+    }
+
+    /// <summary>The raw indexing service; its calls name the session.</summary>
+    public class IndexingWebService
+    {
+        /// <summary>True when the store holds recognition data (p{n}.chars.xml beside a page).</summary>
+        public bool IsRecognitionInstalled()
+        {
+            LocalStore store = CloudClient.Session(CloudClient.IndexingService.Session).Store;
+            lock (store.Sync)
+                return Directory.Exists(store.ListsDir) && Directory.GetFiles(store.ListsDir, "*.chars.xml", SearchOption.AllDirectories).Length > 0;
+        }
+
+        public GetPageRecognitionDataResult GetPageRecognitionData(string sessionId, int listId, int docId, int pageId) { throw new NotSupportedException(); }
+        public RequestResult MoveIndexListDocument(string sessionId, int listId, int docId, int targetListId, bool sameApp, string metaInfo) { throw new NotSupportedException(); }
+        public RecogTemplate[] ListRecogTemplates(string sessionId) { throw new NotSupportedException(); }
+        public int AddRecogTemplate(string sessionId, RecogTemplate template) { throw new NotSupportedException(); }
+        public void DeleteRecogTemplate(string sessionId, int id) { throw new NotSupportedException(); }
+    }
+}
