@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 namespace IvueGX
 {
+    public enum ControlType { TextBox = 0, MaskedTextBox, ComboBox, ComboBoxList, NumericUpDown, DateTimePicker }
+
     /// <summary>
     /// A combo box entry that carries an integer Id; the combo box shows and sorts entries by
     /// ToString, which returns the value.

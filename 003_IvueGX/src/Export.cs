@@ -5,8 +5,6 @@ using System.IO;
 using System.Xml;
 
 using Garrador.Cloud.Client;
-using Garrador.Cloud.WsList;
-using Garrador.XUI.Search;
 
 namespace IvueGX
 {

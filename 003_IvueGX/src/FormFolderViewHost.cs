@@ -23,6 +23,8 @@ namespace IvueGX
         #endregion
     }
 
+    public enum NotifyEventType { FormClose, FormActivated, FormMoved, FormSized }
+
     #endregion
 
     public partial class FormFolderViewHost : Form

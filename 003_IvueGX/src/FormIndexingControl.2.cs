@@ -6,17 +6,9 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using Garrador.UI;
-using Garrador.ACI;
-using Garrador.Conduit;
-using Garrador.Acquisition.WIThunk;
-using Garrador.Imaging;
 
 using Garrador.Cloud.Client;
-using Garrador.Cloud.WsBase;
-using Garrador.Cloud.WsCollection;
 using Garrador.Cloud.WsIndex;
-using Garrador.Cloud.WsImaging;
 
 using IvueGX.LangResources;
 using System.Collections.Generic;

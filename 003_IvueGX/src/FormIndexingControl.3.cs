@@ -8,17 +8,13 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Drawing;
 
-using GxConduit;
 
 using Garrador.Cloud.Client;
 using Garrador.Cloud.WsAuthentication;
 
-using Garrador.Cloud.WsCommon;
-using Garrador.Cloud.WsRetrieval;
 using Garrador.Cloud.WsIndex;
 
 using Garrador.UI.ImageViewer;
-using Garrador.Imaging;
 using System.Globalization;
 
 using IvueGX.LangResources;

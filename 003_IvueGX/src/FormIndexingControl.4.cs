@@ -1,14 +1,6 @@
 using Garrador.Cloud.Client;
-using Garrador.Cloud.WsAdmin;
 using Garrador.Cloud.WsCore;
-using Garrador.Cloud.WsCore.Recognition;
 using Garrador.Cloud.WsIndex;
-using Garrador.Common.Logging;
-using Garrador.Common.Serialization;
-using Garrador.FolderCache;
-using Garrador.GlobalizationDotNet;
-using Garrador.Globalization.Utility;
-using Garrador.ImagingPro.ActiveX;
 using Garrador.XUI.Folder;
 using IvueGX.LangResources;
 using IvueGX.Properties;

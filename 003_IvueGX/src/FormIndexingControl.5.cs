@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using Garrador.Cloud.CloudColl;
 using Garrador.Cloud.WsIndex;
 using Garrador.UI.ImageViewer;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Garrador.UI.ImageViewer;
 
-using Garrador.GXRuntime;
 using Garrador.Cloud.Client;
 using Garrador.Cloud.WsIndex;
 

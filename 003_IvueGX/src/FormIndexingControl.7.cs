@@ -4,8 +4,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 using Garrador.Cloud.WsIndex;
-using Garrador.Cloud.WsSearch;
-using Garrador.Cloud.FilenetClient;
 using Garrador.Cloud.Client;
 
 

@@ -8,29 +8,24 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Garrador.Cloud.Client;
-using Garrador.Cloud.Error;
-using Garrador.Cloud.MobQueue;
 
 using IvueGX.Properties;
 
-using MDB = Garrador.Cloud.MobCustomer;
 
-using Garrador.GXIndexing;
-using Garrador.XUI;
 
-using Garrador.UI;
 using Garrador.XUI.Folder;
-using Garrador.XUI.Search;
 
-using Iuo = Garrador.Utilities.Output;
 
 using Garrador.Cloud.WsIndex;
 
-using Garrador.GXConduit.Common;
 #endregion
 
 namespace IvueGX
    {
+   public enum MILRelayEventType { FormClose, OpenList, Refresh, RunState }
+
+   public enum MonitorIndexListStatus { Unchanged, Increased, Decreased, Checkedout }
+
    public class MILRelayEventArgs : EventArgs
       {
       private MILRelayEventType  _type;

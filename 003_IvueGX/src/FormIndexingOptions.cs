@@ -5,12 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Resources;
 using Garrador.Cloud.Client;
-using Garrador.GXRuntime;
-using Garrador.GXRuntime.Exceptions;
-using Garrador.GXUI;
-using GX = Garrador.GXConduit.IFCGXConduit;
 using Garrador.GXConduit;
-using ICM.Client;
 
 namespace IvueGX
 {

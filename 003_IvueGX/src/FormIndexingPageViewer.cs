@@ -8,7 +8,6 @@ using Garrador.Cloud.Client;
 using Garrador.Cloud.WsAuthentication;
 using Garrador.UI.ImageViewer;
 using Garrador.Imaging.Annotations.Dynamic;
-using Garrador.Imaging.Annotations;
 using Garrador.Imaging.Annotations.Template;
 
 #pragma warning disable 1591 // internal class

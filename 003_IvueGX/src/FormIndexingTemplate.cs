@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Garrador.Cloud;
 using Garrador.Cloud.Client;
 using Garrador.Cloud.WsIndex;
-using Shared;
-using Garrador.GXConduit.Entity;
+using static IvueGX.Shared;
 
 namespace IvueGX
 {

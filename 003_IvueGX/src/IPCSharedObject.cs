@@ -239,11 +239,13 @@ namespace IvueGX
 					iport["exclusiveAddressUse"] = false;
 
 					// Create an IPC server channel with a null sink provider and the corrsponding security descriptor
-					IpcServerChannel ipcChannel = new IpcServerChannel(iport, null, null);
+					// (Mono lacks that constructor and refuses a secured channel, so it gets the two-argument one).
+					bool mono = Type.GetType("Mono.Runtime") != null;
+					IpcServerChannel ipcChannel = mono ? new IpcServerChannel(iport, null) : new IpcServerChannel(iport, null, null);
 
 					// The second argument turns on channel security, so clients must register
 					// their channel with a matching security setting.
-					ChannelServices.RegisterChannel(ipcChannel, true);
+					ChannelServices.RegisterChannel(ipcChannel, !mono);
 
 					// The object URI "Server" is appended to the channel URI; clients connect to
 					// the returned URI followed by "/Server".

@@ -26,4 +26,18 @@ namespace IvueGX
             return name;
         }
     }
+
+    public class ListItemEx : ListBoxItemEx
+    {
+        public int Id
+        {
+            get { return Variant is int ? (int)Variant : 0; }
+            set { Variant = value; }
+        }
+        public String Value
+        {
+            get { return Name; }
+            set { Name = value; }
+        }
+    }
 }

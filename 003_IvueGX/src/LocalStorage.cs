@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using Shared;
 
 namespace IvueGX
 {

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 
 using Garrador.Cloud.Client;
 using Garrador.Cloud.WsIndex;
-using Garrador.Cloud.WsList;
-using Garrador.Cloud.WsSearch;
 
 using Garrador.UI.ImageViewer;
 

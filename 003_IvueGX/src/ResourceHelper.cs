@@ -7,7 +7,7 @@ namespace IvueGX
         /// <summary>
         /// Turns each literal backslash-n pair into Environment.NewLine. res must not be null.
         /// </summary>
-        public static string FixString(string res)
+        public static string FixString(this string res)
         {
             return res.Replace("\\n", Environment.NewLine);
         }

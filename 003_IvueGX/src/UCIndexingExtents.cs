@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Garrador.ACI;
 
 
 namespace IvueGX
@@ -86,5 +85,15 @@ namespace IvueGX
         public delegate void ActionEventHandler(object sender, ActionEventArgs e);
 
         #endregion
+    }
+
+    public enum ActionEventTypes { Apply, Remove, Close }
+
+    public class ActionEventArgs : EventArgs
+    {
+        public ActionEventTypes EventType;
+        public int PermAccessLevel;
+        public string BookmarkValue;
+        public string NoteTextValue;
     }
 }

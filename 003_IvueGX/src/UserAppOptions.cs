@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
-using Shared;
+using static IvueGX.Shared;
 
 namespace IvueGX
 {

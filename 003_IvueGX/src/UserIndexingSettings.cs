@@ -6,6 +6,11 @@ using System.Xml.Serialization;
 namespace IvueGX
 {
     /// <summary>
+    /// What happens to the document after a commit; stored as int in indexing.settings.xml.
+    /// </summary>
+    public enum PostCommitActions { Prompt = 0, PreserveDocument = 1, PreserveUnindexed = 2, DeleteDocument = 3 }
+
+    /// <summary>
     /// Per-user indexing preferences, serialized as XML to indexing.settings.xml under a folder
     /// named for the client's application domain. Current holds the single shared instance.
     /// </summary>
