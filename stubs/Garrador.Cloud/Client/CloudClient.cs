@@ -37,7 +37,7 @@ namespace Garrador.Cloud.Client
                 bool integrated = string.IsNullOrEmpty(userId);
                 string user = store.FindUser(integrated ? Environment.UserName : userId, password, integrated);
                 if (user == null) return 2;
-                _session = new StoreSession(store, user, store.Domain);
+                _session = new StoreSession(store, user, string.IsNullOrEmpty(domain) ? store.Domain : domain);
             }
             _applicationService.Session = _session;
             _indexingService.Session = _session;

@@ -1,7 +1,6 @@
 // Stand-in for the provider's server behind CloudClient: a local store of plain XML and image files (layout in stubs/SampleStore/README.md).
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -280,7 +279,7 @@ namespace Garrador.Cloud.Client
             }
         }
 
-        /// <summary>Adds a pageset to the folder's subfolder with copies of the document's pages (rotation applied); the document keeps its pages.</summary>
+        /// <summary>Adds a pageset to the folder's subfolder with copies of the document's pages and their rotation, extents and redactions; the document keeps its pages.</summary>
         internal void Commit(IndexDocumentContainer c, string user)
         {
             lock (Sync)
@@ -301,7 +300,7 @@ namespace Garrador.Cloud.Client
                     StorePage sp = doc.Pages.FirstOrDefault(p => p.Id == xp.id);
                     if (sp == null) throw new ArgumentException("Document " + c.sourceDocId + " has no page " + xp.id + ".");
                     string file = psId + "_" + (++n) + Path.GetExtension(sp.File);
-                    CopyRotated(Path.Combine(doc.Dir, sp.File), Path.Combine(pageDir, file), xp.sr);
+                    File.Copy(Path.Combine(doc.Dir, sp.File), Path.Combine(pageDir, file), true);
                     XElement page = new XElement("page", new XAttribute("id", n), new XAttribute("file", file), new XAttribute("rotation", xp.sr));
                     if (xp.bm != null) page.SetAttributeValue("bookmark", xp.bm);
                     if (xp.nt != null) page.SetAttributeValue("note", xp.nt);
@@ -313,23 +312,6 @@ namespace Garrador.Cloud.Client
                 }
                 folder.Add(ps);
                 folder.Save(FolderFile(c.targetAppId, c.targetFolderId));
-            }
-        }
-
-        private static void CopyRotated(string source, string target, int degrees)
-        {
-            RotateFlipType rf = ((degrees % 360) + 360) % 360 == 90 ? RotateFlipType.Rotate90FlipNone
-                : ((degrees % 360) + 360) % 360 == 180 ? RotateFlipType.Rotate180FlipNone
-                : ((degrees % 360) + 360) % 360 == 270 ? RotateFlipType.Rotate270FlipNone : RotateFlipType.RotateNoneFlipNone;
-            if (rf == RotateFlipType.RotateNoneFlipNone || !StoreDocument.IsImage(source))
-            {
-                File.Copy(source, target, true);
-                return;
-            }
-            using (Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(source))))
-            {
-                img.RotateFlip(rf);
-                img.Save(target, img.RawFormat);
             }
         }
 

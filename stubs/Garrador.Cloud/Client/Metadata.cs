@@ -199,11 +199,17 @@ namespace Garrador.Cloud.Client
             return ValidateFieldResult.Success;
         }
 
-        /// <summary>The value as the store keeps it: a list field's key, or the text.</summary>
+        /// <summary>A valid value as the store keeps it: a list field's key, a date in "s" form, an amount in invariant form, or the text.</summary>
         internal string StoredValue(string value)
         {
             int recode = -1;
-            return Validate(value, ref recode) == ValidateFieldResult.Recoded ? recode.ToString() : value;
+            if (Validate(value, ref recode) == ValidateFieldResult.Recoded) return recode.ToString();
+            if (string.IsNullOrEmpty(value) || value.Trim().Length == 0) return "";
+            if (FieldType == IcmFieldType.DateTime || FieldType == IcmFieldType.ICDATETIME)
+                return DateTime.Parse(value, CultureInfo.CurrentCulture).ToString("s");
+            if (FieldType == IcmFieldType.Currency)
+                return decimal.Parse(value, NumberStyles.Currency, CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture);
+            return value;
         }
     }
 
