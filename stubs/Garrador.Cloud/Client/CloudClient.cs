@@ -108,7 +108,7 @@ namespace Garrador.Cloud.Client
 
         public IndexingWebService GetService() { return _service; }
 
-        /// <summary>detail 1 adds the statistics rows ("*" and one per user holding documents).</summary>
+        /// <summary>detail 1 adds statistics rows: "*" for the documents nobody holds (when there are any), one per user holding some.</summary>
         public IndexListsInfo GetIndexLists(int detail) { return Store.GetIndexLists(User, detail == 1); }
 
         public IndexDocument[] CheckoutIndexListDocuments(int listId, int max, string filter) { return Store.Checkout(listId, max, filter, User); }

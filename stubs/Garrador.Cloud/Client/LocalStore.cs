@@ -368,7 +368,8 @@ namespace Garrador.Cloud.Client
                     foreach (IndexList l in lists)
                     {
                         List<StoreDocument> docs = Documents(l.Id);
-                        rows.Add(Detail(l.Id, "*", docs.Where(d => d.CheckoutUser == "").ToList()));
+                        List<StoreDocument> free = docs.Where(d => d.CheckoutUser == "").ToList();
+                        if (free.Count > 0) rows.Add(Detail(l.Id, "*", free));
                         foreach (var g in docs.Where(d => d.CheckoutUser != "").GroupBy(d => d.CheckoutUser))
                             rows.Add(Detail(l.Id, g.Key, g.ToList()));
                     }
@@ -381,7 +382,6 @@ namespace Garrador.Cloud.Client
         private static IndexListDetail Detail(int listId, string user, List<StoreDocument> docs)
         {
             IndexListDetail d = new IndexListDetail { ListId = listId, CheckoutUser = user, TotalDocuments = docs.Count };
-            if (docs.Count == 0) return d;
             d.TotalDocumentPages = docs.Sum(x => x.Pages.Count);
             d.SmallestDocumentPages = docs.Min(x => x.Pages.Count);
             d.LargestDocumentPages = docs.Max(x => x.Pages.Count);
