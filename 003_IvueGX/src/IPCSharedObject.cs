@@ -239,9 +239,11 @@ namespace IvueGX
 					iport["exclusiveAddressUse"] = false;
 
 					// Create an IPC server channel with a null sink provider and the corrsponding security descriptor
-					// (Mono lacks that constructor and refuses a secured channel, so it gets the two-argument one).
+					// (Mono lacks that constructor, so it is named only inside the lambda, and refuses a secured
+					// channel, so Mono gets the two-argument one).
 					bool mono = Type.GetType("Mono.Runtime") != null;
-					IpcServerChannel ipcChannel = mono ? new IpcServerChannel(iport, null) : new IpcServerChannel(iport, null, null);
+					Func<IpcServerChannel> secured = () => new IpcServerChannel(iport, null, null);
+					IpcServerChannel ipcChannel = mono ? new IpcServerChannel(iport, null) : secured();
 
 					// The second argument turns on channel security, so clients must register
 					// their channel with a matching security setting.
