@@ -9,7 +9,7 @@ namespace GX.Tests
 {
     /// <summary>
     /// Runs IVueInstaller.exe, as its start command does, against the installer service stand-in
-    /// (stubs/InstallerService, built with GX.sln), into a temporary folder and a private MONO_REGISTRY_PATH.
+    /// (stubs/InstallerService, copied beside the tests), into a temporary folder and a private MONO_REGISTRY_PATH.
     /// </summary>
     public class InstallerRunTests : IDisposable
     {
@@ -39,12 +39,7 @@ namespace GX.Tests
 
         private void StartService(int iPort)
         {
-            string sDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(sDirectory, "GX.sln")))
-            {
-                sDirectory = Path.GetDirectoryName(sDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            string sService = Path.Combine(sDirectory, "stubs", "InstallerService", "bin", "Debug", "net48", "InstallerService.exe");
+            string sService = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InstallerService.exe");
             _service = Process.Start(new ProcessStartInfo("mono", "\"" + sService + "\" \"" + Path.Combine(_sRoot, "served") + "\" " + iPort) { UseShellExecute = false, RedirectStandardOutput = true });
             _service.StandardOutput.ReadLine();
         }
