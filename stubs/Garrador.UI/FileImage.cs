@@ -33,7 +33,7 @@ namespace Garrador.Imaging.FileIO
             using (Bitmap page = new Bitmap(_image))
             {
                 page.SetResolution(_image.HorizontalResolution, _image.VerticalResolution);
-                page.Save(Path.Combine(dir, String.Format("{0}{1:D5}.TIF", prefix, pageNo)), ImageFormat.Tiff);
+                ImageFileWriter.Save(page, Path.Combine(dir, String.Format("{0}{1:D5}.TIF", prefix, pageNo)), ImageFormat.Tiff);
             }
         }
 
