@@ -25,7 +25,7 @@ namespace Garrador.GXConnect
 
         public static Int32 ConnectedGX_PID;
 
-        private AppRegistry _AppRegistry;
+        private IVueInstaller.AppRegistry _AppRegistry;
         private string _sGXAppDir;
         private string _sGXAppPath;
         private string _sDomain;
@@ -782,9 +782,9 @@ namespace Garrador.GXConnect
             {
                 // The key is opened writable on the machine hive, so this needs rights to write to
                 // HKLM.
-                this._AppRegistry = new AppRegistry(Context.Machine, "Garrador", "GXConnecter");
+                this._AppRegistry = new IVueInstaller.AppRegistry(IVueInstaller.Context.Machine, "Garrador", "GXConnecter");
                 this._AppRegistry.ReadOnly = false;
-                if (this._AppRegistry.Exists(Level.Application))
+                if (this._AppRegistry.Exists(IVueInstaller.Level.Application))
                 {
                     if (this._AppRegistry.Open())
                     {
@@ -1346,7 +1346,7 @@ namespace Garrador.GXConnect
                         this._CuurentViewInfo.View[(int)Window.Main].X = 0;
                         this._iipcSgaredObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.maximized;
+                    this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
                 }
                 if (af == AppForm.Both || af == AppForm.Folder)
@@ -1360,7 +1360,7 @@ namespace Garrador.GXConnect
                         this._CuurentViewInfo.View[(int)Window.Form].X = 0;
                         this._iipcSgaredObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.maximized;
+                    this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
                 }
 
@@ -1410,7 +1410,7 @@ namespace Garrador.GXConnect
                         this._CuurentViewInfo.View[(int)Window.Main].X = SystemInformation.PrimaryMonitorSize.Width + 1;
                         this._iipcSgaredObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.maximized;
+                    this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
                 }
                 if (af == AppForm.Both || af == AppForm.Folder)
@@ -1424,7 +1424,7 @@ namespace Garrador.GXConnect
                         this._CuurentViewInfo.View[(int)Window.Form].X = SystemInformation.PrimaryMonitorSize.Width + 1;
                         this._iipcSgaredObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.maximized;
+                    this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
                 }
 
@@ -1937,9 +1937,9 @@ namespace Garrador.GXConnect
 
             try
             {
-                this._AppRegistry = new AppRegistry(Context.Machine, "Garrador", "GXConnecter");
+                this._AppRegistry = new IVueInstaller.AppRegistry(IVueInstaller.Context.Machine, "Garrador", "GXConnecter");
                 this._AppRegistry.ReadOnly = true;
-                if (this._AppRegistry.Exists(Level.Application))
+                if (this._AppRegistry.Exists(IVueInstaller.Level.Application))
                 {
                     if (this._AppRegistry.Open())
                     {
@@ -2032,19 +2032,14 @@ namespace Garrador.GXConnect
 
                     // identify current query based on processId
                     int query_id = CurrentProcess.Id;
-                    // The host's own command line is read through WMI Win32_Process, queried by
-                    // process ID, because the SelectionFilter is matched against it.
-                    string query_condition = string.Format("select CommandLine from Win32_Process where ProcessId='{0}'", query_id);
-
-                    ManagementObjectSearcher searcher = new ManagementObjectSearcher(query_condition);
-                    ManagementObjectCollection retObjectCollection = searcher.Get();
-
+                    // The host's own command line is read through Environment.CommandLine, which
+                    // both runtimes serve, because the SelectionFilter is matched against it.
                     string cmdLine;
                     foreach (
-                        System.Management.ManagementObject obj
-                        in retObjectCollection)
+                        string obj
+                        in new string[] { Environment.CommandLine })
                     {
-                        cmdLine = (string)obj["CommandLine"];
+                        cmdLine = obj;
 
                         if (!string.IsNullOrEmpty(cmdLine))
                         {
@@ -2120,7 +2115,7 @@ namespace Garrador.GXConnect
         /// values are ignored. The AppRegistry argument and the _AppRegistry field are the same
         /// object when called from LoadConfiguration.
         /// </summary>
-        private void GetRegistryProperties(AppRegistry AppRegistry)
+        private void GetRegistryProperties(IVueInstaller.AppRegistry AppRegistry)
         {
             try
             {
@@ -2160,7 +2155,7 @@ namespace Garrador.GXConnect
         /// Unlike the properties loader, this keeps Int32 values as boxed ints, because Connect
         /// unboxes them directly.
         /// </summary>
-        private void GetRegistryConnectionProperties(AppRegistry AppRegistry)
+        private void GetRegistryConnectionProperties(IVueInstaller.AppRegistry AppRegistry)
         {
             try
             {
@@ -2200,7 +2195,7 @@ namespace Garrador.GXConnect
         /// first and the parent branch is closed, because each entry is opened by its full path
         /// "Environments\\name".
         /// </summary>
-        private void GetRegistryEnvironments(AppRegistry AppRegistry)
+        private void GetRegistryEnvironments(IVueInstaller.AppRegistry AppRegistry)
         {
             try
             {
@@ -2477,7 +2472,7 @@ namespace Garrador.GXConnect
 
                     //?	Min Values (-_BorderWith to 175 x 30).
                     if (this._CuurentViewInfo.View[FormNbr].X_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.normal)))
+                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
                         if (this._CuurentViewInfo.View[FormNbr].X < -this._BorderWidth)
                         {
@@ -2486,7 +2481,7 @@ namespace Garrador.GXConnect
                         }
                     }
                     if (this._CuurentViewInfo.View[FormNbr].Y_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.normal)))
+                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
                         if (this._CuurentViewInfo.View[FormNbr].Y < -this._BorderWidth)
                         {
@@ -2495,7 +2490,7 @@ namespace Garrador.GXConnect
                         }
                     }
                     if (this._CuurentViewInfo.View[FormNbr].W_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.normal)))
+                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
                         if (this._CuurentViewInfo.View[FormNbr].W < 175)
                         {
@@ -2504,7 +2499,7 @@ namespace Garrador.GXConnect
                         }
                     }
                     if (this._CuurentViewInfo.View[FormNbr].H_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.normal)))
+                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
                         if (this._CuurentViewInfo.View[FormNbr].H < 30)
                         {

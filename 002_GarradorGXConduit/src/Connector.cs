@@ -96,7 +96,7 @@ namespace Garrador.GXConduit
             // A channel is registered each time a Connector is created, and nothing in this class
             // unregisters it.
             IpcClientChannel ipcChannel = new IpcClientChannel();
-            ChannelServices.RegisterChannel(ipcChannel, true);
+            ChannelServices.RegisterChannel(ipcChannel, Type.GetType("Mono.Runtime") == null);
 
             // This address is fixed, so this class always targets channel "GXChannel1". GetObject
             // makes no contact here. A missing server surfaces as a remoting exception from

@@ -38,10 +38,10 @@ namespace Garrador.GXConduit
         {
             try
             {
-                string path = String.Format("ipc://GXChannel" + "{0}/" + _OBJECT_URI, ipcChannelName);
+                string path = String.Format("ipc://GXChannel" + "{0}/" + _OBJECT_URI, ipcChannelName.Replace("GXChannel", ""));
 
                 _ipcChannel = new IpcClientChannel();
-                ChannelServices.RegisterChannel(_ipcChannel, true);
+                ChannelServices.RegisterChannel(_ipcChannel, Type.GetType("Mono.Runtime") == null);
 
                 // Activator.GetObject only builds a proxy and does not contact the server. A true
                 // result does not mean the client is running. An unreachable server shows up as an

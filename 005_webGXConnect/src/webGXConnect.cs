@@ -720,7 +720,7 @@ namespace webGXConnect
                                     GXC.AddFolderSearchCriteria(entry.Key, entry.Value);
                                 }
 
-                                GXC.OpenFolder(Garrador.GXConnect.FolderView.byIndex, null);
+                                GXC.OpenFolder(Garrador.GXConnect.FolderView.Folder, null);
 
                                 break;
 
@@ -793,13 +793,13 @@ namespace webGXConnect
 
         void bringIvueGXForward()
         {
-            GXC.MainViewState = Garrador.GXConnect.WindowState.normal;
-            GXC.UpdateFormView(Garrador.GXConnect.AppForm.gPAppForm);
+            GXC.MainViewState = Garrador.GXConnect.WindowState.Normal;
+            GXC.UpdateFormView(Garrador.GXConnect.AppForm.Main);
 
             GXC.SetProperty("AlwaysOnTop", "True");
             GXC.SetProperty("AlwaysOnTop", "False");
 
-            GXC.UpdateFormView(Garrador.GXConnect.AppForm.gPAppForm);
+            GXC.UpdateFormView(Garrador.GXConnect.AppForm.Main);
 
 
         }
