@@ -10,8 +10,8 @@ namespace IvueGX
     /// </summary>
     public partial class FormIndexingPostCommit : Form
     {
-        internal int _postCommitOption = 0;
-        internal int _postCommitAction = 0;
+        public int _postCommitOption = 0;
+        public int _postCommitAction = 0;
 
         public FormIndexingPostCommit()
         {
