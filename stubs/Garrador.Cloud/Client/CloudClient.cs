@@ -120,18 +120,25 @@ namespace Garrador.Cloud.Client
         public bool DeleteDocument(int listId, int docId) { return Store.DeleteDocument(listId, docId); }
         public void CommitIndexDocument(IndexDocumentContainer container) { Store.Commit(container, User); }
 
-        public SeparateIndexListDocumentResult SeparateDocument(int listId, int docId, int firstPageOfNew) { throw new NotSupportedException(); }
-        public bool CombineDocuments(int listId, IndexDocument toDoc, IndexDocument fromDoc) { throw new NotSupportedException(); }
-        public int AddIndexListDocument(int listId, int docType, string comment, string metaInfo) { throw new NotSupportedException(); }
-        public int AddIndexListDocumentWithCheckout(int listId, int docType, string comment, string metaInfo) { throw new NotSupportedException(); }
-        public int AddIndexListDocumentPage(int listId, int docId, string extension, byte[] content) { throw new NotSupportedException(); }
-        public XmlNode GetIndexingRDAData() { throw new NotSupportedException(); }
+        public SeparateIndexListDocumentResult SeparateDocument(int listId, int docId, int firstPageOfNew) { return Store.Separate(listId, docId, firstPageOfNew, User); }
+        public bool CombineDocuments(int listId, IndexDocument toDoc, IndexDocument fromDoc) { return Store.Combine(listId, toDoc.DocId, fromDoc.DocId); }
+        public int AddIndexListDocument(int listId, int docType, string comment, string metaInfo) { return Store.AddDocument(listId, docType, comment, metaInfo, ""); }
+        public int AddIndexListDocumentWithCheckout(int listId, int docType, string comment, string metaInfo) { return Store.AddDocument(listId, docType, comment, metaInfo, User); }
+        public int AddIndexListDocumentPage(int listId, int docId, string extension, byte[] content) { return Store.AddPage(listId, docId, extension, content); }
+        public XmlNode GetIndexingRDAData() { return Store.RdaData(); }
         public RunRemoteRDAResult RunRemoteRDA(int appId, RDANameValuePair[] inputs) { throw new NotSupportedException(); }
     }
 
     /// <summary>The raw indexing service; its calls name the session.</summary>
     public class IndexingWebService
     {
+        private static LocalStore Store(string sessionId)
+        {
+            StoreSession s = CloudClient.Session(CloudClient.IndexingService.Session);
+            if (s.Id != sessionId) throw new UnauthorizedAccessException("Unknown session.");
+            return s.Store;
+        }
+
         /// <summary>True when the store holds recognition data (p{n}.chars.xml beside a page).</summary>
         public bool IsRecognitionInstalled()
         {
@@ -140,10 +147,22 @@ namespace Garrador.Cloud.Client
                 return Directory.Exists(store.ListsDir) && Directory.GetFiles(store.ListsDir, "*.chars.xml", SearchOption.AllDirectories).Length > 0;
         }
 
-        public GetPageRecognitionDataResult GetPageRecognitionData(string sessionId, int listId, int docId, int pageId) { throw new NotSupportedException(); }
-        public RequestResult MoveIndexListDocument(string sessionId, int listId, int docId, int targetListId, bool sameApp, string metaInfo) { throw new NotSupportedException(); }
-        public RecogTemplate[] ListRecogTemplates(string sessionId) { throw new NotSupportedException(); }
-        public int AddRecogTemplate(string sessionId, RecogTemplate template) { throw new NotSupportedException(); }
-        public void DeleteRecogTemplate(string sessionId, int id) { throw new NotSupportedException(); }
+        public GetPageRecognitionDataResult GetPageRecognitionData(string sessionId, int listId, int docId, int pageId) { return Store(sessionId).RecognitionData(listId, docId, pageId); }
+
+        public RequestResult MoveIndexListDocument(string sessionId, int listId, int docId, int targetListId, bool sameApp, string metaInfo)
+        {
+            try
+            {
+                return Store(sessionId).Move(listId, docId, targetListId, sameApp, metaInfo);
+            }
+            catch (Exception ex)
+            {
+                return new RequestResult { StatusCode = 1, ServiceError = new ServiceError { Message = ex.Message } };
+            }
+        }
+
+        public RecogTemplate[] ListRecogTemplates(string sessionId) { return Store(sessionId).ListTemplates(); }
+        public int AddRecogTemplate(string sessionId, RecogTemplate template) { return Store(sessionId).AddTemplate(template); }
+        public void DeleteRecogTemplate(string sessionId, int id) { Store(sessionId).DeleteTemplate(id); }
     }
 }

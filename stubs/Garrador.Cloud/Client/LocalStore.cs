@@ -479,12 +479,184 @@ namespace Garrador.Cloud.Client
             }
         }
 
+        /// <summary>A new empty document at the end of the list, checked out to checkoutUser ("" = nobody); returns its id.</summary>
+        internal int AddDocument(int listId, int docType, string comment, string metaInfo, string checkoutUser)
+        {
+            lock (Sync)
+            {
+                ListXml(listId);
+                int docId = Documents(listId).Select(d => d.Id).DefaultIfEmpty(0).Max() + 1;
+                Directory.CreateDirectory(DocDir(listId, docId));
+                XElement doc = new XElement("document", new XAttribute("created", DateTime.Now.ToString("s")), new XAttribute("comment", comment ?? ""),
+                    new XAttribute("docType", docType), new XAttribute("originDocId", 0), new XAttribute("checkoutUser", checkoutUser));
+                if (!string.IsNullOrEmpty(metaInfo)) doc.Add(new XElement("metaInfo", metaInfo));
+                doc.Save(Path.Combine(DocDir(listId, docId), "doc.xml"));
+                return docId;
+            }
+        }
+
+        internal int AddPage(int listId, int docId, string extension, byte[] content)
+        {
+            lock (Sync)
+            {
+                StoreDocument d = LoadDocument(listId, docId);
+                d.AddPage(extension.ToLowerInvariant(), content, null);
+                d.Save();
+                return 1;
+            }
+        }
+
         internal bool DeleteDocument(int listId, int docId)
         {
             lock (Sync)
             {
                 Directory.Delete(LoadDocument(listId, docId).Dir, true);
                 return true;
+            }
+        }
+
+        private int NextDocId(int listId)
+        {
+            string dir = Path.Combine(ListsDir, listId.ToString());
+            int n;
+            return Directory.Exists(dir) ? Directory.GetDirectories(dir).Select(d => int.TryParse(Path.GetFileName(d), out n) ? n : 0).DefaultIfEmpty(0).Max() + 1 : 1;
+        }
+
+        /// <summary>Moves the pages from position firstPage on into a new document that inherits comment, type and MetaInfo.</summary>
+        internal SeparateIndexListDocumentResult Separate(int listId, int docId, int firstPage, string user)
+        {
+            lock (Sync)
+            {
+                StoreDocument d = LoadDocument(listId, docId);
+                if (firstPage < 2 || firstPage > d.Pages.Count) throw new ArgumentOutOfRangeException("firstPage");
+                SeparateIndexListDocumentResult r = new SeparateIndexListDocumentResult { NewDocId = NextDocId(listId), OriginPages = d.Pages.Count };
+                StoreDocument n = StoreDocument.Create(DocDir(listId, r.NewDocId), d.Comment, d.DocType, docId, d.MetaInfo, user);
+                foreach (StorePage p in d.Pages.Skip(firstPage - 1).ToList())
+                {
+                    n.AddPage(Path.GetExtension(p.File), null, Path.Combine(d.Dir, p.File));
+                    d.Pages.Remove(p);
+                }
+                d.Save();
+                n.Save();
+                r.NewDocPages = n.Pages.Count;
+                return r;
+            }
+        }
+
+        /// <summary>Appends toDoc's pages after fromDoc's, numbers them 1..N and deletes toDoc.</summary>
+        internal bool Combine(int listId, int toDocId, int fromDocId)
+        {
+            lock (Sync)
+            {
+                StoreDocument to = LoadDocument(listId, toDocId), from = LoadDocument(listId, fromDocId);
+                foreach (StorePage p in to.Pages)
+                    from.AddPage(Path.GetExtension(p.File), null, Path.Combine(to.Dir, p.File));
+                for (int i = 0; i < from.Pages.Count; i++) from.Pages[i].Id = i + 1;
+                from.Save();
+                Directory.Delete(to.Dir, true);
+                return true;
+            }
+        }
+
+        /// <summary>Moves a document to another list, checked in; MetaInfo is replaced when given and dropped when the application changes.</summary>
+        internal RequestResult Move(int listId, int docId, int targetListId, bool sameApp, string metaInfo)
+        {
+            lock (Sync)
+            {
+                string source = LoadDocument(listId, docId).Dir;
+                ListXml(targetListId);
+                string target = DocDir(targetListId, NextDocId(targetListId));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                Directory.Move(source, target);
+                StoreDocument d = new StoreDocument(target);
+                d.CheckoutUser = "";
+                if (metaInfo != null || !sameApp) d.MetaInfo = metaInfo ?? "";
+                d.Save();
+                return new RequestResult();
+            }
+        }
+
+        /// <summary>The page's recognition data from p{n}.chars.xml beside it (&lt;c ch x y w h/&gt; in inches); StatusCode -100 when there is none.</summary>
+        internal GetPageRecognitionDataResult RecognitionData(int listId, int docId, int pageId)
+        {
+            lock (Sync)
+            {
+                StoreDocument d = LoadDocument(listId, docId);
+                StorePage p = d.Pages.FirstOrDefault(x => x.Id == pageId);
+                string file = p == null ? null : Path.Combine(d.Dir, Path.GetFileNameWithoutExtension(p.File) + ".chars.xml");
+                if (file == null || !File.Exists(file)) return new GetPageRecognitionDataResult { StatusCode = -100 };
+                Func<XElement, string, float> f = (e, n) => float.Parse(A(e, n, "0"), CultureInfo.InvariantCulture);
+                return new GetPageRecognitionDataResult
+                {
+                    PageRecogCharInfo = XElement.Load(file).Elements("c").Select(c => new PageRecognitionCharInfo
+                    {
+                        Char = A(c, "ch", " ")[0], X = f(c, "x"), Y = f(c, "y"), Width = f(c, "w"), Height = f(c, "h")
+                    }).ToArray()
+                };
+            }
+        }
+
+        #endregion
+
+        #region recognition templates and RDA
+
+        private string TemplatesFile { get { return Path.Combine(Root, "recog", "templates.xml"); } }
+
+        private XElement Templates { get { return File.Exists(TemplatesFile) ? XElement.Load(TemplatesFile) : new XElement("templates"); } }
+
+        internal RecogTemplate[] ListTemplates()
+        {
+            lock (Sync)
+                return Templates.Elements("template").Select(t => new RecogTemplate
+                {
+                    Id = I(t, "id"), AppId = I(t, "appId"), ListId = I(t, "listId"), TemplateName = A(t, "name"),
+                    TemplateZones = t.Elements("zone").Select(z => new RecogTemplateZone
+                    {
+                        FieldRef = A(z, "fieldRef"), X = (float)z.Attribute("x"), Y = (float)z.Attribute("y"),
+                        Width = (float)z.Attribute("w"), Height = (float)z.Attribute("h")
+                    }).ToArray()
+                }).ToArray();
+        }
+
+        /// <summary>1 when added (the template gets its Id), 2601 when the name is taken.</summary>
+        internal int AddTemplate(RecogTemplate template)
+        {
+            lock (Sync)
+            {
+                XElement all = Templates;
+                if (all.Elements("template").Any(t => string.Equals(A(t, "name"), template.TemplateName, StringComparison.OrdinalIgnoreCase)))
+                    return 2601;
+                template.Id = all.Elements("template").Select(t => I(t, "id")).DefaultIfEmpty(0).Max() + 1;
+                all.Add(new XElement("template", new XAttribute("id", template.Id), new XAttribute("appId", template.AppId),
+                    new XAttribute("listId", template.ListId), new XAttribute("name", template.TemplateName),
+                    (template.TemplateZones ?? new RecogTemplateZone[0]).Select(z => new XElement("zone", new XAttribute("fieldRef", z.FieldRef),
+                        new XAttribute("x", z.X), new XAttribute("y", z.Y), new XAttribute("w", z.Width), new XAttribute("h", z.Height)))));
+                Directory.CreateDirectory(Path.GetDirectoryName(TemplatesFile));
+                all.Save(TemplatesFile);
+                return 1;
+            }
+        }
+
+        internal void DeleteTemplate(int id)
+        {
+            lock (Sync)
+            {
+                XElement all = Templates;
+                all.Elements("template").Where(t => I(t, "id") == id).Remove();
+                if (File.Exists(TemplatesFile)) all.Save(TemplatesFile);
+            }
+        }
+
+        /// <summary>The &lt;RDAConfigs&gt; element of rda.xml; null (no lookups) when the store has none.</summary>
+        internal XmlNode RdaData()
+        {
+            lock (Sync)
+            {
+                string file = Path.Combine(Root, "rda.xml");
+                if (!File.Exists(file)) return null;
+                XmlDocument x = new XmlDocument();
+                x.Load(file);
+                return x.DocumentElement;
             }
         }
 
@@ -504,7 +676,7 @@ namespace Garrador.Cloud.Client
         internal readonly int Id;
         internal readonly DateTime Created;
         internal readonly string Comment;
-        internal readonly string MetaInfo;
+        internal string MetaInfo;
         internal string CheckoutUser;
         internal readonly List<StorePage> Pages;
         private readonly XElement _xml;
@@ -521,6 +693,28 @@ namespace Garrador.Cloud.Client
             MetaInfo = meta == null ? "" : meta.Value;
             Pages = _xml.Elements("page").Select(p => new StorePage { Id = (int)p.Attribute("id"), File = (string)p.Attribute("file") }).ToList();
         }
+
+        internal static StoreDocument Create(string dir, string comment, int docType, int originDocId, string metaInfo, string checkoutUser)
+        {
+            Directory.CreateDirectory(dir);
+            new XElement("document", new XAttribute("created", DateTime.Now.ToString("s")), new XAttribute("comment", comment ?? ""),
+                new XAttribute("docType", docType), new XAttribute("originDocId", originDocId), new XAttribute("checkoutUser", checkoutUser),
+                new XElement("metaInfo", metaInfo ?? "")).Save(Path.Combine(dir, "doc.xml"));
+            return new StoreDocument(dir);
+        }
+
+        /// <summary>Moves a page file of another document, or writes new content, into this document as its last page.</summary>
+        internal void AddPage(string extension, byte[] content, string sourceFile)
+        {
+            int n = 1;
+            while (File.Exists(Path.Combine(Dir, "p" + n + extension))) n++;
+            string file = "p" + n + extension;
+            if (content != null) File.WriteAllBytes(Path.Combine(Dir, file), content);
+            else File.Move(sourceFile, Path.Combine(Dir, file));
+            Pages.Add(new StorePage { Id = Pages.Select(p => p.Id).DefaultIfEmpty(0).Max() + 1, File = file });
+        }
+
+        internal int DocType { get { return (int?)_xml.Attribute("docType") ?? 0; } }
 
         internal static bool IsImage(string file)
         {
@@ -545,7 +739,7 @@ namespace Garrador.Cloud.Client
                 PageCount = Pages.Count,
                 MetaInfo = MetaInfo,
                 Comment = Comment,
-                DocType = (int?)_xml.Attribute("docType") ?? 0,
+                DocType = DocType,
                 OriginDocId = (int?)_xml.Attribute("originDocId") ?? 0,
                 NonImagePageIds = Pages.Where(p => !IsImage(p.File)).Select(p => p.Id).ToArray()
             };
@@ -554,6 +748,7 @@ namespace Garrador.Cloud.Client
         internal void Save()
         {
             _xml.SetAttributeValue("checkoutUser", CheckoutUser);
+            _xml.SetElementValue("metaInfo", MetaInfo);
             _xml.Elements("page").Remove();
             foreach (StorePage p in Pages)
                 _xml.Add(new XElement("page", new XAttribute("id", p.Id), new XAttribute("file", p.File)));
