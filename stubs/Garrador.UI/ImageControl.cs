@@ -224,7 +224,7 @@ namespace Garrador.UI.ImageViewer
             if (_image != null && (_fit || _zoomX <= 0 || _zoomY <= 0))
             {
                 float aspect = _image.HorizontalResolution / _image.VerticalResolution;
-                float width = ClientSize.Width - (LoadFit == LoadFit.Optimal ? SystemInformation.VerticalScrollBarWidth : 0);
+                float width = ClientSize.Width - (LoadFit == LoadFit.Optimal && !VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0);
                 float fit = Math.Max(width, 1) / _image.Width;
                 if (LoadFit == LoadFit.BestFit)
                     fit = Math.Min(fit, Math.Max(ClientSize.Height, 1) / (_image.Height * aspect));
