@@ -126,7 +126,7 @@ namespace Garrador.Cloud.Client
         public int AddIndexListDocumentWithCheckout(int listId, int docType, string comment, string metaInfo) { return Store.AddDocument(listId, docType, comment, metaInfo, User); }
         public int AddIndexListDocumentPage(int listId, int docId, string extension, byte[] content) { return Store.AddPage(listId, docId, extension, content); }
         public XmlNode GetIndexingRDAData() { return Store.RdaData(); }
-        public RunRemoteRDAResult RunRemoteRDA(int appId, RDANameValuePair[] inputs) { throw new NotSupportedException(); }
+        public RunRemoteRDAResult RunRemoteRDA(int appId, RDANameValuePair[] inputs) { return Store.RunRda(appId, inputs); }
     }
 
     /// <summary>The raw indexing service; its calls name the session.</summary>

@@ -660,6 +660,44 @@ namespace Garrador.Cloud.Client
             }
         }
 
+        /// <summary>
+        /// Runs the application's lookup: the procedure of rda.xml is the table rda/{procedure}.csv (header row, comma
+        /// separated); the first row whose parameter columns equal the inputs gives the mapped output fields.
+        /// </summary>
+        internal RunRemoteRDAResult RunRda(int appId, RDANameValuePair[] inputs)
+        {
+            lock (Sync)
+            {
+                XmlNode rda = RdaData();
+                XmlNode config = rda == null ? null : rda.SelectSingleNode(string.Format("RDA[@appId=\"{0}\"]", appId));
+                if (config == null) throw new ArgumentException("There is no lookup for application " + appId + ".");
+                XmlNode proc = config.SelectSingleNode("SqlLink/CommandProcedure");
+                string[] lines = File.ReadAllLines(Path.Combine(Root, "rda", proc.Attributes["name"].Value + ".csv"));
+                List<string> header = lines[0].Split(',').Select(h => h.Trim()).ToList();
+                List<RDANameValuePair> result = new List<RDANameValuePair>();
+                foreach (string line in lines.Skip(1))
+                {
+                    string[] row = line.Split(',').Select(v => v.Trim()).ToArray();
+                    bool match = true;
+                    foreach (XmlNode param in proc.SelectNodes("Parameters/*"))
+                    {
+                        RDANameValuePair input = inputs.FirstOrDefault(i => i.name == param.Attributes["inputField"].Value);
+                        int col = header.IndexOf(param.Attributes["paramName"].Value);
+                        match &= col >= 0 && col < row.Length && input != null && string.Equals(row[col], input.value, StringComparison.OrdinalIgnoreCase);
+                    }
+                    if (!match) continue;
+                    foreach (XmlNode map in proc.SelectNodes("ResultMappings/*"))
+                    {
+                        int col = header.IndexOf(map.Attributes["name"].Value);
+                        if (col >= 0 && col < row.Length)
+                            result.Add(new RDANameValuePair { name = map.Attributes["outputField"].Value, value = row[col] });
+                    }
+                    break;
+                }
+                return new RunRemoteRDAResult { nvCollection = result.ToArray() };
+            }
+        }
+
         #endregion
     }
 
