@@ -27,7 +27,7 @@ namespace GX.Tests
             }
             using (FormIndexingControl control = new FormIndexingControl())
             {
-                Assert.Equal(456, control.Controls["panelIndexes"].Width);
+                Assert.Equal(new Size(215, 20), control.Controls["lblSubfolders"].Size);
                 ImageList images = ((TreeView)control.Controls["treeViewSubfolders"]).ImageList;
                 Assert.Equal(27, images.Images.Count);
                 Assert.Equal(16, images.Images.IndexOfKey("NodeSubfolder"));
