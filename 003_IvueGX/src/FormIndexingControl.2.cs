@@ -474,9 +474,9 @@ namespace IvueGX
                 this.Cursor = Cursors.Default;
             }
 
-            // A null result from Execute would throw here; only an empty dictionary is handled as
-            // "nothing found".
-            if (outputValues.Count > 0)
+            // A null result (a failed server lookup) and an empty dictionary both mean "nothing
+            // found".
+            if (outputValues != null && outputValues.Count > 0)
             {
                 foreach (KeyValuePair<string, string> output in outputValues)
                 {
@@ -1011,8 +1011,9 @@ namespace IvueGX
             UIUpdateState();
 
             // Level 1 nodes are pages whose text is the page number, so int.Parse relies on that
-            // text format.
-            if (treeViewSubfolders.SelectedNode.Level == 1)
+            // text format. Clearing the tree of a closed document moves the selection through its
+            // page nodes, which have nothing to display.
+            if (treeViewSubfolders.SelectedNode.Level == 1 && _currDocument != null)
             { // this will be a "page selected" node
                 TreeNode n = e.Node;
                 LoadDisplayFile(int.Parse(n.Text), e.Node.Parent.Text);

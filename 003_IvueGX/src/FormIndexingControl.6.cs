@@ -249,9 +249,10 @@ namespace IvueGX
             if (listMoveTo == null)
                 return;
 
-            // The document id and row index are captured before closing the current document,
-            // since the move and the row removal rely on them afterwards.
-            int docId = _currDocument.DocId;
+            // The selected row's document and row index are captured before closing the current
+            // document, since the move and the row removal rely on them afterwards.
+            IndexDocument doc = (IndexDocument)dgvDocuments.SelectedRows[0].Tag;
+            int docId = doc.DocId;
             int rowIndex = dgvDocuments.SelectedRows[0].Index;
 
             // The open document is closed before the move request is sent.
@@ -274,7 +275,10 @@ namespace IvueGX
                     // The row is removed only on status zero; any other status leaves the grid
                     // unchanged without a message.
                     if (rr.StatusCode == 0)
+                    {
                         dgvDocuments.Rows.RemoveAt(rowIndex);
+                        _currIndexDocuments.Remove(doc);
+                    }
                 }
             }
             finally
@@ -321,6 +325,7 @@ namespace IvueGX
                         // Removing row 0 shifts the next document to index 0, which is why the
                         // loop never advances an index.
                         dgvDocuments.Rows.RemoveAt(0);
+                        _currIndexDocuments.Remove(doc);
                     }
                 }
             }

@@ -29,7 +29,7 @@ namespace IvueGX
 			this.lblHeader.ForeColor = System.Drawing.Color.Black;
 			this.lblHeader.Location = new System.Drawing.Point(1, 1);
 			this.lblHeader.Name = "lblHeader";
-			this.lblHeader.Size = new System.Drawing.Size(399, 16);
+			this.lblHeader.Size = new System.Drawing.Size(399, 18);
 			this.lblHeader.TabIndex = 0;
 			this.lblHeader.Text = "lblHeader";
 			this.lblHeader.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -89,7 +89,7 @@ namespace IvueGX
 			// FormProgress2
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.BackColor = System.Drawing.Color.White;
 			this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 			this.ClientSize = new System.Drawing.Size(401, 126);
