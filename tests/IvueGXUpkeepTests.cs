@@ -191,15 +191,30 @@ namespace GX.Tests
             Assert.False((bool)redact.Tag);
 
             AssignAllPagesTo(5);
+            // Extents of the page: access level, bookmark and note, applied in the extents panel.
+            Call("tsImageExtents_Click", null, EventArgs.Empty);
+            UCIndexingExtents extents = _ic.Controls.OfType<UCIndexingExtents>().Single();
+            foreach (string name in new[] { "nudLevel", "cbxBookmark", "tbxNote" })
+            {
+                Control c = (Control)typeof(UCIndexingExtents).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(extents);
+                if (c is NumericUpDown) ((NumericUpDown)c).Value = 3; else c.Text = name == "tbxNote" ? "front" : "Photos";
+            }
+            typeof(UCIndexingExtents).GetMethod("btExtApply_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(extents, new object[] { null, EventArgs.Empty });
+            Assert.Empty(_ic.Controls.OfType<UCIndexingExtents>());
+
             IndexDocumentContainer container = ((IndexDocumentContainer[])Call("BuildIndexDocumentContainers", 1)).Single();
-            XPageRedaction zone = container.XPages.Single().ra.Single();
+            XPage xpage = container.XPages.Single();
+            Assert.Equal(new[] { "3", "Photos", "front" }, new[] { xpage.pal, xpage.bm, xpage.nt });
+            XPageRedaction zone = xpage.ra.Single();
             Assert.Equal(new[] { 0.8f, 1.9f, 2.5f, 0.4f }, new[] { zone.x, zone.y, zone.w, zone.h }.Select(v => (float)Math.Round(v, 2)));
             Assert.Equal(5, zone.pal);
             Assert.Equal("claim", zone.c);
 
             // Commit into the sample's folder of claim C-1001.
             Answering(DialogResult.Cancel, () => Assert.True((bool)Call("CommitIndexDocumentContainers", 1, new[] { container })));
-            XElement committed = XElement.Load(Path.Combine(_store, "folders", "1", "1.xml")).Descendants("redaction").Single();
+            XElement page = XElement.Load(Path.Combine(_store, "folders", "1", "1.xml")).Descendants("page").Single(p => p.Element("redaction") != null);
+            Assert.Equal(new[] { "3", "Photos", "front" }, new[] { "pal", "bookmark", "note" }.Select(a => (string)page.Attribute(a)));
+            XElement committed = page.Element("redaction");
             Assert.Equal("claim", (string)committed.Attribute("comment"));
             Assert.Equal(1.9, Math.Round((double)committed.Attribute("y"), 2));
         }
@@ -234,6 +249,33 @@ namespace GX.Tests
             Open(2);
             AssignAllPagesTo(6);
             Assert.Equal("Invoice 4711", Indexes.GetControl("CLAIMANT").Text);
+        }
+
+        [Fact]
+        public void ClickIndexingWritesTheWordClickedAlsoThePagesLastWord()
+        {
+            Open(1);
+            AssignAllPagesTo(6);
+            ControlLayoutPanel.SelectedControlName = "CLAIMANT";
+            UserIndexingSettings.Current.IndexingClickIndexEnabled = true;
+            try
+            {
+                Call("tsImageOCR_Click", null, EventArgs.Empty);
+                Call("imageControlIndexing_OnBandingZoneComplete", null, new ZoneEventArgs { imageArea = new RectangleF(0.8f, 1.2f, 0.9f, 0.3f) });
+                Assert.Equal("Claim", Indexes.GetControl("CLAIMANT").Text);
+
+                // "2" of "Page 1 of 2" ends the page's recognition data.
+                PointF onLastWord = new PointF(2.7f, 2.05f);
+                Call("imageControlIndexing_OnROIMouseRelay", null, new ROIMouseRelayEventArgs { CurrentLocation = onLastWord });
+                Assert.NotNull(Field<FormHighlightTrack>("_frmHighlightTrack"));
+                Call("imageControlIndexing_OnROIMouseRelay", null, new ROIMouseRelayEventArgs { CurrentLocation = onLastWord, Clicked = true });
+                Assert.Equal("2", Indexes.GetControl("CLAIMANT").Text);
+                Assert.Null(Field<FormHighlightTrack>("_frmHighlightTrack"));
+            }
+            finally
+            {
+                UserIndexingSettings.Current.IndexingClickIndexEnabled = false;
+            }
         }
 
         [Fact]

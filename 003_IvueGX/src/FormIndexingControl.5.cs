@@ -644,13 +644,21 @@ namespace IvueGX
                 else
                 {
                     // The word box grows to the right edge of the latest character, and its height
-                    // is the tallest character. A word still open after the last character is not
-                    // added.
+                    // is the tallest character. A word still open after the last character is
+                    // added after the loop.
                     wordRect.Width = (oci.X + oci.Width) - wordRect.X;
                     wordRect.Height = Math.Max(wordRect.Height, oci.Height);
                 }
 
                 wordChars += oci.Char;
+            }
+
+            if (wordChars.Length > 0)
+            {
+                OCRWordInfo wordInfo = new OCRWordInfo();
+                wordInfo.Word = wordChars;
+                wordInfo.Bounds = new RectangleF(wordRect.X, wordRect.Y, wordRect.Width, wordRect.Height);
+                _ocrWordInfoList.Add(wordInfo);
             }
         }
 
