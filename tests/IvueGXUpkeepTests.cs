@@ -40,6 +40,8 @@ namespace GX.Tests
             Settings.Default.ConnectURL = _store;
             Settings.Default.ConnectDomain = "";
             Settings.Default.ShowLogin = true;
+            // The templates are cached once per process; each test logs in to its own store.
+            RecogTemplateStore.IndexRecogTemplates = null;
             _form = new FormMain();
             _form.Show();
             Application.DoEvents();
@@ -249,6 +251,20 @@ namespace GX.Tests
             Open(2);
             AssignAllPagesTo(6);
             Assert.Equal("Invoice 4711", Indexes.GetControl("CLAIMANT").Text);
+
+            using (FormIndexingTemplateMgr manager = new FormIndexingTemplateMgr())
+            {
+                manager.ImageViewer = Field<ImageControl>("imageControlIndexing");
+                manager.IndexingLists = new Dictionary<int, string> { { 1, "Claims Scans" } };
+                manager.Show();
+                Application.DoEvents();
+                ListView templates = (ListView)typeof(FormIndexingTemplateMgr).GetField("lvTemplates", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager);
+                templates.Items[0].Selected = true;
+                typeof(FormIndexingTemplateMgr).GetMethod("btnDelete_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, new object[] { null, EventArgs.Empty });
+                Assert.Empty(templates.Items);
+            }
+            Assert.Empty(RecogTemplateStore.IndexRecogTemplates);
+            Assert.Empty(XElement.Load(Path.Combine(_store, "recog", "templates.xml")).Elements("template"));
         }
 
         [Fact]
