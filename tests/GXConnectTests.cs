@@ -108,14 +108,14 @@ namespace GX.Tests
         }
 
         [Fact]
-        public void IPCConnector_RegistersItsChannelAndAddressesGXChannel1()
+        public void IPCConnector_RegistersItsChannelAndAddressesThePublishedChannel()
         {
             IPCConnector connector = new IPCConnector();
             try
             {
                 Assert.True(connector.EstablishConnection());
                 string url = RemotingServices.GetObjectUri((MarshalByRefObject)connector.SharedObject);
-                Assert.Equal("ipc://GXChannel1/Server", url);
+                Assert.Equal("ipc://" + IPCConnector.PublishedChannel() + "/Server", url);
             }
             finally
             {

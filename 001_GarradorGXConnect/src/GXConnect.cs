@@ -292,8 +292,9 @@ namespace Garrador.GXConnect
 
                         this._GXpid = 0;
                         // _sGXAppPath was built by LoadConfiguration from GXAppDir, or from a
-                        // matching environment entry, and was checked to exist there.
-                        this._GXp = System.Diagnostics.Process.Start(this._sGXAppPath);
+                        // matching environment entry, and was checked to exist there. Its "\" join
+                        // becomes the platform's separator, so that Mono starts IvueGX in its own folder.
+                        this._GXp = System.Diagnostics.Process.Start(this._sGXAppPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                         if (this._GXp != null)
                         {
                             // Process.Start can return null, for example when an existing process

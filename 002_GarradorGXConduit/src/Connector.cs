@@ -98,11 +98,11 @@ namespace Garrador.GXConduit
             IpcClientChannel ipcChannel = new IpcClientChannel();
             ChannelServices.RegisterChannel(ipcChannel, Type.GetType("Mono.Runtime") == null);
 
-            // This address is fixed, so this class always targets channel "GXChannel1". GetObject
+            // The address is the channel of the running client (GXChannel1 when none runs). GetObject
             // makes no contact here. A missing server surfaces as a remoting exception from
             // whichever method is called first, not from the constructor.
             _ipcSharedObject = (IIPCSharedObject) Activator.GetObject(typeof(IIPCSharedObject),
-                                                              "ipc://GXChannel1/Server");
+                                                              "ipc://" + IPCConnector.PublishedChannel() + "/Server");
         }
 
         /// <summary>

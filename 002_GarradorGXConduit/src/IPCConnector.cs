@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
@@ -28,10 +30,30 @@ namespace Garrador.GXConduit
             CloseConnection();
         }
 
-        // This is a public method used to open the connection
+        // This is a public method used to open the connection to the running client
         public bool EstablishConnection() 
         {
-            return EstablishConnection(_IPC_NAME);
+            return EstablishConnection(PublishedChannel());
+        }
+
+        /// <summary>
+        /// The channel the running client publishes, "GXChannel" + its process id. The client is
+        /// found by its process name, or under Mono, which names every Mono program "mono-sgen",
+        /// by its command line; without a running client, GXChannel1.
+        /// </summary>
+        public static string PublishedChannel()
+        {
+            foreach (Process p in Process.GetProcesses())
+            {
+                try
+                {
+                    string cmdline = "/proc/" + p.Id + "/cmdline";
+                    if (p.ProcessName == "IvueGX" || (p.ProcessName.StartsWith("mono") && File.Exists(cmdline) && File.ReadAllText(cmdline).Contains("IvueGX.exe")))
+                        return "GXChannel" + p.Id;
+                }
+                catch (Exception) { }   // the process has ended
+            }
+            return _IPC_NAME;
         }
 
         public bool EstablishConnection(string ipcChannelName)

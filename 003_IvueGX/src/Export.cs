@@ -115,7 +115,8 @@ namespace IvueGX
                                 }
                             }
                         }
-                        sw.Write(columnValue);
+                        // A quote inside a quoted value is doubled.
+                        sw.Write(quoteFields ? columnValue.Replace("\"", "\"\"") : columnValue);
                         if (quoteFields) sw.Write("\"");
                         first = true;
                     }

@@ -39,10 +39,25 @@ namespace IvueGX
             this.buttonLogin = new System.Windows.Forms.Button();
             this.statusStripMain = new System.Windows.Forms.StatusStrip();
             this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
+            this.panelSearchArea = new System.Windows.Forms.Panel();
+            this.toolStripSearch = new System.Windows.Forms.ToolStrip();
+            this.buttonSearch = new System.Windows.Forms.ToolStripButton();
+            this.buttonClearSearch = new System.Windows.Forms.ToolStripButton();
+            this.buttonOpenFolder = new System.Windows.Forms.ToolStripButton();
+            this.buttonExport = new System.Windows.Forms.ToolStripDropDownButton();
+            this.menuItemExportCSV = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemExportXML = new System.Windows.Forms.ToolStripMenuItem();
+            this.panelSearch = new System.Windows.Forms.Panel();
+            this.dataGridViewResults = new System.Windows.Forms.DataGridView();
+            this.splitterSearch = new System.Windows.Forms.Splitter();
+            this.saveFileDialogExport = new System.Windows.Forms.SaveFileDialog();
             this.menuStripMain.SuspendLayout();
             this.toolStripMain.SuspendLayout();
             this.panelLogin.SuspendLayout();
             this.statusStripMain.SuspendLayout();
+            this.panelSearchArea.SuspendLayout();
+            this.toolStripSearch.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewResults)).BeginInit();
             this.SuspendLayout();
             // 
             // menuStripMain
@@ -199,12 +214,98 @@ namespace IvueGX
             this.statusLabel.Spring = true;
             this.statusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
+            // panelSearchArea
+            // 
+            this.panelSearchArea.Controls.Add(this.dataGridViewResults);
+            this.panelSearchArea.Controls.Add(this.panelSearch);
+            this.panelSearchArea.Controls.Add(this.toolStripSearch);
+            this.panelSearchArea.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelSearchArea.Name = "panelSearchArea";
+            this.panelSearchArea.Size = new System.Drawing.Size(1100, 240);
+            // 
+            // toolStripSearch
+            // 
+            this.toolStripSearch.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.buttonSearch,
+            this.buttonClearSearch,
+            this.buttonOpenFolder,
+            this.buttonExport});
+            this.toolStripSearch.Name = "toolStripSearch";
+            // 
+            // buttonSearch
+            // 
+            this.buttonSearch.Name = "buttonSearch";
+            this.buttonSearch.Text = "Search";
+            this.buttonSearch.Click += new System.EventHandler(this.buttonSearch_Click);
+            // 
+            // buttonClearSearch
+            // 
+            this.buttonClearSearch.Name = "buttonClearSearch";
+            this.buttonClearSearch.Text = "Clear";
+            this.buttonClearSearch.Click += new System.EventHandler(this.buttonClearSearch_Click);
+            // 
+            // buttonOpenFolder
+            // 
+            this.buttonOpenFolder.Name = "buttonOpenFolder";
+            this.buttonOpenFolder.Text = "Open folder";
+            this.buttonOpenFolder.Click += new System.EventHandler(this.buttonOpenFolder_Click);
+            // 
+            // buttonExport
+            // 
+            this.buttonExport.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemExportCSV,
+            this.menuItemExportXML});
+            this.buttonExport.Name = "buttonExport";
+            this.buttonExport.Text = "Export";
+            // 
+            // menuItemExportCSV
+            // 
+            this.menuItemExportCSV.Name = "menuItemExportCSV";
+            this.menuItemExportCSV.Text = "As &CSV...";
+            this.menuItemExportCSV.Click += new System.EventHandler(this.menuItemExport_Click);
+            // 
+            // menuItemExportXML
+            // 
+            this.menuItemExportXML.Name = "menuItemExportXML";
+            this.menuItemExportXML.Text = "As &XML...";
+            this.menuItemExportXML.Click += new System.EventHandler(this.menuItemExport_Click);
+            // 
+            // panelSearch
+            // 
+            this.panelSearch.AutoScroll = true;
+            this.panelSearch.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panelSearch.Name = "panelSearch";
+            this.panelSearch.Size = new System.Drawing.Size(240, 215);
+            // 
+            // dataGridViewResults
+            // 
+            this.dataGridViewResults.AllowUserToAddRows = false;
+            this.dataGridViewResults.AllowUserToDeleteRows = false;
+            this.dataGridViewResults.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dataGridViewResults.MultiSelect = false;
+            this.dataGridViewResults.Name = "dataGridViewResults";
+            this.dataGridViewResults.ReadOnly = true;
+            this.dataGridViewResults.RowHeadersVisible = false;
+            this.dataGridViewResults.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewResults.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewResults_CellDoubleClick);
+            // 
+            // splitterSearch
+            // 
+            this.splitterSearch.Dock = System.Windows.Forms.DockStyle.Top;
+            this.splitterSearch.Name = "splitterSearch";
+            // 
+            // saveFileDialogExport
+            // 
+            this.saveFileDialogExport.Filter = "CSV files (*.csv)|*.csv|XML files (*.xml)|*.xml";
+            // 
             // FormMain
             // 
             this.AcceptButton = this.buttonLogin;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1100, 760);
+            this.Controls.Add(this.splitterSearch);
+            this.Controls.Add(this.panelSearchArea);
             this.Controls.Add(this.panelLogin);
             this.Controls.Add(this.toolStripMain);
             this.Controls.Add(this.statusStripMain);
@@ -223,6 +324,11 @@ namespace IvueGX
             this.panelLogin.PerformLayout();
             this.statusStripMain.ResumeLayout(false);
             this.statusStripMain.PerformLayout();
+            this.toolStripSearch.ResumeLayout(false);
+            this.toolStripSearch.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewResults)).EndInit();
+            this.panelSearchArea.ResumeLayout(false);
+            this.panelSearchArea.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -251,5 +357,17 @@ namespace IvueGX
         internal System.Windows.Forms.Button buttonLogin;
         internal System.Windows.Forms.StatusStrip statusStripMain;
         internal System.Windows.Forms.ToolStripStatusLabel statusLabel;
+        internal System.Windows.Forms.Panel panelSearchArea;
+        internal System.Windows.Forms.ToolStrip toolStripSearch;
+        internal System.Windows.Forms.ToolStripButton buttonSearch;
+        internal System.Windows.Forms.ToolStripButton buttonClearSearch;
+        internal System.Windows.Forms.ToolStripButton buttonOpenFolder;
+        internal System.Windows.Forms.ToolStripDropDownButton buttonExport;
+        internal System.Windows.Forms.ToolStripMenuItem menuItemExportCSV;
+        internal System.Windows.Forms.ToolStripMenuItem menuItemExportXML;
+        internal System.Windows.Forms.Panel panelSearch;
+        internal System.Windows.Forms.DataGridView dataGridViewResults;
+        internal System.Windows.Forms.Splitter splitterSearch;
+        internal System.Windows.Forms.SaveFileDialog saveFileDialogExport;
     }
 }

@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
 using Garrador.Cloud.Client;
 using Garrador.Cloud.WsAuthentication;
+using Garrador.Cloud.WsCore;
 using Garrador.Cloud.WsIndex;
+using Garrador.XUI.Folder;
 
 using IvueGX.Properties;
 
@@ -32,8 +35,13 @@ namespace IvueGX
 
         private FormIndexingControl _indexing = null;
         private FormIndexingMonitor _monitor = null;
-        private FormFolderViewHost _folderView = null;
+        internal FormFolderViewHost _folderView = null;
         private int _appId = 0;
+        private ControlLayoutPanel _searchLayout = null;
+        private readonly DataGridViewHelper _grid = new DataGridViewHelper();
+        private DataTable _results = null;
+        /// <summary>The values GXConnect sets by property id (GXConnect.cs: 1 AlwaysOnTop ... 102 SearchORPredicate).</summary>
+        private readonly Dictionary<int, object> _properties = new Dictionary<int, object>();
 
         public FormMain()
         {
@@ -69,6 +77,8 @@ namespace IvueGX
             // One server channel per process ("GXChannel" + process id).
             if (_channelUri == null)
                 _channelUri = RemotingServices.CreateIPCServerChannel();
+            // Window 1 of the IPC calls; its state answers GXConnect's ping from the first call on.
+            FolderWindow();
 
             panelLogin.Visible = Settings.Default.ShowLogin;
             if (Settings.Default.ShowLogin)
@@ -193,11 +203,234 @@ namespace IvueGX
         /// </summary>
         internal void InternalSetApplication(int appId, bool fromMainWindow)
         {
+            if (_appId != appId)
+                BuildSearchPanel(Shared.ApplicationDict[appId]);
             _appId = appId;
             Text = "IvueGX - " + Shared.ApplicationDict[appId].Name;
             menuItemViewOptions.Enabled = menuItemBulkFolderCreator.Enabled = true;
             if (!fromMainWindow)
                 InternalSetApplication(appId);
+        }
+
+        #endregion
+
+        #region Search, results and export
+
+        /// <summary>
+        /// One search input per folder field of the application, named by its ColumnName: a date picker for dates, a
+        /// combo box for fields with lookups, a text box otherwise. The results of the previous application go.
+        /// </summary>
+        private void BuildSearchPanel(IcmApplicationMetadata app)
+        {
+            _searchLayout = new ControlLayoutPanel(panelSearch);
+            _searchLayout.DefaultControlWidth = panelSearch.Width - 30;
+            int y = 4;
+            foreach (IcmFieldMetadata field in app.FolderFields)
+            {
+                ControlDefinition cd = new ControlDefinition();
+                cd.labelX = 6;
+                cd.labelY = y;
+                cd.labelName = "L" + field.ColumnName;
+                cd.labelText = field.DisplayName;
+                y += _searchLayout.DefaultLabelHeight;
+                cd.inputX = 6;
+                cd.inputY = y;
+                cd.inputName = field.ColumnName;
+                cd.inputTag = field;
+                if (field.FieldType == IcmFieldType.DateTime)
+                    cd.inputType = ControlType.DateTimePicker;
+                else if (field.LookupValues.Length > 0)
+                {
+                    cd.inputType = ControlType.ComboBox;
+                    cd.inputExtra = field.LookupValues;
+                }
+                y += _searchLayout.CreateControl(cd) + 6;
+            }
+            ClearSearch();
+            _results = null;
+            _grid._dgv = dataGridViewResults;
+            _grid.ClearAll();
+        }
+
+        /// <summary>The search values by ColumnName; empty inputs and unchecked dates are left out.</summary>
+        private Dictionary<string, string> SearchCriteria()
+        {
+            Dictionary<string, string> criteria = new Dictionary<string, string>();
+            foreach (IcmFieldMetadata field in Shared.ApplicationDict[_appId].FolderFields)
+            {
+                string value = _searchLayout.GetControlText(field.ColumnName);
+                if (!string.IsNullOrEmpty(value) && value != "*nc*")
+                    criteria.Add(field.ColumnName, value);
+            }
+            return criteria;
+        }
+
+        private bool BoolProperty(int propId)
+        {
+            object value = InternalGetProperty(propId);
+            return value is bool ? (bool)value : string.Equals(value as string, "true", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Searches the application's folders with the search values (case sensitivity, OR and pageset attributes as
+        /// properties 101, 102 and 100 ask) and shows the results; store errors go to the status line.
+        /// </summary>
+        internal void InternalExecuteSearch()
+        {
+            if (_appId == 0)
+                return;
+            try
+            {
+                _results = CloudClient.ApplicationService.ExecuteFolderSearch(_appId, SearchCriteria(), BoolProperty(101), BoolProperty(102), BoolProperty(100));
+            }
+            catch (Exception ex)
+            {
+                SetStatus(ex.Message, true);
+                return;
+            }
+            ShowResults();
+            SetStatus(_results.Rows.Count + " folder(s) found.", false);
+        }
+
+        /// <summary>
+        /// Fills the grid from the results: folder fields, the folder id, and with attributes the document id and the
+        /// attributes (list keys shown as literals); each row's Tag is its folder id and document id.
+        /// </summary>
+        private void ShowResults()
+        {
+            IcmApplicationMetadata app = Shared.ApplicationDict[_appId];
+            _grid._dgv = dataGridViewResults;
+            _grid._nullValueSubstitution = InternalGetProperty(6) as string ?? string.Empty;
+            _grid._dateTimeFormat = InternalGetProperty(7) as string ?? string.Empty;
+            _grid.ClearAll();
+            _grid.PreConfigure();
+            List<IcmFieldMetadata> fields = new List<IcmFieldMetadata>();
+            foreach (DataColumn dc in _results.Columns)
+            {
+                IcmFieldMetadata field = Array.Find(dc.Ordinal < _results.Columns["fid"].Ordinal ? app.FolderFields : app.AttributeFields, f => f.ColumnName == dc.ColumnName);
+                if (field != null)
+                {
+                    bool list = field.FieldType == IcmFieldType.ListInteger || field.FieldType == IcmFieldType.ListString;
+                    _grid.CreateColumn(field.DisplayName, field.ColumnName, list ? TypeCode.String : field.ProgramTypeCode, field.Owner + 1, field);
+                    fields.Add(field);
+                }
+                else
+                    _grid.CreateColumn(3, dc.ColumnName == "fid" ? "Folder" : "Document", dc.ColumnName, typeof(int));
+            }
+            foreach (DataRow row in _results.Rows)
+            {
+                Dictionary<string, string> values = new Dictionary<string, string>();
+                foreach (DataColumn dc in _results.Columns)
+                    values[dc.ColumnName] = Convert.ToString(row[dc]);
+                foreach (IcmFieldMetadata field in fields)
+                {
+                    int key;
+                    if (field.Owner == 1 && field.LookupValues.Length > 0 && int.TryParse(values[field.ColumnName], out key))
+                        values[field.ColumnName] = field.LookupLiteral(key);
+                }
+                int refobjid = _results.Columns.Contains("refobjid") ? (int)row["refobjid"] : 0;
+                _grid.InsertRowData(values, new int[] { (int)row["fid"], refobjid });
+            }
+        }
+
+        /// <summary>The folder id and document id of the selected result; null when none is selected.</summary>
+        private int[] SelectedResult()
+        {
+            return _grid._dgv == null ? null : _grid.GetSelectedRowTag() as int[];
+        }
+
+        /// <summary>Writes the results as CSV (quoted) or XML with list labels; false when there are none.</summary>
+        internal bool ExportResults(string file, bool xml)
+        {
+            if (_results == null)
+                return false;
+            if (xml)
+                Export.ExportResultListAsXML(_results, file, false, Shared.ApplicationDict[_appId]);
+            else
+                Export.ExportResultListAsCSV(_results, file, true, Shared.ApplicationDict[_appId]);
+            return true;
+        }
+
+        private void buttonSearch_Click(object sender, EventArgs e)
+        {
+            InternalExecuteSearch();
+        }
+
+        private void buttonClearSearch_Click(object sender, EventArgs e)
+        {
+            InternalResetSearch();
+        }
+
+        private void buttonOpenFolder_Click(object sender, EventArgs e)
+        {
+            int[] result = SelectedResult();
+            if (result != null)
+                InternalOpenFolder(result[0], result[1]);
+        }
+
+        private void dataGridViewResults_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            buttonOpenFolder_Click(sender, e);
+        }
+
+        private void menuItemExport_Click(object sender, EventArgs e)
+        {
+            bool xml = sender == menuItemExportXML;
+            saveFileDialogExport.FilterIndex = xml ? 2 : 1;
+            if (_results != null && saveFileDialogExport.ShowDialog(this) == DialogResult.OK)
+            {
+                ExportResults(saveFileDialogExport.FileName, xml);
+                SetStatus("Exported to " + saveFileDialogExport.FileName, false);
+            }
+        }
+
+        /// <summary>
+        /// Empties the search values (the indexing control's Clear does this too); unlike ResetControls it moves no
+        /// focus, so the indexing panel's selected control stays.
+        /// </summary>
+        internal void ClearSearch()
+        {
+            if (_searchLayout == null)
+                return;
+            foreach (Control control in _searchLayout.InputControls)
+            {
+                if (control is DateTimePicker)
+                    ((DateTimePicker)control).Checked = false;
+                else
+                    control.Text = "";
+            }
+        }
+
+        /// <summary>The indexing control's search: its folder index values (by ColumnName) become the search values.</summary>
+        internal void PerformFormSearchExchange(Dictionary<string, string> columnNameToValue)
+        {
+            if (_searchLayout == null)
+                return;
+            ClearSearch();
+            foreach (KeyValuePair<string, string> kv in columnNameToValue)
+                _searchLayout.SetControlText(kv.Key, kv.Value);
+            InternalExecuteSearch();
+        }
+
+        /// <summary>
+        /// The folder of the selected result, or else the one in the folder window, becomes the indexing control's
+        /// append target, with its index values as the indexing panel shows them.
+        /// </summary>
+        internal void RelayIndexingAppend()
+        {
+            int[] result = SelectedResult();
+            FolderContent folder = result != null ? CloudClient.ApplicationService.GetFolder(_appId, result[0]) : _folderView.ViewControl.Folder;
+            if (folder == null || _indexing == null)
+                return;
+            Dictionary<string, string> dict = new Dictionary<string, string>();
+            foreach (IcmFieldMetadata field in Shared.ApplicationDict[folder.AppId].FolderFields)
+            {
+                string value;
+                int key;
+                if (folder.Indexes.TryGetValue(field.ColumnName, out value) && value.Length > 0)
+                    dict[field.ColumnName] = field.LookupValues.Length > 0 && int.TryParse(value, out key) ? field.LookupLiteral(key) : value;
+            }
+            _indexing.SetAppend(folder.FolderId, dict);
         }
 
         #endregion
@@ -266,13 +499,19 @@ namespace IvueGX
 
         private void menuItemFolderWindow_Click(object sender, EventArgs e)
         {
+            FolderWindow().Show();
+            _folderView.Activate();
+        }
+
+        private FormFolderViewHost FolderWindow()
+        {
             if (_folderView == null || _folderView.IsDisposed)
             {
                 _folderView = new FormFolderViewHost();
                 _folderView.OnNotify += new FormFolderViewHost.NotifyHandler(folderView_OnNotify);
+                _folderView.TopMost = TopMost;
             }
-            _folderView.Show();
-            _folderView.Activate();
+            return _folderView;
         }
 
         private void folderView_OnNotify(object sender, NotifyEventArgs e)
@@ -303,10 +542,12 @@ namespace IvueGX
         }
 
         /// <summary>
-        /// Window 0 is the main window; the folder window (1) comes with the folder-window issue.
+        /// Window 0 is the main window, 1 the folder window.
         /// </summary>
         private Form WindowOf(int window)
         {
+            if (window == 1)
+                return FolderWindow();
             if (window != 0)
                 throw new NotSupportedException("Window " + window);
             return this;
@@ -342,35 +583,98 @@ namespace IvueGX
             return WindowOf(window).Size;
         }
 
-        // The search, folder window and property members below belong to the main-window issue.
+        /// <summary>
+        /// Keeps the value by id for InternalGetProperty; AlwaysOnTop (1) keeps both windows on top, null value
+        /// substitution (6) and date formatting (7) show in the results.
+        /// </summary>
+        internal void InternalSetProperty(int propId, object propValue)
+        {
+            lock (_properties)
+                _properties[propId] = propValue;
+            if (propId == 1)
+                TopMost = FolderWindow().TopMost = BoolProperty(1);
+            else if ((propId == 6 || propId == 7) && _results != null)
+                ShowResults();
+        }
 
-        internal void InternalSetProperty(int propId, object propValue) { throw new NotSupportedException(); }
+        /// <summary>The value set for the id; null when none was set. Called on the remoting thread.</summary>
+        internal object InternalGetProperty(int propId)
+        {
+            object value;
+            lock (_properties)
+                return _properties.TryGetValue(propId, out value) ? value : propId == 1 ? (object)TopMost : null;
+        }
 
-        internal object InternalGetProperty(int propId) { throw new NotSupportedException(); }
+        /// <summary>Shows the folder of the current application in the folder window, with the pageset (0: none) selected; -1 when there is no such folder.</summary>
+        internal int InternalOpenFolder(int folderId, int pagesetId)
+        {
+            FolderContent folder = _appId == 0 ? null : CloudClient.ApplicationService.GetFolder(_appId, folderId);
+            if (folder == null)
+                return -1;
+            FolderWindow().ViewControl.ShowFolder(Shared.ApplicationDict[_appId], folder, pagesetId);
+            _folderView.Text = Shared.ApplicationDict[_appId].Name + " - " + folderId;
+            _folderView.Show();
+            return 0;
+        }
 
-        internal int InternalOpenFolder(int folderId, int pagesetId) { throw new NotSupportedException(); }
+        internal int InternalSelectPage(int subfolderId, int pageNum)
+        {
+            return FolderWindow().ViewControl.SelectPage(subfolderId, pageNum) ? 0 : -1;
+        }
 
-        internal int InternalSelectPage(int subfolderId, int pageNum) { throw new NotSupportedException(); }
+        internal void InternalClearFolderViewer()
+        {
+            FolderWindow().ViewControl.Clear();
+        }
 
-        internal void InternalClearFolderViewer() { throw new NotSupportedException(); }
+        /// <summary>Fills the search input of the folder field named by its ColumnName or DisplayName.</summary>
+        internal void InternalPutIndexValue(string indexName, string indexValue)
+        {
+            if (_appId == 0)
+                return;
+            IcmFieldMetadata field = Array.Find(Shared.ApplicationDict[_appId].FolderFields,
+                f => string.Equals(f.ColumnName, indexName, StringComparison.OrdinalIgnoreCase) || string.Equals(f.DisplayName, indexName, StringComparison.OrdinalIgnoreCase));
+            if (field != null)
+                _searchLayout.SetControlText(field.ColumnName, indexValue);
+        }
 
-        internal void InternalPutIndexValue(string indexName, string indexValue) { throw new NotSupportedException(); }
+        /// <summary>Empties the search values and the results.</summary>
+        internal void InternalResetSearch()
+        {
+            ClearSearch();
+            _results = null;
+            if (_grid._dgv != null)
+                _grid.ClearAll();
+        }
 
-        internal void InternalExecuteSearch() { throw new NotSupportedException(); }
+        /// <summary>In the folder window: key "subfolder" selects the subfolder named value, any other key the first document with that attribute value; 0 when found.</summary>
+        internal int InternalSelectDocument(string key, string value)
+        {
+            FolderViewControl view = FolderWindow().ViewControl;
+            bool found = string.Equals(key, "subfolder", StringComparison.OrdinalIgnoreCase) ? view.SelectSubfolder(value) : view.SelectDocument(key, value);
+            return found ? 0 : -1;
+        }
 
-        internal void InternalResetSearch() { throw new NotSupportedException(); }
+        /// <summary>The ids of the current application's folders whose index values match every entry; empty when none do.</summary>
+        internal int[] InternalFIDSearch(Dictionary<string, string> dict, bool caseSensitive)
+        {
+            if (_appId == 0)
+                return new int[0];
+            try
+            {
+                return CloudClient.ApplicationService.ExecuteFIDSearch(_appId, dict, caseSensitive);
+            }
+            catch (ArgumentException ex)
+            {
+                SetStatus(ex.Message, true);
+                return new int[0];
+            }
+        }
 
-        internal int InternalSelectDocument(string key, string value) { throw new NotSupportedException(); }
-
-        internal int[] InternalFIDSearch(Dictionary<string, string> dict, bool caseSensitive) { throw new NotSupportedException(); }
-
-        internal bool InternalIsSessionStillValid() { throw new NotSupportedException(); }
-
-        internal void ClearSearch() { throw new NotSupportedException(); }
-
-        internal void PerformFormSearchExchange(Dictionary<string, string> columnNameToValue) { throw new NotSupportedException(); }
-
-        internal void RelayIndexingAppend() { throw new NotSupportedException(); }
+        internal bool InternalIsSessionStillValid()
+        {
+            return Shared.InternalClient.IsConnected;
+        }
 
         #endregion
     }

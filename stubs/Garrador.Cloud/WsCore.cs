@@ -1,4 +1,6 @@
 // Stand-in for the maker's core service data types (Garrador.Cloud.WsCore): folder updates and the application design.
+using System.Collections.Generic;
+
 namespace Garrador.Cloud.WsCore
 {
     public class FolderUpdateRequest
@@ -70,5 +72,23 @@ namespace Garrador.Cloud.WsCore
     public class DocumentTypeNode
     {
         public string NodeName { get; set; }
+    }
+
+    /// <summary>A folder as the folder view reads it: index values by column name and its pagesets.</summary>
+    public class FolderContent
+    {
+        public int AppId { get; set; }
+        public int FolderId { get; set; }
+        public Dictionary<string, string> Indexes { get; set; }
+        public FolderPageset[] Pagesets { get; set; }
+    }
+
+    /// <summary>A pageset (document) of a folder: its subfolder, attribute values by column name and page files.</summary>
+    public class FolderPageset
+    {
+        public int Id { get; set; }
+        public int SubfolderId { get; set; }
+        public Dictionary<string, string> Attributes { get; set; }
+        public string[] PageFiles { get; set; }
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the maker's cloud client (Garrador.Cloud.Client.CloudClient and its service proxies); it logs in to and works against a local store (LocalStore).
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using Garrador.Cloud.WsAuthentication;
 using Garrador.Cloud.WsCore;
@@ -95,6 +97,27 @@ namespace Garrador.Cloud.Client
         {
             StoreSession s = CloudClient.Session(Session);
             return s.Store.UpdateFolder(appId, folderId, -1, changed, s.User);
+        }
+
+        /// <summary>The folder search (see LocalStore.SearchTable): index values, fid, and with includeAttributes refobjid and the pageset attributes.</summary>
+        public DataTable ExecuteFolderSearch(int appId, Dictionary<string, string> criteria, bool caseSensitive, bool orPredicate, bool includeAttributes)
+        {
+            StoreSession s = CloudClient.Session(Session);
+            return s.Store.SearchTable(appId, criteria, caseSensitive, orPredicate, includeAttributes, s.User);
+        }
+
+        /// <summary>The ids of the folders whose index values match every criterion.</summary>
+        public int[] ExecuteFIDSearch(int appId, Dictionary<string, string> criteria, bool caseSensitive)
+        {
+            StoreSession s = CloudClient.Session(Session);
+            return s.Store.SearchFolders(appId, criteria, caseSensitive, false, s.User).Select(f => (int)f.Attribute("id")).ToArray();
+        }
+
+        /// <summary>The folder's indexes and pagesets; null when there is no such folder.</summary>
+        public FolderContent GetFolder(int appId, int folderId)
+        {
+            CloudClient.Session(Session);
+            return Session.Store.ReadFolder(appId, folderId);
         }
     }
 

@@ -3,7 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Linq;
 using Garrador.Cloud.WsAuthentication;
@@ -312,6 +314,106 @@ namespace Garrador.Cloud.Client
                 }
                 folder.Add(ps);
                 folder.Save(FolderFile(c.targetAppId, c.targetFolderId));
+            }
+        }
+
+        /// <summary>
+        /// The folders whose index values match every criterion (any one with orPredicate; all folders when there are none).
+        /// Criteria name a field by ColumnName or DisplayName; a value is compared as the field stores it, or with a list
+        /// field's literal, and '*' and '?' are wildcards.
+        /// </summary>
+        internal List<XElement> SearchFolders(int appId, Dictionary<string, string> criteria, bool caseSensitive, bool orPredicate, string user)
+        {
+            lock (Sync)
+            {
+                IcmApplicationMetadata app = GetApplication(appId, user);
+                List<KeyValuePair<IcmFieldMetadata, Regex>> tests = new List<KeyValuePair<IcmFieldMetadata, Regex>>();
+                foreach (KeyValuePair<string, string> kv in criteria)
+                {
+                    IcmFieldMetadata f = app.FolderFields.FirstOrDefault(x => string.Equals(x.ColumnName, kv.Key, StringComparison.OrdinalIgnoreCase))
+                        ?? app.FolderFields.FirstOrDefault(x => string.Equals(x.DisplayName, kv.Key, StringComparison.OrdinalIgnoreCase));
+                    if (f == null) throw new ArgumentException("There is no folder field " + kv.Key + ".");
+                    string v = kv.Value ?? "";
+                    if (v.IndexOfAny(new[] { '*', '?' }) < 0 && f.ValidateFolderField(v) == IcmFieldMetadata.ValidateFieldResult.Success)
+                        v = f.StoredValue(v);
+                    Regex r = new Regex("^" + Regex.Escape(v).Replace("\\*", ".*").Replace("\\?", ".") + "$", caseSensitive ? RegexOptions.None : RegexOptions.IgnoreCase);
+                    tests.Add(new KeyValuePair<IcmFieldMetadata, Regex>(f, r));
+                }
+                Func<XElement, KeyValuePair<IcmFieldMetadata, Regex>, bool> match = (fo, t) =>
+                    t.Value.IsMatch(IndexValue(fo, t.Key.ColumnName)) || t.Value.IsMatch(Shown(t.Key, IndexValue(fo, t.Key.ColumnName)));
+                return Folders(appId).Where(fo => tests.Count == 0 || (orPredicate ? tests.Any(t => match(fo, t)) : tests.All(t => match(fo, t))))
+                    .OrderBy(fo => I(fo, "id")).ToList();
+            }
+        }
+
+        /// <summary>A stored value as the user reads it: a list field's literal.</summary>
+        private static string Shown(IcmFieldMetadata f, string stored)
+        {
+            int key;
+            return (f.FieldType == IcmFieldType.ListInteger || f.FieldType == IcmFieldType.ListString) && int.TryParse(stored, out key) ? f.LookupLiteral(key) : stored;
+        }
+
+        /// <summary>
+        /// The search result: one row per folder with its index values (list fields as literals) and fid; with
+        /// includeAttributes one row per pageset, with refobjid (the pageset id, 0 for a folder without one) and the
+        /// pageset's attribute values as stored.
+        /// </summary>
+        internal DataTable SearchTable(int appId, Dictionary<string, string> criteria, bool caseSensitive, bool orPredicate, bool includeAttributes, string user)
+        {
+            lock (Sync)
+            {
+                IcmApplicationMetadata app = GetApplication(appId, user);
+                DataTable dt = new DataTable("Results");
+                foreach (IcmFieldMetadata f in app.FolderFields) dt.Columns.Add(f.ColumnName, typeof(string));
+                dt.Columns.Add("fid", typeof(int));
+                if (includeAttributes)
+                {
+                    dt.Columns.Add("refobjid", typeof(int));
+                    foreach (IcmFieldMetadata f in app.AttributeFields) dt.Columns.Add(f.ColumnName, typeof(string));
+                }
+                foreach (XElement fo in SearchFolders(appId, criteria, caseSensitive, orPredicate, user))
+                {
+                    List<XElement> pagesets = includeAttributes ? fo.Elements("pageset").ToList() : new List<XElement>();
+                    if (pagesets.Count == 0) pagesets.Add(null);
+                    foreach (XElement ps in pagesets)
+                    {
+                        DataRow row = dt.NewRow();
+                        foreach (IcmFieldMetadata f in app.FolderFields) row[f.ColumnName] = Shown(f, IndexValue(fo, f.ColumnName));
+                        row["fid"] = I(fo, "id");
+                        if (includeAttributes)
+                        {
+                            row["refobjid"] = ps == null ? 0 : I(ps, "id");
+                            foreach (XElement a in ps == null ? Enumerable.Empty<XElement>() : ps.Elements("attribute"))
+                                if (dt.Columns.Contains(A(a, "name"))) row[A(a, "name")] = a.Value;
+                        }
+                        dt.Rows.Add(row);
+                    }
+                }
+                return dt;
+            }
+        }
+
+        /// <summary>A folder's index values and its pagesets with their page files (full paths); null when there is no such folder.</summary>
+        internal FolderContent ReadFolder(int appId, int folderId)
+        {
+            lock (Sync)
+            {
+                if (!File.Exists(FolderFile(appId, folderId))) return null;
+                XElement fo = XElement.Load(FolderFile(appId, folderId));
+                string pageDir = Path.Combine(FolderDir(appId), folderId.ToString());
+                return new FolderContent
+                {
+                    AppId = appId,
+                    FolderId = folderId,
+                    Indexes = fo.Elements("index").ToDictionary(e => A(e, "name"), e => e.Value),
+                    Pagesets = fo.Elements("pageset").Select(ps => new FolderPageset
+                    {
+                        Id = I(ps, "id"),
+                        SubfolderId = I(ps, "subfolder"),
+                        Attributes = ps.Elements("attribute").ToDictionary(e => A(e, "name"), e => e.Value),
+                        PageFiles = ps.Elements("page").Select(p => Path.Combine(pageDir, A(p, "file"))).ToArray()
+                    }).ToArray()
+                };
             }
         }
 

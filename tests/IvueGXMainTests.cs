@@ -1,0 +1,234 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Garrador.Cloud.Client;
+using Garrador.Cloud.WsCore;
+using Garrador.GXConnect;
+using IvueGX;
+using IvueGX.Properties;
+using Microsoft.Win32;
+using Xunit;
+
+namespace GX.Tests
+{
+    /// <summary>FormMain's search, results, export, exchange with indexing and folder window, logged in as demo to a copy of the sample store.</summary>
+    [Collection("IvueGX")]
+    public class IvueGXMainTests : IDisposable
+    {
+        readonly string _store = Path.Combine(Path.GetTempPath(), "IvueGXMain" + Guid.NewGuid().ToString("N"));
+        readonly FormMain _main;
+
+        internal static void CopyStore(string target)
+        {
+            foreach (string file in Directory.GetFiles(CloudStoreTests.SampleStore, "*", SearchOption.AllDirectories))
+            {
+                string copy = target + file.Substring(CloudStoreTests.SampleStore.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+        }
+
+        public IvueGXMainTests()
+        {
+            CopyStore(_store);
+            Settings.Default.ConnectURL = _store;
+            Settings.Default.ConnectDomain = "";
+            Settings.Default.ShowLogin = true;
+            _main = new FormMain();
+            _main.Show();
+            Application.DoEvents();
+            _main.textBoxUser.Text = "demo";
+            _main.textBoxPassword.Text = "demo";
+            _main.buttonLogin.PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>The IPC server channel of this process goes too, so that later tests can register theirs.</summary>
+        public void Dispose()
+        {
+            _main.Close();
+            _main.Dispose();
+            foreach (IChannel channel in ChannelServices.RegisteredChannels)
+                if (channel is IpcServerChannel)
+                    ChannelServices.UnregisterChannel(channel);
+            Directory.Delete(_store, true);
+        }
+
+        string[] Column(string name)
+        {
+            return _main.dataGridViewResults.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[name].FormattedValue)).ToArray();
+        }
+
+        /// <summary>An IPC call as the remoting thread makes it, while this (the UI) thread runs the messages.</summary>
+        static T OnRemotingThread<T>(Func<T> call)
+        {
+            Task<T> task = Task.Run(call);
+            while (!task.IsCompleted)
+            {
+                Application.DoEvents();
+                Thread.Sleep(1);
+            }
+            return task.Result;
+        }
+
+        [Fact]
+        public void SearchShowsTheMatchingFoldersExportsThemAsCsvAndXmlAndClears()
+        {
+            // a second claim, whose claimant holds quotes, created as a commit creates folders
+            FolderUpdateResponse created = CloudClient.ApplicationService.ExecuteFolderUpdate(new FolderUpdateRequest
+            {
+                AppId = 1,
+                FieldInputs = new[] { new FieldInput { Name = "CLAIMNO", Value = "C-2002" }, new FieldInput { Name = "Claimant", Value = "Jack \"JJ\" Doe" }, new FieldInput { Name = "STATUS", Value = "Closed" } }
+            });
+            Assert.Equal(1, created.ResultCode);
+            Assert.Equal(0, _main.InternalSetApplication(1));
+            Assert.Equal("Claim Number", _main.panelSearch.Controls["LCLAIMNO"].Text);
+
+            _main.InternalPutIndexValue("Claimant", "j* doe");
+            _main.buttonSearch.PerformClick();
+            Assert.Equal("2 folder(s) found.", _main.statusLabel.Text);
+            Assert.Equal(new[] { "C-1001", "C-2002" }, Column("CLAIMNO"));
+            Assert.Equal(new[] { "Open", "Closed" }, Column("STATUS"));
+
+            string csv = Path.Combine(_store, "results.csv");
+            Assert.True(_main.ExportResults(csv, false));
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Equal("\"CLAIMNO\",\"CLAIMANT\",\"STATE\",\"LOSSDATE\",\"RECEIVED\",\"AMOUNT\",\"STATUS\",\"REGION\",\"fid\"", lines[0]);
+            Assert.Equal("\"C-2002\",\"Jack \"\"JJ\"\" Doe\",\"\",\"\",\"\",\"\",\"Closed\",\"\",\"2\"", lines[2]);
+
+            // with the pageset attributes (property 100): a row per document, list attributes exported as their labels
+            _main.InternalSetProperty(100, true);
+            _main.InternalExecuteSearch();
+            Assert.Equal(new[] { "Letter", "" }, Column("DOCTYPE"));
+            Assert.Equal(new[] { "Mail", "" }, Column("ORIGIN"));
+            string xml = Path.Combine(_store, "results.xml");
+            Assert.True(_main.ExportResults(xml, true));
+            XElement export = XElement.Load(xml);
+            Assert.Equal(new[] { "C-1001", "C-2002" }, export.Elements("CLAIMNO").Select(e => e.Value));
+            Assert.Equal(new[] { "1", "0" }, export.Elements("refobjid").Select(e => e.Value));
+            Assert.Equal(new[] { "Mail", "" }, export.Elements("ORIGIN").Select(e => e.Value));
+
+            _main.buttonClearSearch.PerformClick();
+            Assert.Equal(0, _main.dataGridViewResults.Rows.Count);
+            Assert.Equal("", _main.panelSearch.Controls["CLAIMANT"].Text);
+            Assert.False(_main.ExportResults(csv, false));
+        }
+
+        [Fact]
+        public void IndexingSearchFillsTheSearchAndItsClearEmptiesIt()
+        {
+            Assert.Equal(0, _main.InternalSetApplication(2));
+            _main.PerformFormSearchExchange(new Dictionary<string, string> { { "LASTNAME", "Smith" }, { "DEPT", "IT" } });
+            Assert.Equal(new[] { "1001" }, Column("EMPNO"));
+            Assert.Equal(new[] { "Senior" }, Column("GRADE"));
+            Assert.Equal("IT", _main.panelSearch.Controls["DEPT"].Text);
+
+            _main.ClearSearch();
+            Assert.Equal("", _main.panelSearch.Controls["LASTNAME"].Text);
+            Assert.Equal("", _main.panelSearch.Controls["DEPT"].Text);
+        }
+
+        [Fact]
+        public void FIDSearchAndOpenFolderThroughIPCSharedObjectShowTheFolderAndSelectInIt()
+        {
+            IPCSharedObject ipc = new IPCSharedObject();
+            Assert.Equal(0, OnRemotingThread(() => ipc.SetApplication(1)));
+            Assert.Equal(new[] { 1 }, OnRemotingThread(() => ipc.FIDSearch(new Dictionary<string, string> { { "Claim Number", "c-1001" } }, false)));
+            Assert.Empty(OnRemotingThread(() => ipc.FIDSearch(new Dictionary<string, string> { { "CLAIMNO", "c-1001" } }, true)));
+
+            Assert.Equal(0, OnRemotingThread(() => ipc.OpenFolder(1, 0)));
+            FormFolderViewHost host = _main._folderView;
+            Assert.True(host.Visible);
+            Assert.Equal(1, host.ViewControl.Folder.FolderId);
+            Assert.Equal(0, OnRemotingThread(() => ipc.GetWindowState(1)));
+
+            Assert.Equal(0, OnRemotingThread(() => ipc.SelectDocument("subfolder", "Incoming")));
+            Assert.Equal("Incoming", host.ViewControl.SelectedNode.Text);
+            Assert.Equal(0, OnRemotingThread(() => ipc.SelectDocument("Document Type", "letter")));
+            Assert.Equal(1, ((FolderPageset)host.ViewControl.SelectedNode.Tag).Id);
+            Assert.Equal(-1, OnRemotingThread(() => ipc.SelectDocument("DOCTYPE", "Invoice")));
+            Assert.Equal(0, OnRemotingThread(() => ipc.SelectPage(2, 1)));
+            Assert.EndsWith("1_1.tif", (string)host.ViewControl.SelectedNode.Tag);
+            Assert.Equal(-1, OnRemotingThread(() => ipc.SelectPage(3, 1)));
+
+            OnRemotingThread(() => { ipc.SetProperty(1, true); return 0; });
+            Assert.True(_main.TopMost && host.TopMost);
+            Assert.Equal(true, ipc.GetProperty(1));
+
+            Assert.Equal(-1, OnRemotingThread(() => ipc.OpenFolder(99, 0)));
+            OnRemotingThread(() => { ipc.ClearFolderViewer(); return 0; });
+            Assert.Null(host.ViewControl.Folder);
+        }
+    }
+
+    /// <summary>GXConnect drives an IvueGX that it starts as a child process, over the real IPC channel.</summary>
+    [Collection("Registry")]
+    public class IvueGXMainIpcTests : IDisposable
+    {
+        const string ConnecterKey = @"Software\Garrador\GXConnecter";
+        readonly string _store = Path.Combine(Path.GetTempPath(), "IvueGXMainIpc" + Guid.NewGuid().ToString("N"));
+
+        public IvueGXMainIpcTests()
+        {
+            TestRegistry.Use();
+            IvueGXMainTests.CopyStore(_store);
+        }
+
+        public void Dispose()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(ConnecterKey, false);
+            Directory.Delete(_store, true);
+        }
+
+        [Fact]
+        public void GXConnectStartsIvueGXLogsInSearchesOpensTheFolderAndClosesIt()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ConnecterKey))
+            {
+                key.SetValue("GXAppDir", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
+                key.SetValue("ProviderURL", _store);
+                key.SetValue("Domain", "SAMPLE");
+                key.SetValue("GXAvailable", "true");
+                key.SetValue("InitialAppID", 2, RegistryValueKind.DWord);
+            }
+            Process child = null;
+            using (GXConnect gxc = new GXConnect())
+            {
+                try
+                {
+                    Assert.True(gxc.Connect(10000), gxc.LastErrorId + " " + gxc.LastErrorMessage);
+                    child = (Process)typeof(GXConnect).GetField("_GXp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gxc);
+                    Assert.True(gxc.Login("demo", "demo"), gxc.LastErrorId + " " + gxc.LastErrorMessage);
+                    Assert.True(gxc.IsSessionStillValid);
+
+                    Assert.Equal(1, gxc.AddMainSearchCriteria("Last Name", "smith"));
+                    Assert.True(gxc.ExecuteMainSearch());
+                    gxc.AddFolderSearchCriteria("EMPNO", "1001");
+                    Assert.True(gxc.OpenFolder(FolderView.Folder, null), gxc.LastErrorId + " " + gxc.LastErrorMessage);
+                    Assert.Equal("000", gxc.LastErrorId);
+                    gxc.ClearFolderSearchCriteria();
+                    gxc.AddFolderSearchCriteria("EMPNO", "9999");
+                    Assert.False(gxc.OpenFolder(FolderView.Folder, null));
+                    Assert.Equal("017", gxc.LastErrorId);
+
+                    gxc.Close();
+                    Assert.True(child.WaitForExit(10000));
+                }
+                finally
+                {
+                    if (child != null && !child.HasExited)
+                        child.Kill();
+                }
+            }
+        }
+    }
+}
