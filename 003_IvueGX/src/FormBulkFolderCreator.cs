@@ -286,6 +286,7 @@ namespace IvueGX {
             // One config file per application, with the id zero-padded to four digits; for example
             // id 7 gives BFC0007.XML.
             string cfgFilePath = string.Format(@"{0}\{1}\BFC{2:D4}.XML", LocalStorage.GetLocalSettingsStorage(), Shared.InternalClient.ApplicationDomain, li.Id);
+            Directory.CreateDirectory(Path.GetDirectoryName(cfgFilePath));
             File.WriteAllText(cfgFilePath, serializedConfig);
 
             // Reread
@@ -513,8 +514,8 @@ namespace IvueGX {
                         break;
                     }
 
-                    // With headers on, the first record is skipped but still counted, so the
-                    // validated count includes the header.
+                    // With headers on, the first record is skipped but still counted, so data
+                    // rows are numbered from 1 either way.
                     if (rowCount == 0) {
                         if (ckbHasHeaders.Checked) {
                             rowCount++;
@@ -544,7 +545,7 @@ namespace IvueGX {
             if (validateOk && !breakOut) {
                 ResetImportUI();
 
-                lblStatus.Text = string.Format("Validated {0} rows", rowCount);
+                lblStatus.Text = string.Format("Validated {0} rows", _recordsList.Count);
 
                 DialogResult dr = MessageBox.Show("The import file has been validated. Do you want to continue with the import?", "Import", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 

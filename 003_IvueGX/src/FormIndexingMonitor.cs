@@ -289,10 +289,12 @@ namespace IvueGX
 
          foreach (MonitorIndexList mil in _monitorILList)
             {
-            // Only a detail whose CheckoutUser is "*" counts as this list's row; a list with no
-            // such detail is shown as Unchanged and "Empty", and its baseline resets to 0.
-            // SingleOrDefault throws if two "*" details share the same ListId.
-            listDetail = _indexListsInfo.indexListsDetails.SingleOrDefault(p => p.ListId.Equals(mil.IndexList.Id) && p.CheckoutUser.Equals("*"));
+            // The detail whose CheckoutUser is "*" (documents nobody holds) counts as this list's
+            // row; with none, a user's checkout detail does, so a fully checked-out list shows as
+            // Checkedout. A list with no detail is shown as Unchanged and "Empty", and its
+            // baseline resets to 0. SingleOrDefault throws if two "*" details share the same ListId.
+            listDetail = _indexListsInfo.indexListsDetails.SingleOrDefault(p => p.ListId.Equals(mil.IndexList.Id) && p.CheckoutUser.Equals("*"))
+               ?? _indexListsInfo.indexListsDetails.FirstOrDefault(p => p.ListId.Equals(mil.IndexList.Id));
             if (listDetail == null)
                {
                mil.Status = MonitorIndexListStatus.Unchanged;
@@ -489,7 +491,9 @@ namespace IvueGX
             }
         else // Collapse
             {
-            ClientSize = new System.Drawing.Size(this.ClientRectangle.Width, _collapsedHeight);
+            // The separator sits at the collapsed height (_collapsedHeight in design units); its
+            // scaled Top keeps the buttons visible when the form is scaled for another font.
+            ClientSize = new System.Drawing.Size(this.ClientRectangle.Width, lblConfigSep.Top);
             btnConfigure.Tag = _COLLAPSE_DIALOG;
             btnConfigure.Text = "Configure >>";
             }

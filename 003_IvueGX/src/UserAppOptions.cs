@@ -37,7 +37,7 @@ namespace IvueGX
 
         public List<string> searchIndexList;
         public List<string> resultsetColumnList;
-        public List<string> searchIndexDuplication;
+        public List<string> searchIndexDuplication = new List<string>();
 
         public UserAppOptions()
         {
