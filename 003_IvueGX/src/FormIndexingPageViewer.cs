@@ -528,12 +528,6 @@ namespace IvueGX
                     imageControl1.Rewrite();
                     break;
 
-                case "tssbRedact":
-                    bool bCmdOn = !((bool)tssbRedact.Tag);
-                    tssbRedact.Tag = bCmdOn;
-                    TurnOnOffRedactor();
-                    break;
-
                 // Opens the current file with the program the system associates with its type.
                 case "tsLabel":  // double click on the item to open file in external application
                     ProcessStartInfo psi = new ProcessStartInfo();
