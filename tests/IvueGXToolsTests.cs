@@ -255,6 +255,32 @@ namespace GX.Tests
             Assert.Equal(new[] { "CLAIMNO" }, UserAppOptions.Load(1).searchIndexDuplication);
         }
 
+        // Settings upgrade: the old options file of an application, the old folder-viewer file of
+        // another and the indexing settings go to the store's settings of the user, once.
+        [Fact]
+        public void SettingsUpgrade_SavesTheOldSettingsInTheStore()
+        {
+            FormMain main = LogIn(_store);
+            new UserAppOptions { appID = 1, nullValueSubstitution = "(none)", searchIndexList = new List<string> { "1 CLAIMNO" } }.Save();
+            File.WriteAllText(Path.Combine(SettingsFolder, "FVC_App0002_Settings.xml"),
+                "<UserAppSettings><PortfolioWidth>320</PortfolioWidth><EnableRedactMode>true</EnableRedactMode></UserAppSettings>");
+            UserIndexingSettings.Current.IndexingMonitorIdList = new[] { 2, 3 };
+            UserIndexingSettings.Current.Save();
+            UserIndexingSettings.Current.IndexingMonitorIdList = null;
+
+            main.menuItemUpgradeSettings.PerformClick();
+            Assert.False(main.menuItemUpgradeSettings.Enabled);
+            Assert.Equal("Settings of 2 application(s) saved to the provider.", main.statusLabel.Text);
+
+            XElement saved = XElement.Load(Path.Combine(_store, "settings", "demo.xml"));
+            Func<int, XElement> app = id => saved.Descendants("ApplicationSettings").Single(a => (int)a.Element("appId") == id);
+            Assert.Equal("(none)", app(1).Element("Application").Element("NullValueSubstitution").Value);
+            Assert.Equal("1 CLAIMNO", app(1).Element("Application").Element("SearchIndexList").Value);
+            Assert.Equal("320", app(2).Element("FolderView").Element("PortfolioWidth").Value);
+            Assert.Equal("true", app(2).Element("FolderViewPortfolio").Element("EnableRedactMode").Value);
+            Assert.Equal(new[] { "2", "3" }, saved.Element("IndexingSettingsSection").Element("MonitorIdList").Descendants("int").Select(i => i.Value));
+        }
+
         // Configuration: a second store typed in FormConfig is recorded in the alternate-server
         // list; picking it there later switches the URL and domain, the login goes to that store,
         // and the saved settings hold it for the next start.

@@ -28,6 +28,7 @@ namespace IvueGX
             this.menuItemFolderWindow = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemBulkFolderCreator = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemIndexingMonitor = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemUpgradeSettings = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMain = new System.Windows.Forms.ToolStrip();
             this.toolStripLabelApplication = new System.Windows.Forms.ToolStripLabel();
             this.comboBoxApplications = new System.Windows.Forms.ToolStripComboBox();
@@ -101,7 +102,8 @@ namespace IvueGX
             this.menuItemViewOptions,
             this.menuItemFolderWindow,
             this.menuItemBulkFolderCreator,
-            this.menuItemIndexingMonitor});
+            this.menuItemIndexingMonitor,
+            this.menuItemUpgradeSettings});
             this.menuItemTools.Name = "menuItemTools";
             this.menuItemTools.Text = "&Tools";
             // 
@@ -131,6 +133,12 @@ namespace IvueGX
             this.menuItemIndexingMonitor.Name = "menuItemIndexingMonitor";
             this.menuItemIndexingMonitor.Text = "Indexing &monitor...";
             this.menuItemIndexingMonitor.Click += new System.EventHandler(this.menuItemIndexingMonitor_Click);
+            // 
+            // menuItemUpgradeSettings
+            // 
+            this.menuItemUpgradeSettings.Name = "menuItemUpgradeSettings";
+            this.menuItemUpgradeSettings.Text = "&Upgrade settings";
+            this.menuItemUpgradeSettings.Click += new System.EventHandler(this.menuItemUpgradeSettings_Click);
             // 
             // toolStripMain
             // 
@@ -346,6 +354,7 @@ namespace IvueGX
         internal System.Windows.Forms.ToolStripMenuItem menuItemFolderWindow;
         internal System.Windows.Forms.ToolStripMenuItem menuItemBulkFolderCreator;
         internal System.Windows.Forms.ToolStripMenuItem menuItemIndexingMonitor;
+        internal System.Windows.Forms.ToolStripMenuItem menuItemUpgradeSettings;
         internal System.Windows.Forms.ToolStrip toolStripMain;
         internal System.Windows.Forms.ToolStripLabel toolStripLabelApplication;
         internal System.Windows.Forms.ToolStripComboBox comboBoxApplications;

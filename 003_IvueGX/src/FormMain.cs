@@ -74,11 +74,11 @@ namespace IvueGX
         private void FormMain_Load(object sender, EventArgs e)
         {
             LocalStorage.Create();
+            // Window 1 of the IPC calls, made here before the channel opens: its state answers GXConnect's ping.
+            FolderWindow();
             // One server channel per process ("GXChannel" + process id).
             if (_channelUri == null)
                 _channelUri = RemotingServices.CreateIPCServerChannel();
-            // Window 1 of the IPC calls; its state answers GXConnect's ping from the first call on.
-            FolderWindow();
 
             panelLogin.Visible = Settings.Default.ShowLogin;
             if (Settings.Default.ShowLogin)
@@ -487,6 +487,27 @@ namespace IvueGX
             }
             _monitor.Show();
             _monitor.Activate();
+        }
+
+        /// <summary>
+        /// Copies the local settings of every application and the indexing settings to the
+        /// provider's settings store. Process1 appends an entry on every call, so it runs once.
+        /// </summary>
+        private void menuItemUpgradeSettings_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                foreach (int appId in Shared.ApplicationDict.Keys)
+                    Upgrade.Process1(Shared.InternalClient.ApplicationDomain, appId);
+                Upgrade.Process2();
+                Upgrade.Commit(Shared.InternalClient.SessionID);
+                menuItemUpgradeSettings.Enabled = false;
+                SetStatus(string.Format("Settings of {0} application(s) saved to the provider.", Shared.ApplicationDict.Count), false);
+            }
+            catch (Exception ex)
+            {
+                SetStatus(ex.Message, true);
+            }
         }
 
         private void monitor_OnRelayEvent(object sender, MILRelayEventArgs e)

@@ -2,6 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Xml.Serialization;
+using Garrador.Cloud.Client;
 
 namespace Garrador.SSP
 {
@@ -135,10 +138,13 @@ namespace Garrador.SSP
 
         public IndexingSettings IndexingSettingsSection { get; set; }
 
-        /// <summary>Stores the settings with the provider for the session's user.</summary>
+        /// <summary>Stores the settings with the provider for the session's user (settings/{user}.xml in the store).</summary>
         public void SaveCloud(string sessionId)
         {
-            throw new NotSupportedException();
+            string file = ProviderSettings.File(sessionId);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            using (StreamWriter w = new StreamWriter(file))
+                new XmlSerializer(typeof(SettingsStorageProvider)).Serialize(w, this);
         }
     }
 }
