@@ -179,6 +179,23 @@ namespace GX.Tests
             foreach (string file in files)
                 using (Image page = Image.FromFile(file))
                     Assert.Equal(1, page.GetFrameCount(System.Drawing.Imaging.FrameDimension.Page));
+
+            // One document per file: a file that is no image is the new document's non-image page.
+            string note = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(note, "note");
+            using (FormIndexingAddDoc dlg = new FormIndexingAddDoc())
+            {
+                dlg.CurrentListId = 1;
+                dlg.Show();
+                Application.DoEvents();
+                dlg.listViewDocLists.Items.Cast<ListViewItem>().Single(i => i.Tag is IndexList && ((IndexList)i.Tag).Id == 1).Selected = true;
+                dlg.listBoxFiles.Items.Add(note);
+                ((CheckBox)typeof(FormIndexingAddDoc).GetField("ckbSeparateDocument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg)).Checked = true;
+                MethodInfo add = typeof(FormIndexingAddDoc).GetMethod("buttonAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+                Answering(DialogResult.OK, () => add.Invoke(dlg, new object[] { null, EventArgs.Empty }));
+                Assert.Equal(new[] { 1 }, dlg.NewDocList.Single().NonImagePageIds);
+            }
+            Assert.Equal("p1.txt", (string)Doc(5).Element("page").Attribute("file"));
         }
 
         [Fact]

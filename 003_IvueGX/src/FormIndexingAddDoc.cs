@@ -332,6 +332,9 @@ namespace IvueGX
                         doc.PageCount = pageCount;
                         doc.MetaInfo = null;
                         doc.CreateTime = DateTime.Now;
+                        // A file outside _IMAGEFILEEXTS is the document's one page, a non-image page.
+                        if (!_IMAGEFILEEXTS.Contains(fileExt.ToLower()))
+                            doc.NonImagePageIds = new int[] { 1 };
 
                         if (NewDocList == null)
                             NewDocList = new List<IndexDocument>();
