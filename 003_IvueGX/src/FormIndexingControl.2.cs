@@ -1076,6 +1076,9 @@ namespace IvueGX
         private void treeViewSubfolders_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Right) return;
+            // A right click does not select, so the clicked node is selected first and the value
+            // below goes to the subfolder that was clicked.
+            treeViewSubfolders.SelectedNode = treeViewSubfolders.GetNodeAt(e.X, e.Y) ?? treeViewSubfolders.SelectedNode;
             if (treeViewSubfolders.SelectedNode.Level != 0) return;
             // Pageset values can be edited only when bit 1 of the list flags is set.
             if ((_currIndexList.Flags & 1) != 1) return;
@@ -1089,14 +1092,14 @@ namespace IvueGX
             if (uiPAL == -2)
                 return;
 
-            // 0 clears the override and strips the " (n)" suffix by cutting at the space before
-            // '('. A node without the suffix gives IndexOf -1, so leftPAL is -2 and the text stays
-            // unchanged.
+            // Any " (n)" suffix is stripped by cutting at the space before '(', so a new value
+            // replaces the old one; 0 clears the override. A node without the suffix gives IndexOf
+            // -1, so leftPAL is -2 and the text stays unchanged.
+            int leftPAL = treeViewSubfolders.SelectedNode.Text.IndexOf("(") - 1;
+            if (leftPAL > 0) treeViewSubfolders.SelectedNode.Text = treeViewSubfolders.SelectedNode.Text.Remove(leftPAL);
             if (uiPAL == 0)
             {
                 sfNode.pagesetPAL = -1;
-                int leftPAL = treeViewSubfolders.SelectedNode.Text.IndexOf("(") - 1;
-                if (leftPAL > 0) treeViewSubfolders.SelectedNode.Text = treeViewSubfolders.SelectedNode.Text.Remove(leftPAL);
             }
             else
             {

@@ -258,7 +258,7 @@ namespace IvueGX
       foreach (IcmFieldMetadata ic in _activeApplication.FolderFields)
       {
         string s = pnl.GetControlText(ic.ColumnName);
-        // This compares against _fxDict, so it assumes CheckFolderIndexes filled it for every
+        // This compares against _fxDict, which SetAppend fills with the folder's values for every
         // folder field. A date left empty or "*nc*" has no key and makes the indexer throw
         // KeyNotFoundException; dates are also compared in their "s" form against the raw panel
         // text.
@@ -507,7 +507,7 @@ namespace IvueGX
           return false;
 
         // Appending needs pages, because an existing folder cannot be "appended" with nothing.
-        if (_append)
+        if (_appendFolderId != 0)
         {
           MessageBox.Show(ResourceHelper.FixString(Resource.IDS_IC_APPENDERRORNOPAGES), Resource.IDS_IC_COMMIT, 
             MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -531,7 +531,7 @@ namespace IvueGX
         if (!CheckTree())
           return false;
 
-        if (_append)
+        if (_appendFolderId != 0)
         {
           dlgResult = MessageBox.Show(ResourceHelper.FixString(Resource.IDS_IC_ASK_EXISTINGFOLDERAPPEND), Resource.IDS_IC_COMMIT, 
             MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -540,11 +540,12 @@ namespace IvueGX
           // attempt starts a new folder.
           if (dlgResult == DialogResult.No)
           {
-            _append = false;
+            _appendFolderId = 0;
             _commitFolderId = 0;
             return false;
           }
 
+          _commitFolderId = _appendFolderId;
           Dictionary<string, string> dict = new Dictionary<string, string>();
           // In append mode the folder already exists, so only changed index values are sent, and
           // only when something changed.

@@ -337,6 +337,10 @@ namespace IvueGX
             // missing from the dictionary end up blank.
             EraseIndexes();
             PutIndexesFieldData(dict);
+            // The folder's values as shown, so that the commit sends only the indexes changed since.
+            _fxDict.Clear();
+            foreach (Garrador.Cloud.Client.IcmFieldMetadata ic in _activeApplication.FolderFields)
+                _fxDict.Add(ic.ColumnName, ((ControlLayoutPanel)panelIndexes.Tag).GetControlText(ic.ColumnName));
 
             // Storing the folder id switches commit into append mode, and the button text is
             // changed to match.

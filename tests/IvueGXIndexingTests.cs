@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Garrador.Cloud.WsIndex;
+using Garrador.UI.ImageViewer;
+using IvueGX;
+using IvueGX.LangResources;
+using IvueGX.Properties;
+using Xunit;
+
+namespace GX.Tests
+{
+    /// <summary>
+    /// The indexing jobs of FormIndexingControl as FormMain hosts it, logged in as demo to a copy of
+    /// the sample store: check out, view, index and commit. The program's dialogs are answered from
+    /// a timer, as a user answers them.
+    /// </summary>
+    [Collection("IvueGX")]
+    public class IvueGXIndexingTests : IDisposable
+    {
+        readonly string _store = Path.Combine(Path.GetTempPath(), "IvueGXIndexing" + Guid.NewGuid().ToString("N"));
+        readonly FormMain _main;
+        readonly FormIndexingControl _ic;
+        readonly List<string> _dialogs = new List<string>();
+
+        public IvueGXIndexingTests()
+        {
+            foreach (string file in Directory.GetFiles(CloudStoreTests.SampleStore, "*", SearchOption.AllDirectories))
+            {
+                string target = _store + file.Substring(CloudStoreTests.SampleStore.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            // a domain of its own keeps the indexing options of other runs (indexing.settings.xml) away
+            XElement storeXml = XElement.Load(Path.Combine(_store, "store.xml"));
+            storeXml.SetAttributeValue("domain", "IXTEST");
+            storeXml.Save(Path.Combine(_store, "store.xml"));
+            string options = Path.Combine(LocalStorage.GetLocalSettingsStorage(), "IXTEST", "indexing.settings.xml");
+            if (File.Exists(options))
+                File.Delete(options);
+
+            RecogTemplateStore.IndexRecogTemplates = null;   // the templates cached for the process belong to another store
+            Settings.Default.ConnectURL = _store;
+            Settings.Default.ConnectDomain = "";
+            Settings.Default.ShowLogin = true;
+            _main = new FormMain();
+            _main.Show();
+            Application.DoEvents();
+            _main.textBoxUser.Text = "demo";
+            _main.textBoxPassword.Text = "demo";
+            _main.buttonLogin.PerformClick();
+            Application.DoEvents();
+            _ic = _main.Controls.OfType<FormIndexingControl>().Single();
+        }
+
+        public void Dispose()
+        {
+            _main.Close();
+            _main.Dispose();
+            Directory.Delete(_store, true);
+        }
+
+        static T F<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        T F<T>(string name) { return F<T>(_ic, name); }
+
+        /// <summary>Clicks an item of the viewer's tool strip once the idle pass has set which are enabled.</summary>
+        void Tool(string name)
+        {
+            Application.RaiseIdle(EventArgs.Empty);
+            F<ToolStrip>("toolStripImage").Items[name].PerformClick();
+        }
+
+        /// <summary>Runs the action; each modal dialog it opens is noted ("caption|message") and handed to answer.</summary>
+        void Answer(Action<Form> answer, Action action)
+        {
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.Modal && f.Visible && seen.Add(f))
+                    {
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        _dialogs.Add(f.Text + "|" + (text == null ? f.GetType().Name : text.GetValue(f)));
+                        answer(f);
+                    }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+        }
+
+        static void Yes(Form f) { f.DialogResult = DialogResult.Yes; }
+
+        XElement Doc(int list, int doc) { return XElement.Load(Path.Combine(_store, "lists", list.ToString(), doc.ToString(), "doc.xml")); }
+
+        XElement Folder(int id) { return XElement.Load(Path.Combine(_store, "folders", "1", id + ".xml")); }
+
+        static string Index(XElement folder, string name) { return folder.Elements("index").Single(i => (string)i.Attribute("name") == name).Value; }
+
+        /// <summary>Lists, the "Claims Scans" list, two documents, Open.</summary>
+        void CheckOut(int max)
+        {
+            Answer(f =>
+            {
+                FormIndexingDocLists dl = (FormIndexingDocLists)f;
+                dl.listViewDocLists.Items.Cast<ListViewItem>().First(i => i.Text == "Claims Scans").Selected = true;
+                F<NumericUpDown>(dl, "nudMaxAlloc").Value = max;
+                F<Button>(dl, "buttonOpen").PerformClick();
+            }, () => F<ToolStripButton>("tsbTaskLists").PerformClick());
+        }
+
+        void OpenDocument(int row)
+        {
+            DataGridView grid = F<DataGridView>("dgvDocuments");
+            grid.ClearSelection();
+            grid.Rows[row].Selected = true;
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, row) });
+        }
+
+        TreeNode Subfolder(int id) { return F<TreeView>("treeViewSubfolders").Nodes[id.ToString()]; }
+
+        /// <summary>Selects the subfolder, the pages, and moves them there with ">"; then applies the attributes shown.</summary>
+        void ToSubfolder(int subfolderId, params string[] pages)
+        {
+            F<TreeView>("treeViewSubfolders").SelectedNode = Subfolder(subfolderId);
+            foreach (ListViewItem item in F<ListView>("listViewPages").Items)
+                item.Selected = pages.Contains(item.Text);
+            F<Button>("buttonToSelPages").PerformClick();
+            F<TreeView>("treeViewSubfolders").SelectedNode = Subfolder(subfolderId);
+            Application.RaiseIdle(EventArgs.Empty);
+            F<ToolStripButton>("tsBtnApply").PerformClick();
+        }
+
+        void Commit(Action<Form> answer)
+        {
+            _dialogs.Clear();
+            Answer(answer, () => F<Button>("buttonCommit").PerformClick());
+        }
+
+        static void DeleteDocument(Form f)
+        {
+            if (f is FormIndexingPostCommit)
+                F<Button>(f, "btnOK").PerformClick();
+            else
+                f.DialogResult = DialogResult.Yes;
+        }
+
+        [Fact]
+        public void CheckOut_TwoDocumentsOfTheList_ThenCheckInAndForcedCheckIn()
+        {
+            CheckOut(2);
+
+            Assert.Equal(new[] { 1, 2 }, F<DataGridView>("dgvDocuments").Rows.Cast<DataGridViewRow>().Select(r => ((IndexDocument)r.Tag).DocId));
+            Assert.Equal(new[] { "demo", "demo", "" }, new[] { 1, 2, 3 }.Select(d => (string)Doc(1, d).Attribute("checkoutUser")));
+            Assert.Equal("Check in Claims Scans", F<ToolStripButton>("tsbReleaseTaskList").Text);
+
+            F<ToolStripButton>("tsbReleaseTaskList").PerformClick();
+            Assert.Equal(new[] { "", "", "" }, new[] { 1, 2, 3 }.Select(d => (string)Doc(1, d).Attribute("checkoutUser")));
+            Assert.Equal(0, F<DataGridView>("dgvDocuments").Rows.Count);
+
+            // another user's documents show under their name and can be checked in by force
+            XElement doc = Doc(2, 1);
+            doc.SetAttributeValue("checkoutUser", "clerk");
+            doc.Save(Path.Combine(_store, "lists", "2", "1", "doc.xml"));
+            Answer(f =>
+            {
+                if (f is FormIndexingDocLists)
+                {
+                    ((FormIndexingDocLists)f).listViewDocLists.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "clerk").Selected = true;
+                    // after the tick: the check-in asks "Are you sure?" in a dialog of its own
+                    f.BeginInvoke((Action)(() => { F<Button>(f, "buttonCheckin").PerformClick(); f.DialogResult = DialogResult.Cancel; }));
+                }
+                else
+                    Yes(f);
+            }, () => F<ToolStripButton>("tsbTaskLists").PerformClick());
+            Assert.Equal("", (string)Doc(2, 1).Attribute("checkoutUser"));
+        }
+
+        [Fact]
+        public void ViewPages_NavigateRotateFlipZoomDetachAndNonImagePage()
+        {
+            CheckOut(2);
+            OpenDocument(0);
+            ImageControl viewer = F<ImageControl>("imageControlIndexing");
+            ToolStrip tools = F<ToolStrip>("toolStripImage");
+            Assert.NotNull(viewer.CurrImage);
+            Assert.StartsWith("1.tif", tools.Items["tsLabel"].Text);
+
+            Tool("tsImageNext");
+            Assert.StartsWith("2.tif", tools.Items["tsLabel"].Text);
+            Tool("tsImageRotateRight");
+            Assert.Equal(90, viewer.RotatationAngle);
+            Tool("tsImageFlip");
+            Assert.Equal(270, viewer.RotatationAngle);
+            float zoom = viewer.SaveZoomFactorX;
+            Tool("tsImageZoomIn");
+            Assert.True(viewer.SaveZoomFactorX > zoom);
+            Tool("tsImageFirst");
+            Assert.StartsWith("1.tif", tools.Items["tsLabel"].Text);
+
+            F<ToolStripButton>("tsbDetachViewer").PerformClick();
+            FormIndexingPageViewer detached = F<FormIndexingPageViewer>("_frmPageViewer");
+            Assert.True(detached.Visible);
+            Assert.False(viewer.Visible);
+            F<ToolStripButton>("tsbDetachViewer").PerformClick();
+            Assert.False(detached.Visible);
+            Assert.True(viewer.Visible);
+            Assert.NotNull(viewer.CurrImage);
+
+            // page 3 of document 2 is a text file: it shows in the browser control
+            OpenDocument(1);
+            Tool("tsImageLast");
+            Assert.True(_ic.Controls.ContainsKey("WebBrowser"));
+            Assert.False(viewer.Visible);
+        }
+
+        [Fact]
+        public void IndexAndCommit_NewFolderWithPagesInTwoSubfolders()
+        {
+            CheckOut(2);
+            OpenDocument(0);
+            ControlLayoutPanel panel = (ControlLayoutPanel)F<Panel>("panelIndexes").Tag;
+            // AutoFill from the document's MetaInfo
+            Assert.Equal("C-1002", panel.GetControlText("CLAIMNO"));
+            Assert.Equal("Jane Roe", panel.GetControlText("CLAIMANT"));
+
+            // page 2 turned right and saved for this page only
+            Tool("tsImageNext");
+            Tool("tsImageRotateRight");
+            Answer(f => f.DialogResult = DialogResult.No, () => Tool("tsImageSave"));
+
+            ToSubfolder(2, "1");
+            ToSubfolder(4, "2");
+            // pageset access level: a right click on Evidence while Billing is selected
+            TreeView tree = F<TreeView>("treeViewSubfolders");
+            tree.SelectedNode = Subfolder(6);
+            System.Drawing.Rectangle at = Subfolder(4).Bounds;
+            Answer(f => { ((FormIndexingPAL)f).nudPAL.Value = 5; f.DialogResult = DialogResult.OK; },
+                () => typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X + 5, at.Y + 3, 0) }));
+            Assert.Equal("Evidence (5)", Subfolder(4).Text);
+            Assert.Equal("Billing", Subfolder(6).Text);
+
+            Commit(DeleteDocument);
+
+            Assert.Equal(new[] { "FormIndexingPostCommit" }, _dialogs.Select(d => d.Split('|')[1]));
+            XElement folder = Folder(2);
+            Assert.Equal("C-1002", Index(folder, "CLAIMNO"));
+            Assert.Equal("Jane Roe", Index(folder, "CLAIMANT"));
+            Assert.Equal("NY", Index(folder, "STATE"));
+            XElement[] pagesets = folder.Elements("pageset").ToArray();
+            Assert.Equal(new[] { "2", "4" }, pagesets.Select(p => (string)p.Attribute("subfolder")));
+            Assert.Equal(new[] { "0", "5" }, pagesets.Select(p => (string)p.Attribute("pal")));
+            Assert.Equal(new[] { "Letter", "Letter" }, pagesets.Select(p => p.Element("attribute").Value));
+            Assert.Equal(new[] { "0", "90" }, pagesets.Select(p => (string)p.Element("page").Attribute("rotation")));
+            string folderDir = Path.Combine(_store, "folders", "1", "2");
+            Assert.Equal(File.ReadAllBytes(Path.Combine(folderDir, (string)pagesets[0].Element("page").Attribute("file"))),
+                File.ReadAllBytes(Path.Combine(CloudStoreTests.SampleStore, "lists", "1", "1", "p1.tif")));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(folderDir, (string)pagesets[1].Element("page").Attribute("file"))),
+                File.ReadAllBytes(Path.Combine(CloudStoreTests.SampleStore, "lists", "1", "1", "p2.tif")));
+            // "delete the document": it leaves the list and the grid, and the next document opens
+            Assert.False(Directory.Exists(Path.Combine(_store, "lists", "1", "1")));
+            Assert.Equal(2, ((IndexDocument)F<DataGridView>("dgvDocuments").Rows[0].Tag).DocId);
+        }
+
+        [Fact]
+        public void Commit_SameKeyValuesAsAFolder_AppendsToIt()
+        {
+            CheckOut(3);
+            OpenDocument(2);   // document 3: AutoFill CLAIMNO C-1001, the key of folder 1
+            ToSubfolder(5, "1");
+            ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("CLAIMANT").Text = "John Doe";
+
+            Commit(DeleteDocument);
+
+            Assert.Equal(string.Format(Resource.IDS_IC_FOLDEREXISTSASKAPPEND.FixString(), "Claim Number=C-1001"), _dialogs[0].Split('|')[1]);
+            Assert.False(File.Exists(Path.Combine(_store, "folders", "1", "2.xml")));
+            XElement added = Folder(1).Elements("pageset").Last();
+            Assert.Equal(new[] { "5", "1", "3" }, new[] { "subfolder", "sourceList", "sourceDoc" }.Select(a => (string)added.Attribute(a)));
+            Assert.Equal("Front damage", added.Element("attribute").Value);
+        }
+
+        [Fact]
+        public void Commit_AppendToTheFolderTheMainWindowChose_UpdatesItsChangedIndexes()
+        {
+            CheckOut(2);
+            OpenDocument(1);
+            ToSubfolder(5, "1", "2");
+            _ic.SetAppend(1, new Dictionary<string, string> { { "CLAIMNO", "C-1001" }, { "CLAIMANT", "John Doe" } });
+            Assert.Equal(Resource.IDS_IC_COMMITAPPEND, F<Button>("buttonCommit").Text);
+            ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("CLAIMANT").Text = "John Doe Jr";
+
+            Commit(DeleteDocument);
+
+            Assert.StartsWith(Resource.IDS_IC_COMMIT + "|", _dialogs[0]);
+            Assert.False(File.Exists(Path.Combine(_store, "folders", "1", "2.xml")));
+            XElement folder = Folder(1);
+            Assert.Equal("John Doe Jr", Index(folder, "CLAIMANT"));
+            Assert.Equal("C-1001", Index(folder, "CLAIMNO"));
+            XElement added = folder.Elements("pageset").Last();
+            Assert.Equal(new[] { "5", "2" }, new[] { "subfolder", "sourceDoc" }.Select(a => (string)added.Attribute(a)));
+            Assert.Equal(2, added.Elements("page").Count());
+        }
+
+        [Fact]
+        public void Commit_RequiredFieldEmpty_IsStoppedWithTheProgramsMessage()
+        {
+            CheckOut(2);
+            OpenDocument(1);   // document 2 has no AutoFill: claim number and claimant stay empty
+            ToSubfolder(5, "1");
+            ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("CLAIMANT").Text = "Jane Roe";
+
+            Commit(f => f.DialogResult = DialogResult.OK);
+
+            Assert.Equal(new[] { Resource.IDS_IC_COMMIT + "|" + Resource.IDS_IC_INDEXERRORS }, _dialogs);
+            Assert.Equal(new[] { "1.xml" }, Directory.GetFiles(Path.Combine(_store, "folders", "1"), "*.xml").Select(Path.GetFileName));
+            Assert.Equal(3, Doc(1, 2).Elements("page").Count());
+        }
+    }
+}
