@@ -283,7 +283,7 @@ namespace GX.Tests
 
         // Configuration: a second store typed in FormConfig is recorded in the alternate-server
         // list; picking it there later switches the URL and domain, the login goes to that store,
-        // and the saved settings hold it for the next start.
+        // and the saved settings hold it (and the remote-control mode) for the next start.
         [Fact]
         public void Configuration_SwitchesToASecondStoreThroughTheAlternateServers()
         {
@@ -327,6 +327,20 @@ namespace GX.Tests
                 Settings.Default.Reload();
                 Assert.Equal(second, Settings.Default.ConnectURL);
                 Assert.Equal("SECOND", Settings.Default.ConnectDomain);
+
+                // The remote-control mode is kept by OK only.
+                string runAs = Settings.Default.RunAs;
+                foreach (string button in new[] { "buttonCancel", "buttonOK" })
+                {
+                    Answer<FormConfig>(config =>
+                    {
+                        Find<ComboBox>(config, "comboBoxRemoteControl").SelectedItem = "Hidden";
+                        Find<Button>(config, button).PerformClick();
+                    });
+                    main.menuItemConfig.PerformClick();
+                    Settings.Default.Reload();
+                    Assert.Equal(button == "buttonOK" ? "hidden" : runAs, Settings.Default.RunAs);
+                }
             }
             finally
             {

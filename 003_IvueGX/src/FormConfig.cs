@@ -21,8 +21,8 @@ namespace IvueGX
             this.checkBoxShowLogin.Checked = Settings.Default.ShowLogin;
             this.checkBoxRoamingProfiles.Checked = Settings.Default.RoamingProfiles;
             
-            // The stored value is matched against the combo items ignoring case, because the
-            // change handler saves it lowercased.
+            // The stored value is matched against the combo items ignoring case, because OK
+            // saves it lowercased.
             string _runAs = Settings.Default.RunAs;
             if (!string.IsNullOrEmpty(_runAs))
             {
@@ -60,6 +60,8 @@ namespace IvueGX
 
             Settings.Default.ShowLogin = this.checkBoxShowLogin.Checked;
             Settings.Default.RoamingProfiles = this.checkBoxRoamingProfiles.Checked;
+            if (this.comboBoxRemoteControl.SelectedItem != null)
+                Settings.Default.RunAs = this.comboBoxRemoteControl.SelectedItem.ToString().ToLower();
             Settings.Default.Save();
         }
 
@@ -80,10 +82,7 @@ namespace IvueGX
 
         private void comboBoxRemoteControl_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Saves at once on every selection, including the one made by Load, so Cancel does not
-            // undo this choice.
-            Settings.Default.RunAs = this.comboBoxRemoteControl.SelectedItem.ToString().ToLower();
-            Settings.Default.Save();
+            // The choice is saved with the other settings by OK, so Cancel undoes it.
         }
 
         private void buttonSPS_Click(object sender, EventArgs e)
