@@ -123,6 +123,47 @@ namespace GX.Tests
             Assert.False(_main.ExportResults(csv, false));
         }
 
+        static T F<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>The indexing control's Lists: the "Claims Scans" list checked out, its first document open.</summary>
+        static void OpenFirstClaimsDocument(FormIndexingControl ic)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                FormIndexingDocLists dl = Application.OpenForms.OfType<FormIndexingDocLists>().FirstOrDefault(f => f.Visible);
+                if (dl == null) return;
+                timer.Stop();
+                dl.listViewDocLists.Items.Cast<ListViewItem>().First(i => i.Text == "Claims Scans").Selected = true;
+                F<Button>(dl, "buttonOpen").PerformClick();
+            };
+            timer.Start();
+            F<ToolStripButton>(ic, "tsbTaskLists").PerformClick();
+            timer.Dispose();
+            DataGridView grid = F<DataGridView>(ic, "dgvDocuments");
+            grid.Rows[0].Selected = true;
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, 0) });
+        }
+
+        [Fact]
+        public void IndexingSelectTakesTheSelectedResultsFolderAsAppendTarget()
+        {
+            FormIndexingControl ic = _main.Controls.OfType<FormIndexingControl>().Single();
+            OpenFirstClaimsDocument(ic);
+            _main.PerformFormSearchExchange(new Dictionary<string, string> { { "CLAIMNO", "C-1001" } });
+            _main.dataGridViewResults.Rows[0].Selected = true;
+
+            F<ToolStripButton>(ic, "tsbSelect").PerformClick();
+            Assert.Equal(1, F<int>(ic, "_appendFolderId"));
+            Assert.Equal(IvueGX.LangResources.Resource.IDS_IC_COMMITAPPEND, F<Button>(ic, "buttonCommit").Text);
+            ControlLayoutPanel indexes = (ControlLayoutPanel)F<Panel>(ic, "panelIndexes").Tag;
+            Assert.Equal("John Doe", indexes.GetControlText("CLAIMANT"));
+            Assert.Equal("South", indexes.GetControlText("REGION"));
+        }
+
         [Fact]
         public void IndexingSearchFillsTheSearchAndItsClearEmptiesIt()
         {
