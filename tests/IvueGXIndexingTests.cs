@@ -325,5 +325,26 @@ namespace GX.Tests
             Assert.Equal(new[] { "1.xml" }, Directory.GetFiles(Path.Combine(_store, "folders", "1"), "*.xml").Select(Path.GetFileName));
             Assert.Equal(3, Doc(1, 2).Elements("page").Count());
         }
+
+        [Fact]
+        public void Commit_OptionalDatePickerLeftUnchecked_CreatesTheFolderWithoutIt()
+        {
+            CheckOut(2);
+            OpenDocument(1);
+            ToSubfolder(5, "1");
+            ControlLayoutPanel panel = (ControlLayoutPanel)F<Panel>("panelIndexes").Tag;
+            panel.GetControl("CLAIMNO").Text = "C-2001";
+            panel.GetControl("CLAIMANT").Text = "Ann Lee";
+            ((DateTimePicker)panel.GetControl("LOSSDATE")).Checked = false;
+            panel.GetControl("RECEIVED").Text = "12/1/2026 9:30";
+
+            Commit(DeleteDocument);
+
+            Assert.Equal(new[] { "FormIndexingPostCommit" }, _dialogs.Select(d => d.Split('|')[1]));
+            XElement folder = Folder(2);
+            Assert.Equal("C-2001", Index(folder, "CLAIMNO"));
+            Assert.Equal("", Index(folder, "LOSSDATE"));
+            Assert.Equal("2026-12-01T09:30:00", Index(folder, "RECEIVED"));
+        }
     }
 }

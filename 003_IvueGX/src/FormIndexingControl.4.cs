@@ -207,9 +207,10 @@ namespace IvueGX
       {
         string s = pnl.GetControlText(ic.ColumnName);
 
-        if (ic.FieldType == IcmFieldType.ICDATETIME)
+        if (ic.FieldType == IcmFieldType.DateTime)
         {
-          // Date fields skip ValidateFolderField. An empty value or the "*nc*" marker is left out
+          // Date fields, which the panel shows as date pickers (an unchecked one reads "*nc*"),
+          // skip ValidateFolderField. An empty value or the "*nc*" marker is left out
           // of the dictionary, and any other text is parsed in the current culture and stored in
           // sortable "s" form, so 3/4/2021 in en-US becomes "2021-03-04T00:00:00". Text that does
           // not parse throws out of this method.
