@@ -254,6 +254,8 @@ namespace GX.Tests
                 {
                     Assert.True(gxc.Connect(10000), gxc.LastErrorId + " " + gxc.LastErrorMessage);
                     child = (Process)typeof(GXConnect).GetField("_GXp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gxc);
+                    // the COM Connector finds a running client's published channel instead of GXChannel1
+                    Assert.NotEqual("GXChannel1", Garrador.GXConduit.IPCConnector.PublishedChannel());
                     Assert.True(gxc.Login("demo", "demo"), gxc.LastErrorId + " " + gxc.LastErrorMessage);
                     Assert.True(gxc.IsSessionStillValid);
 
