@@ -134,7 +134,8 @@ namespace GX.Tests
 
         // Indexing monitor: two lists chosen in the lists manager are watched; a document added to
         // one shows as its count going up (Increased), and a list that the user has checked out
-        // completely shows its count as Checkedout rather than "Empty".
+        // completely shows its count as Checkedout rather than "Empty". With auto start set, the
+        // next login starts the monitor.
         [Fact]
         public void IndexingMonitor_ShowsTheCountChangeOfAWatchedList()
         {
@@ -162,6 +163,14 @@ namespace GX.Tests
             refresh.PerformClick();
             Assert.Equal(new[] { "Mailroom 2 / 2 Increased.bmp", "HR Intake 1 / 2 CheckMark.bmp" }, Rows(view));
             Assert.Equal(new object[] { 1, 2 }, refreshes);
+
+            // With auto start on, the next start opens the monitor running.
+            Find<CheckBox>(monitor, "ckbAutoStart").Checked = true;
+            LogIn(_store);
+            FormIndexingMonitor started = Application.OpenForms.OfType<FormIndexingMonitor>().Single(f => f != monitor);
+            _forms.Add(started);
+            Assert.Equal("Indexing List Monitor (Started)", started.Text);
+            Assert.Equal(new[] { "Mailroom 2 / 2 Unchanged.bmp", "HR Intake 1 / 2 Unchanged.bmp" }, Rows(Find<ListView>(started, "lvIndexingLists")));
         }
 
         // Bulk folder creator: the saved mapping of the application (written by Save into a settings

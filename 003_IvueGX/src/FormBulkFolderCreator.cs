@@ -232,6 +232,7 @@ namespace IvueGX {
             // Try to read the config file
             // If false then reset config UI
             if (!ReadConfig()) {
+                _currIndexFieldPosMappings.Clear();
                 tbxImportDir.Text = string.Empty;
                 cbxFieldDelimiter.SelectedIndex = 0;
                 ckbHasHeaders.Checked = false;
@@ -310,8 +311,8 @@ namespace IvueGX {
                 cbxFieldDelimiter.SelectedItem = bcfg.Delimiter;
                 ckbHasHeaders.Checked = bcfg.HasHeaders;
 
-                // The cached mappings drive the import; when loading fails they keep whatever was
-                // loaded before.
+                // The cached mappings drive the import; when loading fails the application's
+                // selection handler clears them.
                 _currIndexFieldPosMappings.Clear();
                 _currIndexFieldPosMappings.AddRange(bcfg.IndexFieldPosMappings);
 

@@ -157,6 +157,12 @@ namespace IvueGX
             Text = "IvueGX";
             menuItemViewOptions.Enabled = menuItemBulkFolderCreator.Enabled = false;
             menuItemIndexingMonitor.Enabled = true;
+            // The monitor starts with the program when its auto start option is set.
+            if (UserIndexingSettings.Current.IndexingAutoStartMonitor)
+            {
+                menuItemIndexingMonitor_Click(this, EventArgs.Empty);
+                _monitor.Start();
+            }
             SetStatus(string.Format("Logged in to {0} ({1}) as {2}: {3} application(s).", providerUrl,
                 Shared.InternalClient.ApplicationDomain, string.IsNullOrEmpty(uid) ? Environment.UserName : uid,
                 comboBoxApplications.Items.Count), false);
@@ -516,6 +522,8 @@ namespace IvueGX
                 _monitor.Hide();
             else if (e.Type == MILRelayEventType.OpenList && _indexing.CheckOpenIndexDocumentList())
                 _indexing.InternalPerformCheckout((IndexList)e.Data);
+            else if (e.Type == MILRelayEventType.Refresh && (int)e.Data == 2 && UserIndexingSettings.Current.IndexingOpenMonitorOnListChange)
+                _monitor.Show();
         }
 
         private void menuItemFolderWindow_Click(object sender, EventArgs e)
