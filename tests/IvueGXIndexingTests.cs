@@ -290,11 +290,19 @@ namespace GX.Tests
         }
 
         [Fact]
-        public void Commit_AppendToTheFolderTheMainWindowChose_UpdatesItsChangedIndexes()
+        public void Commit_AppendToTheFolderTheMainWindowChose_WithPagesDeletedAndReordered()
         {
             CheckOut(2);
             OpenDocument(1);
+            // page 3 deleted on the server, pages 1 and 2 to Photos, page 1 moved below page 2
+            foreach (ListViewItem item in F<ListView>("listViewPages").Items)
+                item.Selected = item.Text == "3";
+            Answer(Yes, () => F<Button>("buttonDeletePages").PerformClick());
+            Assert.Equal(new[] { "p1.tif", "p2.tif" }, Doc(1, 2).Elements("page").Select(p => (string)p.Attribute("file")));
             ToSubfolder(5, "1", "2");
+            F<TreeView>("treeViewSubfolders").SelectedNode = Subfolder(5).Nodes[0];
+            F<Button>("buttonPageDown").PerformClick();
+            Assert.Equal(new[] { "2", "1" }, Subfolder(5).Nodes.Cast<TreeNode>().Select(n => n.Text));
             _ic.SetAppend(1, new Dictionary<string, string> { { "CLAIMNO", "C-1001" }, { "CLAIMANT", "John Doe" } });
             Assert.Equal(Resource.IDS_IC_COMMITAPPEND, F<Button>("buttonCommit").Text);
             ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("CLAIMANT").Text = "John Doe Jr";
@@ -308,7 +316,9 @@ namespace GX.Tests
             Assert.Equal("C-1001", Index(folder, "CLAIMNO"));
             XElement added = folder.Elements("pageset").Last();
             Assert.Equal(new[] { "5", "2" }, new[] { "subfolder", "sourceDoc" }.Select(a => (string)added.Attribute(a)));
-            Assert.Equal(2, added.Elements("page").Count());
+            string[] files = added.Elements("page").Select(p => Path.Combine(_store, "folders", "1", "1", (string)p.Attribute("file"))).ToArray();
+            Assert.Equal(File.ReadAllBytes(Path.Combine(CloudStoreTests.SampleStore, "lists", "1", "2", "p2.tif")), File.ReadAllBytes(files[0]));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(CloudStoreTests.SampleStore, "lists", "1", "2", "p1.tif")), File.ReadAllBytes(files[1]));
         }
 
         [Fact]
