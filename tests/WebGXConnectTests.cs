@@ -98,7 +98,7 @@ namespace GX.Tests
             CallPrivate(wgx, "SetupServer");
             wgx.SendRequest(FSLink);
             WaitFor(() => received.Count == 1);
-            Thread.Sleep(500); // the server thread goes back to waiting for the next client
+            Thread.Sleep(2000); // the server thread goes back to waiting for the next client
             wgx.bExitThreads = true;
             wgx.SendRequest("EXIT");
             WaitFor(() => received.Count == 2);
