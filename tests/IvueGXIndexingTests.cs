@@ -327,11 +327,15 @@ namespace GX.Tests
             CheckOut(2);
             OpenDocument(1);   // document 2 has no AutoFill: claim number and claimant stay empty
             ToSubfolder(5, "1");
-            ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("CLAIMANT").Text = "Jane Roe";
+            ControlLayoutPanel panel = (ControlLayoutPanel)F<Panel>("panelIndexes").Tag;
+            panel.GetControl("CLAIMANT").Text = "Jane Roe";
+            panel.GetControl("AMOUNT").Text = "12 dollars";
 
             Commit(f => f.DialogResult = DialogResult.OK);
 
             Assert.Equal(new[] { Resource.IDS_IC_COMMIT + "|" + Resource.IDS_IC_INDEXERRORS }, _dialogs);
+            // every field that fails its rule is marked, the others are not
+            Assert.Equal(new[] { "CLAIMNO", "AMOUNT" }, panel.InputControls.Cast<Control>().Where(c => c.BackColor == System.Drawing.Color.Yellow).Select(c => c.Name));
             Assert.Equal(new[] { "1.xml" }, Directory.GetFiles(Path.Combine(_store, "folders", "1"), "*.xml").Select(Path.GetFileName));
             Assert.Equal(3, Doc(1, 2).Elements("page").Count());
         }
