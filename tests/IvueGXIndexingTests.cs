@@ -26,6 +26,7 @@ namespace GX.Tests
         readonly FormMain _main;
         readonly FormIndexingControl _ic;
         readonly List<string> _dialogs = new List<string>();
+        readonly string _options = Path.Combine(LocalStorage.GetLocalSettingsStorage(), "IXTEST");
 
         public IvueGXIndexingTests()
         {
@@ -39,9 +40,8 @@ namespace GX.Tests
             XElement storeXml = XElement.Load(Path.Combine(_store, "store.xml"));
             storeXml.SetAttributeValue("domain", "IXTEST");
             storeXml.Save(Path.Combine(_store, "store.xml"));
-            string options = Path.Combine(LocalStorage.GetLocalSettingsStorage(), "IXTEST", "indexing.settings.xml");
-            if (File.Exists(options))
-                File.Delete(options);
+            if (Directory.Exists(_options))
+                Directory.Delete(_options, true);
 
             RecogTemplateStore.IndexRecogTemplates = null;   // the templates cached for the process belong to another store
             Settings.Default.ConnectURL = _store;
@@ -62,6 +62,8 @@ namespace GX.Tests
             _main.Close();
             _main.Dispose();
             Directory.Delete(_store, true);
+            if (Directory.Exists(_options))
+                Directory.Delete(_options, true);
         }
 
         static T F<T>(object o, string name)
@@ -275,14 +277,19 @@ namespace GX.Tests
         [Fact]
         public void Commit_SameKeyValuesAsAFolder_AppendsToIt()
         {
+            // the post-commit action comes from the options (read at login): keep the document
+            UserIndexingSettings.Current.IndexingPostCommitAction = (int)PostCommitActions.PreserveDocument;
+            UserIndexingSettings.Current.Save();
+            _main.buttonLogin.PerformClick();
             CheckOut(3);
             OpenDocument(2);   // document 3: AutoFill CLAIMNO C-1001, the key of folder 1
             ToSubfolder(5, "1");
             ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("CLAIMANT").Text = "John Doe";
 
-            Commit(DeleteDocument);
+            Commit(Yes);
 
-            Assert.Equal(string.Format(Resource.IDS_IC_FOLDEREXISTSASKAPPEND.FixString(), "Claim Number=C-1001"), _dialogs[0].Split('|')[1]);
+            Assert.Equal(new[] { string.Format(Resource.IDS_IC_FOLDEREXISTSASKAPPEND.FixString(), "Claim Number=C-1001") }, _dialogs.Select(d => d.Split('|')[1]));
+            Assert.Single(Doc(1, 3).Elements("page"));
             Assert.False(File.Exists(Path.Combine(_store, "folders", "1", "2.xml")));
             XElement added = Folder(1).Elements("pageset").Last();
             Assert.Equal(new[] { "5", "1", "3" }, new[] { "subfolder", "sourceList", "sourceDoc" }.Select(a => (string)added.Attribute(a)));
