@@ -213,10 +213,16 @@ namespace GX.Tests
             FormIndexingPageViewer detached = F<FormIndexingPageViewer>("_frmPageViewer");
             Assert.True(detached.Visible);
             Assert.False(viewer.Visible);
+            ToolStrip detachedTools = F<ToolStrip>(detached, "toolStripForm");
+            // its strip handles clicks in ItemClicked, which a click raises
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(detachedTools, new object[] { new ToolStripItemClickedEventArgs(detachedTools.Items["tsImageNext"]) });
+            Assert.StartsWith("2.tif", detachedTools.Items["tsLabel"].Text);
             F<ToolStripButton>("tsbDetachViewer").PerformClick();
             Assert.False(detached.Visible);
             Assert.True(viewer.Visible);
             Assert.NotNull(viewer.CurrImage);
+            Assert.StartsWith("2.tif", tools.Items["tsLabel"].Text);
 
             // page 3 of document 2 is a text file: it shows in the browser control
             OpenDocument(1);
