@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using Xunit;
 
+// The program keeps process-wide state (FormMain.Instance, the logged-in client, the IPC channel,
+// the registry), so the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GX.Tests
 {
     /// <summary>
