@@ -30,12 +30,7 @@ namespace GX.Tests
 
         public IvueGXIndexingTests()
         {
-            foreach (string file in Directory.GetFiles(CloudStoreTests.SampleStore, "*", SearchOption.AllDirectories))
-            {
-                string target = _store + file.Substring(CloudStoreTests.SampleStore.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
+            IvueGXMainTests.CopyStore(_store);
             // a domain of its own keeps the indexing options of other runs (indexing.settings.xml) away
             XElement storeXml = XElement.Load(Path.Combine(_store, "store.xml"));
             storeXml.SetAttributeValue("domain", "IXTEST");
@@ -44,16 +39,8 @@ namespace GX.Tests
                 Directory.Delete(_options, true);
 
             RecogTemplateStore.IndexRecogTemplates = null;   // the templates cached for the process belong to another store
-            Settings.Default.ConnectURL = _store;
-            Settings.Default.ConnectDomain = "";
-            Settings.Default.ShowLogin = true;
-            _main = new FormMain();
-            _main.Show();
-            Application.DoEvents();
-            _main.textBoxUser.Text = "demo";
-            _main.textBoxPassword.Text = "demo";
-            _main.buttonLogin.PerformClick();
-            Application.DoEvents();
+            _main = IvueGXStartTests.Start(_store);
+            IvueGXStartTests.LogIn(_main, "demo", "demo");
             _ic = _main.Controls.OfType<FormIndexingControl>().Single();
         }
 

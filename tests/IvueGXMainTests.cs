@@ -40,16 +40,8 @@ namespace GX.Tests
         public IvueGXMainTests()
         {
             CopyStore(_store);
-            Settings.Default.ConnectURL = _store;
-            Settings.Default.ConnectDomain = "";
-            Settings.Default.ShowLogin = true;
-            _main = new FormMain();
-            _main.Show();
-            Application.DoEvents();
-            _main.textBoxUser.Text = "demo";
-            _main.textBoxPassword.Text = "demo";
-            _main.buttonLogin.PerformClick();
-            Application.DoEvents();
+            _main = IvueGXStartTests.Start(_store);
+            IvueGXStartTests.LogIn(_main, "demo", "demo");
         }
 
         /// <summary>The IPC server channel of this process goes too, so that later tests can register theirs.</summary>

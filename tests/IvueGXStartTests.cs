@@ -22,17 +22,12 @@ namespace GX.Tests
         static string CopyOfSampleStore()
         {
             string copy = Path.Combine(Path.GetTempPath(), "IvueGXStore" + Guid.NewGuid().ToString("N"));
-            foreach (string file in Directory.GetFiles(CloudStoreTests.SampleStore, "*", SearchOption.AllDirectories))
-            {
-                string target = copy + file.Substring(CloudStoreTests.SampleStore.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
+            IvueGXMainTests.CopyStore(copy);
             return copy;
         }
 
         /// <summary>Starts the main window as Program does, asking for user and password (ShowLogin).</summary>
-        static FormMain Start(string connectUrl)
+        internal static FormMain Start(string connectUrl)
         {
             Settings.Default.ConnectURL = connectUrl;
             Settings.Default.ConnectDomain = "";
@@ -45,7 +40,7 @@ namespace GX.Tests
             return form;
         }
 
-        static void LogIn(FormMain form, string user, string password)
+        internal static void LogIn(FormMain form, string user, string password)
         {
             form.textBoxUser.Text = user;
             form.textBoxPassword.Text = password;

@@ -48,12 +48,7 @@ namespace GX.Tests
         /// <summary>The sample store as committed, with no document checked out.</summary>
         static string CopyStore(string target)
         {
-            foreach (string file in Directory.GetFiles(CloudStoreTests.SampleStore, "*", SearchOption.AllDirectories))
-            {
-                string copy = target + file.Substring(CloudStoreTests.SampleStore.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
+            IvueGXMainTests.CopyStore(target);
             foreach (string doc in Directory.GetFiles(Path.Combine(target, "lists"), "doc.xml", SearchOption.AllDirectories))
             {
                 XElement x = XElement.Load(doc);

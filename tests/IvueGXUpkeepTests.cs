@@ -31,24 +31,11 @@ namespace GX.Tests
         public IvueGXUpkeepTests()
         {
             _store = Path.Combine(Path.GetTempPath(), "IvueGXUpkeep" + Guid.NewGuid().ToString("N"));
-            foreach (string file in Directory.GetFiles(CloudStoreTests.SampleStore, "*", SearchOption.AllDirectories))
-            {
-                string target = _store + file.Substring(CloudStoreTests.SampleStore.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            Settings.Default.ConnectURL = _store;
-            Settings.Default.ConnectDomain = "";
-            Settings.Default.ShowLogin = true;
+            IvueGXMainTests.CopyStore(_store);
             // The templates are cached once per process; each test logs in to its own store.
             RecogTemplateStore.IndexRecogTemplates = null;
-            _form = new FormMain();
-            _form.Show();
-            Application.DoEvents();
-            _form.textBoxUser.Text = "demo";
-            _form.textBoxPassword.Text = "demo";
-            _form.buttonLogin.PerformClick();
-            Application.DoEvents();
+            _form = IvueGXStartTests.Start(_store);
+            IvueGXStartTests.LogIn(_form, "demo", "demo");
             _ic = _form.Controls.OfType<FormIndexingControl>().Single();
             CheckOut();
         }
