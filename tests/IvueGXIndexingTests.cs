@@ -95,13 +95,13 @@ namespace GX.Tests
 
         static string Index(XElement folder, string name) { return folder.Elements("index").Single(i => (string)i.Attribute("name") == name).Value; }
 
-        /// <summary>Lists, the "Claims Scans" list, two documents, Open.</summary>
-        void CheckOut(int max)
+        /// <summary>Lists, the list (the "Claims Scans" list unless named), that many documents, Open.</summary>
+        void CheckOut(int max, string list = "Claims Scans")
         {
             Answer(f =>
             {
                 FormIndexingDocLists dl = (FormIndexingDocLists)f;
-                dl.listViewDocLists.Items.Cast<ListViewItem>().First(i => i.Text == "Claims Scans").Selected = true;
+                dl.listViewDocLists.Items.Cast<ListViewItem>().First(i => i.Text == list).Selected = true;
                 F<NumericUpDown>(dl, "nudMaxAlloc").Value = max;
                 F<Button>(dl, "buttonOpen").PerformClick();
             }, () => F<ToolStripButton>("tsbTaskLists").PerformClick());
@@ -114,6 +114,22 @@ namespace GX.Tests
             grid.Rows[row].Selected = true;
             typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, row) });
         }
+
+        /// <summary>A mouse press on a row of the documents grid as Mono takes it from X: the button is down while the grid handles it.</summary>
+        void Press(MouseButtons button, int row)
+        {
+            DataGridView grid = F<DataGridView>("dgvDocuments");
+            FieldInfo state = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", BindingFlags.Static | BindingFlags.NonPublic);
+            System.Drawing.Rectangle at = grid.GetCellDisplayRectangle(1, row, false);
+            state.SetValue(null, button);
+            try
+            {
+                typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new MouseEventArgs(button, 1, at.X + 5, at.Y + 3, 0) });
+            }
+            finally { state.SetValue(null, MouseButtons.None); }
+        }
+
+        int OpenDocId { get { return F<IndexDocument>("_currDocument").DocId; } }
 
         TreeNode Subfolder(int id) { return F<TreeView>("treeViewSubfolders").Nodes[id.ToString()]; }
 
@@ -359,6 +375,72 @@ namespace GX.Tests
             Assert.Equal("C-2001", Index(folder, "CLAIMNO"));
             Assert.Equal("", Index(folder, "LOSSDATE"));
             Assert.Equal("2026-12-01T09:30:00", Index(folder, "RECEIVED"));
+        }
+
+        [Fact]
+        public void RepeatedIndexingSearch_KeepsTheListFields()
+        {
+            CheckOut(2);
+            OpenDocument(1);
+            ControlLayoutPanel panel = (ControlLayoutPanel)F<Panel>("panelIndexes").Tag;
+            panel.GetControl("CLAIMNO").Text = "C-*";
+            panel.SetControlText("STATE", "NY");
+            ((DateTimePicker)panel.GetControl("LOSSDATE")).Checked = false;
+            Application.RaiseIdle(EventArgs.Empty);
+
+            F<Button>("buttonSearch").PerformClick();
+            F<Button>("buttonSearch").PerformClick();
+
+            // C-1001 is a claim of CA
+            Assert.Equal("0 folder(s) found.", _main.statusLabel.Text);
+            Assert.Equal("NY", _main.panelSearch.Controls["STATE"].Text);
+        }
+
+        [Fact]
+        public void ClickInTheDocumentsGrid_OpensTheClickedDocument_ARightClickNone()
+        {
+            CheckOut(3);
+            Press(MouseButtons.Left, 1);
+            Assert.Equal(2, OpenDocId);
+            Press(MouseButtons.Left, 0);
+            Assert.Equal(1, OpenDocId);
+            Press(MouseButtons.Right, 2);
+            Assert.Equal(1, OpenDocId);
+        }
+
+        [Fact]
+        public void CombineAfter_FromTheMenuOfARightClick_ActsOnTheTwoSelectedDocuments()
+        {
+            CheckOut(3);
+            Press(MouseButtons.Left, 0);
+            DataGridView grid = F<DataGridView>("dgvDocuments");
+            grid.Rows[2].Selected = true;   // Ctrl+click
+            Press(MouseButtons.Right, 2);
+            grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(20, 20));
+            ToolStripMenuItem combine = F<ToolStripMenuItem>("menuItemCombine");
+            Assert.True(combine.Enabled);
+            combine.ShowDropDown();
+            ToolStripMenuItem after = F<ToolStripMenuItem>("menuItemCombineAfter");
+            Assert.Equal(string.Format(Resource.IDS_IC_COMBINE_AFTER, 3, 1), after.Text);
+
+            after.PerformClick();
+
+            Assert.Equal(new[] { 1, 2 }, grid.Rows.Cast<DataGridViewRow>().Select(r => ((IndexDocument)r.Tag).DocId));
+            Assert.Equal(3, Doc(1, 1).Elements("page").Count());
+            Assert.False(Directory.Exists(Path.Combine(_store, "lists", "1", "3")));
+        }
+
+        [Fact]
+        public void OpenDocumentOfAListWithNoApplication_ThenChoosingTheApplicationIndexesIt()
+        {
+            CheckOut(1, "Mailroom");
+            OpenDocument(0);
+            Assert.False(F<ToolStripButton>("tsImageOCR").Checked);
+            Assert.Null(F<Panel>("panelIndexes").Tag);
+
+            ComboBox apps = F<ComboBox>("comboBoxApps");
+            apps.SelectedItem = apps.Items.Cast<ListItemEx>().Single(i => i.Value == "Claims");
+            Assert.Equal("", ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControlText("CLAIMNO"));
         }
     }
 }

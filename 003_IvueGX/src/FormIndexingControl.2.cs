@@ -515,8 +515,24 @@ namespace IvueGX
 
         #region PPP - Indexing Event Handlers
 
+        /// <summary>The rows selected when the right button went down; see dgvDocuments_CellClick.</summary>
+        private DataGridViewRow[] _rowsAtRightClick = null;
+
         private void dgvDocuments_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono raises CellClick on the mouse down, before the click selects the row, and for the
+            // right button too, which there selects the row; .NET selects first and keeps the
+            // selection on a right click. The menu's Opening puts a right click's selection back.
+            if (Control.MouseButtons == MouseButtons.Right)
+            {
+                _rowsAtRightClick = dgvDocuments.SelectedRows.Cast<DataGridViewRow>().Reverse().ToArray();
+                return;
+            }
+            if (Control.MouseButtons == MouseButtons.Left && Control.ModifierKeys == Keys.None && e.RowIndex >= 0)
+            {
+                dgvDocuments.ClearSelection();
+                dgvDocuments.Rows[e.RowIndex].Selected = true;
+            }
             // The grid stays disabled while the document loads; DoEvents first lets the disabled
             // state take effect before the blocking load.
             dgvDocuments.Enabled = false; // prevent mouse events until current images have been refreshed; otherwise risk broken communication with server
@@ -551,6 +567,13 @@ namespace IvueGX
         /// </summary>
         private void ctxtMenuStripLVDoc_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (_rowsAtRightClick != null)
+            {
+                dgvDocuments.ClearSelection();
+                foreach (DataGridViewRow row in _rowsAtRightClick)
+                    row.Selected = true;
+                _rowsAtRightClick = null;
+            }
             menuItemOpen.Enabled = true;
             menuItemCombine.Enabled = false;
             menuItemDeleteItem.Enabled = false;

@@ -649,8 +649,9 @@ namespace IvueGX
         }
       }
       // Recognition is started on every open that reaches this point, including documents with no
-      // pages.
-      tsImageOCR.PerformClick ();
+      // pages. Mono's PerformClick clicks a disabled item too; .NET's does nothing then.
+      if (tsImageOCR.Enabled)
+        tsImageOCR.PerformClick ();
     } // OpenDocument - given the selected doc 
 
     private void FillPageList ()

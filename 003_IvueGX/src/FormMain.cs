@@ -403,7 +403,12 @@ namespace IvueGX
                 if (control is DateTimePicker)
                     ((DateTimePicker)control).Checked = false;
                 else
+                {
+                    // Mono keeps a combo box's selected index when its Text is emptied
+                    if (control is ComboBox)
+                        ((ComboBox)control).SelectedIndex = -1;
                     control.Text = "";
+                }
             }
         }
 
