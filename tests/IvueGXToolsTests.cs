@@ -259,6 +259,35 @@ namespace GX.Tests
             Assert.Equal(new[] { "CLAIMNO" }, UserAppOptions.Load(1).searchIndexDuplication);
         }
 
+        // View options: the saved options of the application shape the main window's search panel and results.
+        [Fact]
+        public void ViewOptions_ShapeTheSearchPanelAndTheResults()
+        {
+            FormMain main = LogIn(_store);
+            CloudClient.ApplicationService.ExecuteFolderUpdate(new Garrador.Cloud.WsCore.FolderUpdateRequest
+            {
+                AppId = 1,
+                FieldInputs = new[] { new Garrador.Cloud.WsCore.FieldInput { Name = "CLAIMNO", Value = "C-2002" }, new Garrador.Cloud.WsCore.FieldInput { Name = "CLAIMANT", Value = "Jack Doe" } }
+            });
+            new UserAppOptions
+            {
+                appID = 1,
+                searchIndexList = new List<string> { "1 CLAIMANT", "2 Document Type" },
+                resultsetColumnList = new List<string> { "1 CLAIMNO", "2 Description" },
+                maxFolders = 1,
+                nullValueSubstitution = "(none)"
+            }.Save();
+            main.buttonLogin.PerformClick();
+
+            Assert.Equal(new[] { "CLAIMANT", "DOCTYPE" }, main.panelSearch.Controls.Cast<Control>().Where(c => !(c is Label)).Select(c => c.Name));
+            main.panelSearch.Controls["CLAIMANT"].Text = "*doe";
+            main.buttonSearch.PerformClick();
+            Assert.Equal("1 folder(s) found.", main.statusLabel.Text);
+            Assert.Equal(new[] { "CLAIMNO", "DESCRIPTION" }, main.dataGridViewResults.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+            DataGridViewRow row = main.dataGridViewResults.Rows.Cast<DataGridViewRow>().Single();
+            Assert.Equal(new object[] { "C-1001", "(none)" }, row.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue));
+        }
+
         // Settings upgrade: the old options file of an application, the old folder-viewer file of
         // another and the indexing settings go to the store's settings of the user, once.
         [Fact]

@@ -211,6 +211,7 @@ namespace IvueGX
 
                 imageControlIndexing.AnnotationStyle = Garrador.Imaging.Annotations.Dynamic.AnnotationGraphicStyle.Default;
                 imageControlIndexing.ZoneCommentEnabled = true;
+                imageControlIndexing.DefaultRedactionZonePAL = FormMain.Instance.AppOptions.defaultRedactZonePAL;
                 imageControlIndexing.EnableEditRedactions();
 
                 if (_currPageEntry.ContainsRedactions)

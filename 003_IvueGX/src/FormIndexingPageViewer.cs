@@ -407,6 +407,7 @@ namespace IvueGX
                 imageControl1.Refresh();
                 imageControl1.AnnotationStyle = AnnotationGraphicStyle.TransparentFill;
                 imageControl1.ZoneCommentEnabled = true;
+                imageControl1.DefaultRedactionZonePAL = FormMain.Instance.AppOptions.defaultRedactZonePAL;
                 imageControl1.EnableEditRedactions();
                 if (_currPageEntry.ContainsRedactions)
                     imageControl1.SetPageAnnotations(_currPageEntry.ZonePropsList);

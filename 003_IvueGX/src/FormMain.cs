@@ -22,6 +22,9 @@ namespace IvueGX
     {
         public static FormMain Instance { get; private set; }
 
+        /// <summary>The view options of the main window's application.</summary>
+        internal UserAppOptions AppOptions { get { return _options; } }
+
         private static string _channelUri = null;
 
         /// <summary>
@@ -38,6 +41,10 @@ namespace IvueGX
         internal FormFolderViewHost _folderView = null;
         private int _appId = 0;
         private ControlLayoutPanel _searchLayout = null;
+        /// <summary>The fields the search panel offers, in its order.</summary>
+        private List<IcmFieldMetadata> _searchFields = new List<IcmFieldMetadata>();
+        /// <summary>The view options of the application (Tools > View options).</summary>
+        private UserAppOptions _options = new UserAppOptions();
         private readonly DataGridViewHelper _grid = new DataGridViewHelper();
         private DataTable _results = null;
         /// <summary>The values GXConnect sets by property id (GXConnect.cs: 1 AlwaysOnTop ... 102 SearchORPredicate).</summary>
@@ -210,7 +217,10 @@ namespace IvueGX
         internal void InternalSetApplication(int appId, bool fromMainWindow)
         {
             if (_appId != appId)
+            {
+                _options = UserAppOptions.Load(appId);
                 BuildSearchPanel(Shared.ApplicationDict[appId]);
+            }
             _appId = appId;
             Text = "IvueGX - " + Shared.ApplicationDict[appId].Name;
             menuItemViewOptions.Enabled = menuItemBulkFolderCreator.Enabled = true;
@@ -223,15 +233,36 @@ namespace IvueGX
         #region Search, results and export
 
         /// <summary>
-        /// One search input per folder field of the application, named by its ColumnName: a date picker for dates, a
-        /// combo box for fields with lookups, a text box otherwise. The results of the previous application go.
+        /// The fields a view option's list names, in its order: "1 NAME" a folder field by name, "2 Name" a pageset
+        /// attribute by display name; those the design no longer has are left out.
+        /// </summary>
+        private static List<IcmFieldMetadata> OptionFields(IcmApplicationMetadata app, List<string> list)
+        {
+            List<IcmFieldMetadata> fields = new List<IcmFieldMetadata>();
+            foreach (string entry in list ?? new List<string>())
+            {
+                string name = entry.Substring(2);
+                IcmFieldMetadata field = entry.StartsWith("1 ") ? Array.Find(app.FolderFields, f => f.ColumnName == name) : Array.Find(app.AttributeFields, f => f.DisplayName == name);
+                if (field != null)
+                    fields.Add(field);
+            }
+            return fields;
+        }
+
+        /// <summary>
+        /// One search input per field of the view options' search list (every folder field when it is empty), named by
+        /// its ColumnName: a date picker for dates, a combo box for fields with lookups, a text box otherwise. The results
+        /// of the previous application go.
         /// </summary>
         private void BuildSearchPanel(IcmApplicationMetadata app)
         {
             _searchLayout = new ControlLayoutPanel(panelSearch);
             _searchLayout.DefaultControlWidth = panelSearch.Width - 30;
+            _searchFields = OptionFields(app, _options.searchIndexList);
+            if (_searchFields.Count == 0)
+                _searchFields.AddRange(app.FolderFields);
             int y = 4;
-            foreach (IcmFieldMetadata field in app.FolderFields)
+            foreach (IcmFieldMetadata field in _searchFields)
             {
                 ControlDefinition cd = new ControlDefinition();
                 cd.labelX = 6;
@@ -262,7 +293,7 @@ namespace IvueGX
         private Dictionary<string, string> SearchCriteria()
         {
             Dictionary<string, string> criteria = new Dictionary<string, string>();
-            foreach (IcmFieldMetadata field in Shared.ApplicationDict[_appId].FolderFields)
+            foreach (IcmFieldMetadata field in _searchFields)
             {
                 string value = _searchLayout.GetControlText(field.ColumnName);
                 if (!string.IsNullOrEmpty(value) && value != "*nc*")
@@ -279,7 +310,9 @@ namespace IvueGX
 
         /// <summary>
         /// Searches the application's folders with the search values (case sensitivity, OR and pageset attributes as
-        /// properties 101, 102 and 100 ask) and shows the results; store errors go to the status line.
+        /// properties 101, 102 and 100 ask; attributes also when the view options search or show one) and shows the
+        /// results of at most maxFolders folders; a single folder opens with autoOpenFolder. Store errors go to the
+        /// status line.
         /// </summary>
         internal void InternalExecuteSearch()
         {
@@ -287,51 +320,76 @@ namespace IvueGX
                 return;
             try
             {
-                _results = CloudClient.ApplicationService.ExecuteFolderSearch(_appId, SearchCriteria(), BoolProperty(101), BoolProperty(102), BoolProperty(100));
+                bool attributes = BoolProperty(100) || _searchFields.Exists(f => f.Owner == 1)
+                    || OptionFields(Shared.ApplicationDict[_appId], _options.resultsetColumnList).Exists(f => f.Owner == 1);
+                _results = CloudClient.ApplicationService.ExecuteFolderSearch(_appId, SearchCriteria(), BoolProperty(101), BoolProperty(102), attributes);
             }
             catch (Exception ex)
             {
                 SetStatus(ex.Message, true);
                 return;
             }
+            List<int> folders = new List<int>();
+            foreach (DataRow row in _results.Select())
+            {
+                int fid = (int)row["fid"];
+                if (!folders.Contains(fid) && (_options.maxFolders == 0 || folders.Count < _options.maxFolders))
+                    folders.Add(fid);
+                if (!folders.Contains(fid))
+                    _results.Rows.Remove(row);
+            }
             ShowResults();
-            SetStatus(_results.Rows.Count + " folder(s) found.", false);
+            SetStatus(folders.Count + " folder(s) found.", false);
+            if (_options.autoOpenFolder && folders.Count == 1)
+                InternalOpenFolder(folders[0], 0);
         }
 
         /// <summary>
-        /// Fills the grid from the results: folder fields, the folder id, and with attributes the document id and the
-        /// attributes (list keys shown as literals); each row's Tag is its folder id and document id.
+        /// Fills the grid from the results: the view options' columns in their order, or else the folder fields, the
+        /// folder id, and with attributes the document id and the attributes (list keys shown as literals); the pageset
+        /// create time with includePagesetCreatetime. Date format and null text are GXConnect's (properties 7 and 6) or
+        /// else the options'. Each row's Tag is its folder id and document id.
         /// </summary>
         private void ShowResults()
         {
             IcmApplicationMetadata app = Shared.ApplicationDict[_appId];
             _grid._dgv = dataGridViewResults;
-            _grid._nullValueSubstitution = InternalGetProperty(6) as string ?? string.Empty;
-            _grid._dateTimeFormat = InternalGetProperty(7) as string ?? string.Empty;
+            _grid._nullValueSubstitution = InternalGetProperty(6) as string ?? _options.nullValueSubstitution;
+            _grid._dateTimeFormat = InternalGetProperty(7) as string ?? _options.dateTimeFormat;
             _grid.ClearAll();
             _grid.PreConfigure();
-            List<IcmFieldMetadata> fields = new List<IcmFieldMetadata>();
-            foreach (DataColumn dc in _results.Columns)
+            Action<IcmFieldMetadata> column = field =>
             {
-                IcmFieldMetadata field = Array.Find(dc.Ordinal < _results.Columns["fid"].Ordinal ? app.FolderFields : app.AttributeFields, f => f.ColumnName == dc.ColumnName);
-                if (field != null)
+                bool list = field.FieldType == IcmFieldType.ListInteger || field.FieldType == IcmFieldType.ListString;
+                _grid.CreateColumn(field.DisplayName, field.ColumnName, list ? TypeCode.String : field.ProgramTypeCode, field.Owner + 1, field);
+            };
+            List<IcmFieldMetadata> fields = OptionFields(app, _options.resultsetColumnList);
+            fields.ForEach(column);
+            if (fields.Count == 0)
+                foreach (DataColumn dc in _results.Columns)
                 {
-                    bool list = field.FieldType == IcmFieldType.ListInteger || field.FieldType == IcmFieldType.ListString;
-                    _grid.CreateColumn(field.DisplayName, field.ColumnName, list ? TypeCode.String : field.ProgramTypeCode, field.Owner + 1, field);
-                    fields.Add(field);
+                    IcmFieldMetadata field = Array.Find(dc.Ordinal < _results.Columns["fid"].Ordinal ? app.FolderFields : app.AttributeFields, f => f.ColumnName == dc.ColumnName);
+                    if (field != null)
+                    {
+                        column(field);
+                        fields.Add(field);
+                    }
+                    else if (dc.ColumnName != "pscreatetime")
+                        _grid.CreateColumn(3, dc.ColumnName == "fid" ? "Folder" : "Document", dc.ColumnName, typeof(int));
                 }
-                else
-                    _grid.CreateColumn(3, dc.ColumnName == "fid" ? "Folder" : "Document", dc.ColumnName, typeof(int));
-            }
+            if (_options.includePagesetCreatetime && _results.Columns.Contains("pscreatetime"))
+                _grid.CreateColumn(3, "Created", "pscreatetime", typeof(DateTime));
             foreach (DataRow row in _results.Rows)
             {
                 Dictionary<string, string> values = new Dictionary<string, string>();
+                // an empty value is left out, so that the grid shows the null text
                 foreach (DataColumn dc in _results.Columns)
-                    values[dc.ColumnName] = Convert.ToString(row[dc]);
+                    if (Convert.ToString(row[dc]).Length > 0)
+                        values[dc.ColumnName] = Convert.ToString(row[dc]);
                 foreach (IcmFieldMetadata field in fields)
                 {
                     int key;
-                    if (field.Owner == 1 && field.LookupValues.Length > 0 && int.TryParse(values[field.ColumnName], out key))
+                    if (field.Owner == 1 && field.LookupValues.Length > 0 && values.ContainsKey(field.ColumnName) && int.TryParse(values[field.ColumnName], out key))
                         values[field.ColumnName] = field.LookupLiteral(key);
                 }
                 int refobjid = _results.Columns.Contains("refobjid") ? (int)row["refobjid"] : 0;
@@ -377,6 +435,17 @@ namespace IvueGX
         private void dataGridViewResults_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             buttonOpenFolder_Click(sender, e);
+        }
+
+        /// <summary>Mono shows an empty cell as "", where .NET shows the NullValue of its column's style (the null text).</summary>
+        private void dataGridViewResults_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            object nullValue = dataGridViewResults.Columns[e.ColumnIndex].DefaultCellStyle.NullValue;
+            if (e.Value == null && nullValue != null)
+            {
+                e.Value = nullValue;
+                e.FormattingApplied = true;
+            }
         }
 
         private void menuItemExport_Click(object sender, EventArgs e)
@@ -478,8 +547,11 @@ namespace IvueGX
             {
                 frm._ad = Shared.ApplicationDict[_appId].Design;
                 frm._uao = UserAppOptions.Load(_appId);
-                frm.ShowDialog(this);
+                if (frm.ShowDialog(this) != DialogResult.OK)
+                    return;
             }
+            _options = UserAppOptions.Load(_appId);
+            BuildSearchPanel(Shared.ApplicationDict[_appId]);
         }
 
         private void menuItemBulkFolderCreator_Click(object sender, EventArgs e)
@@ -552,6 +624,14 @@ namespace IvueGX
         {
             if (e.EventType == NotifyEventType.FormClose)
                 _folderView.Hide();
+        }
+
+        /// <summary>With minFolderViewerWithMainForm the folder window is minimized and restored with the main window.</summary>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (_options.minFolderViewerWithMainForm && _folderView != null && _folderView.Visible)
+                _folderView.WindowState = WindowState == FormWindowState.Minimized ? FormWindowState.Minimized : FormWindowState.Normal;
         }
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
@@ -645,7 +725,8 @@ namespace IvueGX
             FolderContent folder = _appId == 0 ? null : CloudClient.ApplicationService.GetFolder(_appId, folderId);
             if (folder == null)
                 return -1;
-            FolderWindow().ViewControl.ShowFolder(Shared.ApplicationDict[_appId], folder, pagesetId);
+            FolderWindow().ViewControl.DocumentNameAttributes = _options.viewerPagesetAttrList;
+            _folderView.ViewControl.ShowFolder(Shared.ApplicationDict[_appId], folder, pagesetId);
             _folderView.Text = Shared.ApplicationDict[_appId].Name + " - " + folderId;
             _folderView.Show();
             return 0;

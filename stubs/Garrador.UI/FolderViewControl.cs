@@ -23,6 +23,9 @@ namespace Garrador.XUI.Folder
         public string LocalSettingsPath { get; set; }
         public bool PassiveMode { get; set; }
 
+        /// <summary>The display names of the attributes that name a document, in that order; null or empty: all its attributes.</summary>
+        public List<string> DocumentNameAttributes { get; set; }
+
         /// <summary>The folder shown; null when the view is empty.</summary>
         public FolderContent Folder { get; private set; }
 
@@ -61,7 +64,9 @@ namespace Garrador.XUI.Folder
             foreach (FolderPageset ps in folder.Pagesets)
             {
                 TreeNode parent = _subfolders.ContainsKey(ps.SubfolderId) ? _subfolders[ps.SubfolderId] : root;
-                string name = string.Join(", ", ps.Attributes.Select(a => Literal(a.Key, a.Value)).Where(v => v.Length > 0));
+                IEnumerable<string> columns = DocumentNameAttributes == null || DocumentNameAttributes.Count == 0 ? ps.Attributes.Keys
+                    : DocumentNameAttributes.Select(n => app.AttributeFields.Where(a => a.DisplayName == n).Select(a => a.ColumnName).FirstOrDefault());
+                string name = string.Join(", ", columns.Where(c => c != null && ps.Attributes.ContainsKey(c)).Select(c => Literal(c, ps.Attributes[c])).Where(v => v.Length > 0));
                 TreeNode doc = parent.Nodes.Add(name.Length > 0 ? name : "Document " + ps.Id);
                 doc.Tag = ps;
                 for (int i = 0; i < ps.PageFiles.Length; i++)

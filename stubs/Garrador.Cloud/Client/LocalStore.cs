@@ -317,21 +317,29 @@ namespace Garrador.Cloud.Client
             }
         }
 
-        /// <summary>
-        /// The folders whose index values match every criterion (any one with orPredicate; all folders when there are none).
-        /// Criteria name a field by ColumnName or DisplayName; a value is compared as the field stores it, or with a list
-        /// field's literal, and '*' and '?' are wildcards.
-        /// </summary>
+        /// <summary>The folders whose index values match every criterion (see SearchRows).</summary>
         internal List<XElement> SearchFolders(int appId, Dictionary<string, string> criteria, bool caseSensitive, bool orPredicate, string user)
+        {
+            return SearchRows(appId, criteria, caseSensitive, orPredicate, false, user).Select(r => r.Key).ToList();
+        }
+
+        /// <summary>
+        /// The folders (Key) that match every criterion (any one with orPredicate; all when there are none), with
+        /// attributes one entry per pageset (Value; null for a folder without one). Criteria name a folder field, or with
+        /// attributes a pageset attribute, by ColumnName or DisplayName; a value is compared as the field stores it, or
+        /// with a list field's literal, and '*' and '?' are wildcards.
+        /// </summary>
+        private List<KeyValuePair<XElement, XElement>> SearchRows(int appId, Dictionary<string, string> criteria, bool caseSensitive, bool orPredicate, bool attributes, string user)
         {
             lock (Sync)
             {
                 IcmApplicationMetadata app = GetApplication(appId, user);
+                Func<IcmFieldMetadata[], string, IcmFieldMetadata> find = (fields, name) => fields.FirstOrDefault(x => string.Equals(x.ColumnName, name, StringComparison.OrdinalIgnoreCase))
+                    ?? fields.FirstOrDefault(x => string.Equals(x.DisplayName, name, StringComparison.OrdinalIgnoreCase));
                 List<KeyValuePair<IcmFieldMetadata, Regex>> tests = new List<KeyValuePair<IcmFieldMetadata, Regex>>();
                 foreach (KeyValuePair<string, string> kv in criteria)
                 {
-                    IcmFieldMetadata f = app.FolderFields.FirstOrDefault(x => string.Equals(x.ColumnName, kv.Key, StringComparison.OrdinalIgnoreCase))
-                        ?? app.FolderFields.FirstOrDefault(x => string.Equals(x.DisplayName, kv.Key, StringComparison.OrdinalIgnoreCase));
+                    IcmFieldMetadata f = find(app.FolderFields, kv.Key) ?? (attributes ? find(app.AttributeFields, kv.Key) : null);
                     if (f == null) throw new ArgumentException("There is no folder field " + kv.Key + ".");
                     string v = kv.Value ?? "";
                     if (v.IndexOfAny(new[] { '*', '?' }) < 0 && f.ValidateFolderField(v) == IcmFieldMetadata.ValidateFieldResult.Success)
@@ -339,10 +347,22 @@ namespace Garrador.Cloud.Client
                     Regex r = new Regex("^" + Regex.Escape(v).Replace("\\*", ".*").Replace("\\?", ".") + "$", caseSensitive ? RegexOptions.None : RegexOptions.IgnoreCase);
                     tests.Add(new KeyValuePair<IcmFieldMetadata, Regex>(f, r));
                 }
-                Func<XElement, KeyValuePair<IcmFieldMetadata, Regex>, bool> match = (fo, t) =>
-                    t.Value.IsMatch(IndexValue(fo, t.Key.ColumnName)) || t.Value.IsMatch(Shown(t.Key, IndexValue(fo, t.Key.ColumnName)));
-                return Folders(appId).Where(fo => tests.Count == 0 || (orPredicate ? tests.Any(t => match(fo, t)) : tests.All(t => match(fo, t))))
-                    .OrderBy(fo => I(fo, "id")).ToList();
+                Func<XElement, XElement, KeyValuePair<IcmFieldMetadata, Regex>, bool> match = (fo, ps, t) =>
+                {
+                    string v = t.Key.Owner == 0 ? IndexValue(fo, t.Key.ColumnName)
+                        : ps == null ? "" : ps.Elements("attribute").Where(a => A(a, "name") == t.Key.ColumnName).Select(a => a.Value).FirstOrDefault() ?? "";
+                    return t.Value.IsMatch(v) || t.Value.IsMatch(Shown(t.Key, v));
+                };
+                List<KeyValuePair<XElement, XElement>> rows = new List<KeyValuePair<XElement, XElement>>();
+                foreach (XElement fo in Folders(appId).OrderBy(fo => I(fo, "id")))
+                {
+                    List<XElement> pagesets = attributes ? fo.Elements("pageset").ToList() : new List<XElement>();
+                    if (pagesets.Count == 0) pagesets.Add(null);
+                    foreach (XElement ps in pagesets)
+                        if (tests.Count == 0 || (orPredicate ? tests.Any(t => match(fo, ps, t)) : tests.All(t => match(fo, ps, t))))
+                            rows.Add(new KeyValuePair<XElement, XElement>(fo, ps));
+                }
+                return rows;
             }
         }
 
@@ -354,9 +374,9 @@ namespace Garrador.Cloud.Client
         }
 
         /// <summary>
-        /// The search result: one row per folder with its index values (list fields as literals) and fid; with
-        /// includeAttributes one row per pageset, with refobjid (the pageset id, 0 for a folder without one) and the
-        /// pageset's attribute values as stored.
+        /// The search result (see SearchRows): one row per folder with its index values (list fields as literals) and
+        /// fid; with includeAttributes one row per pageset, with refobjid (the pageset id, 0 for a folder without one), the
+        /// pageset's attribute values as stored and its create time (pscreatetime).
         /// </summary>
         internal DataTable SearchTable(int appId, Dictionary<string, string> criteria, bool caseSensitive, bool orPredicate, bool includeAttributes, string user)
         {
@@ -370,24 +390,22 @@ namespace Garrador.Cloud.Client
                 {
                     dt.Columns.Add("refobjid", typeof(int));
                     foreach (IcmFieldMetadata f in app.AttributeFields) dt.Columns.Add(f.ColumnName, typeof(string));
+                    dt.Columns.Add("pscreatetime", typeof(string));
                 }
-                foreach (XElement fo in SearchFolders(appId, criteria, caseSensitive, orPredicate, user))
+                foreach (KeyValuePair<XElement, XElement> r in SearchRows(appId, criteria, caseSensitive, orPredicate, includeAttributes, user))
                 {
-                    List<XElement> pagesets = includeAttributes ? fo.Elements("pageset").ToList() : new List<XElement>();
-                    if (pagesets.Count == 0) pagesets.Add(null);
-                    foreach (XElement ps in pagesets)
+                    XElement fo = r.Key, ps = r.Value;
+                    DataRow row = dt.NewRow();
+                    foreach (IcmFieldMetadata f in app.FolderFields) row[f.ColumnName] = Shown(f, IndexValue(fo, f.ColumnName));
+                    row["fid"] = I(fo, "id");
+                    if (includeAttributes)
                     {
-                        DataRow row = dt.NewRow();
-                        foreach (IcmFieldMetadata f in app.FolderFields) row[f.ColumnName] = Shown(f, IndexValue(fo, f.ColumnName));
-                        row["fid"] = I(fo, "id");
-                        if (includeAttributes)
-                        {
-                            row["refobjid"] = ps == null ? 0 : I(ps, "id");
-                            foreach (XElement a in ps == null ? Enumerable.Empty<XElement>() : ps.Elements("attribute"))
-                                if (dt.Columns.Contains(A(a, "name"))) row[A(a, "name")] = a.Value;
-                        }
-                        dt.Rows.Add(row);
+                        row["refobjid"] = ps == null ? 0 : I(ps, "id");
+                        foreach (XElement a in ps == null ? Enumerable.Empty<XElement>() : ps.Elements("attribute"))
+                            if (dt.Columns.Contains(A(a, "name"))) row[A(a, "name")] = a.Value;
+                        if (ps != null) row["pscreatetime"] = A(ps, "created");
                     }
+                    dt.Rows.Add(row);
                 }
                 return dt;
             }
