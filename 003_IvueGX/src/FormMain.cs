@@ -384,8 +384,11 @@ namespace IvueGX
                 Dictionary<string, string> values = new Dictionary<string, string>();
                 // an empty value is left out, so that the grid shows the null text
                 foreach (DataColumn dc in _results.Columns)
-                    if (Convert.ToString(row[dc]).Length > 0)
-                        values[dc.ColumnName] = Convert.ToString(row[dc]);
+                {
+                    string value = Convert.ToString(row[dc]);
+                    if (value.Length > 0)
+                        values[dc.ColumnName] = value;
+                }
                 foreach (IcmFieldMetadata field in fields)
                 {
                     int key;
