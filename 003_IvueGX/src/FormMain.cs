@@ -333,9 +333,11 @@ namespace IvueGX
             foreach (DataRow row in _results.Select())
             {
                 int fid = (int)row["fid"];
-                if (!folders.Contains(fid) && (_options.maxFolders == 0 || folders.Count < _options.maxFolders))
+                if (folders.Contains(fid))
+                    continue;
+                if (_options.maxFolders == 0 || folders.Count < _options.maxFolders)
                     folders.Add(fid);
-                if (!folders.Contains(fid))
+                else
                     _results.Rows.Remove(row);
             }
             ShowResults();
@@ -552,8 +554,8 @@ namespace IvueGX
                 frm._uao = UserAppOptions.Load(_appId);
                 if (frm.ShowDialog(this) != DialogResult.OK)
                     return;
+                _options = frm._uao;
             }
-            _options = UserAppOptions.Load(_appId);
             BuildSearchPanel(Shared.ApplicationDict[_appId]);
         }
 
