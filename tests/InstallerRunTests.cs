@@ -118,6 +118,27 @@ namespace GX.Tests
         }
 
         [Fact]
+        public void AppRegistry_OpensOnlyAnExistingKeyReadsLongValuesAndCloseEndsTheBranch()
+        {
+            TestRegistry.Use();
+            // GXConnect compiles the same class, so the installer's copy is taken by its assembly.
+            Type tRegistry = typeof(IVueInstaller.FileManager).Assembly.GetType("IVueInstaller.AppRegistry");
+            dynamic appRegistry = Activator.CreateInstance(tRegistry, Enum.Parse(tRegistry.Assembly.GetType("IVueInstaller.Context"), "Machine"), "GXTests", "App");
+            appRegistry.ReadOnly = false;
+            Assert.False(appRegistry.Open());
+
+            appRegistry.CreateCompanyEntry();
+            appRegistry.CreateApplicationEntry();
+            Assert.True(appRegistry.Open() && appRegistry.CreateKey("Count", 7) && appRegistry.CreateBranch("Branch") && appRegistry.OpenBranch("Branch"));
+            Assert.Equal(-12345L, appRegistry.GetLongValue("Missing"));
+            appRegistry.Close();
+            Assert.True(appRegistry.Open());
+            Assert.Equal(7L, appRegistry.GetLongValue("Count"));
+            appRegistry.Close();
+            appRegistry.DeleteCompanyEntry(true);
+        }
+
+        [Fact]
         public void InstallerRun_WithTheServiceStopped_LogsTheErrorAndEnds()
         {
             string sLog;

@@ -459,11 +459,10 @@ namespace IVueInstaller
 
             try
             {
-                // OpenSubKey returns null without throwing when the key is missing, so retVal and
-                // IsAppOpen can be true with a null application key; later calls that use it then
-                // fail inside their own catch blocks.
+                // OpenSubKey returns null without throwing when the key is missing, so a missing
+                // key is reported as a failed open.
                 _rkApplication = _rkRoot.OpenSubKey(_sRegApplication, _bWritable);
-                retVal = true;
+                retVal = _rkApplication != null;
             }
             catch
             {
@@ -505,13 +504,13 @@ namespace IVueInstaller
                 {
                     if (bBranchOpen)
                     {
-                        // The created key handle is never kept or closed here; the branch is left
-                        // closed, matching the summary, and must be opened with OpenBranch.
-                        _rkBranch.CreateSubKey(Branch);
+                        // The created key handle is closed at once; the branch is left closed,
+                        // matching the summary, and must be opened with OpenBranch.
+                        _rkBranch.CreateSubKey(Branch).Close();
                     }
                     else
                     {
-                        _rkApplication.CreateSubKey(Branch);
+                        _rkApplication.CreateSubKey(Branch).Close();
                     }
                     retVal = true;
                 }
@@ -1065,13 +1064,13 @@ namespace IVueInstaller
                 {
                     if (bBranchOpen)
                     {
-                        // The default is a boxed int, so a missing value makes the cast to long
-                        // throw, and the result is -1 rather than -12345.
-                        RetV = (long)_rkBranch.GetValue(Key, -12345);
+                        // Converted rather than unboxed, so a missing value gives -12345 and a
+                        // REG_DWORD value is read as well as a REG_QWORD one.
+                        RetV = Convert.ToInt64(_rkBranch.GetValue(Key, -12345));
                     }
                     else
                     {
-                        RetV = (long)_rkApplication.GetValue(Key, -12345);
+                        RetV = Convert.ToInt64(_rkApplication.GetValue(Key, -12345));
                     }
                 }
                 catch
@@ -1177,8 +1176,8 @@ namespace IVueInstaller
         /// </summary>
         public void Close()
         {
-            // Any open branch is not closed here; call CloseBranch first so its handle is
-            // released.
+            // Any open branch is closed first, so a later Open starts at the application key.
+            CloseBranch();
             if (_rkApplication != null)
             {
                 _rkApplication.Close();
