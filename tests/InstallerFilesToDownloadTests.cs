@@ -31,7 +31,7 @@ namespace GX.Tests
         private FileItem ServerItem(string sName, int iSizeDelta, int iSecondsDelta, string sFileVersion = null, string sProductVersion = null)
         {
             string sPath = Path.Combine(_sFolder, sName);
-            if (sName.EndsWith(".exe"))
+            if (sName.EndsWith(".exe") || sName.EndsWith(".dll"))
             {
                 File.Copy(typeof(FactAttribute).Assembly.Location, sPath);
             }
@@ -92,9 +92,10 @@ namespace GX.Tests
         [InlineData(null, "9.9.9.9", 0, true)]
         [InlineData(null, null, 60, true)]
         [InlineData(null, null, 0, false)]
-        public void FilesToDownload_ComparesVersionsOfExeAndDll(string sFileVersion, string sProductVersion, int iSecondsDelta, bool bDownloaded)
+        [InlineData("9.9.9.9", null, 0, true, "IvueGX.XmlSerializers.dll")]
+        public void FilesToDownload_ComparesVersionsOfExeAndDll(string sFileVersion, string sProductVersion, int iSecondsDelta, bool bDownloaded, string sName = "IvueGX.exe")
         {
-            FileItem item = ServerItem("IvueGX.exe", 0, iSecondsDelta, sFileVersion, sProductVersion);
+            FileItem item = ServerItem(sName, 0, iSecondsDelta, sFileVersion, sProductVersion);
 
             Assert.Equal(bDownloaded, FilesToDownload(item).Length == 1);
         }

@@ -231,9 +231,9 @@ namespace IVueInstaller {
                         oClientFile = (IVueInstallerService.FileItem)hdClient[oServerFile.FileName.ToLower()];
 
                         //for .config, .xml, or .reg files, check for file size and FileModified
-                        if (oServerFile.FileName.ToLower().Contains(".config") ||
-                            oServerFile.FileName.ToLower().Contains(".xml") ||
-                            oServerFile.FileName.ToLower().Contains(".reg")
+                        if (oServerFile.FileName.ToLower().EndsWith(".config") ||
+                            oServerFile.FileName.ToLower().EndsWith(".xml") ||
+                            oServerFile.FileName.ToLower().EndsWith(".reg")
                             ) {
 
 
@@ -264,7 +264,7 @@ namespace IVueInstaller {
                         else {
 
                             //for .rtr, filesize comparison ok
-                            if (oServerFile.FileName.ToLower().Contains(".rtr")) {
+                            if (oServerFile.FileName.ToLower().EndsWith(".rtr")) {
                                 // For .rtr files only the size is compared. A file that changes
                                 // but keeps the same length is not downloaded.
                                 if (oServerFile.FileSize != oClientFile.FileSize) {
