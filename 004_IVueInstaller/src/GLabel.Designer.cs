@@ -64,6 +64,10 @@ namespace IVueInstaller
             //draw the text
             e.Graphics.DrawString(this.Text, this.Font, _Brush, RectF, Center);
 
+            Center.Dispose();
+            _Brush.Dispose();
+            HGradient.Dispose();
+
         }
 
 
