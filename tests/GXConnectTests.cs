@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
 using Garrador.GXConduit;
 using Garrador.GXConnect;
 using Microsoft.Win32;
@@ -110,17 +111,22 @@ namespace GX.Tests
         [Fact]
         public void IPCConnector_RegistersItsChannelAndAddressesThePublishedChannel()
         {
+            int channels = ChannelServices.RegisteredChannels.Length;
             IPCConnector connector = new IPCConnector();
             try
             {
                 Assert.True(connector.EstablishConnection());
+                Assert.True(connector.EstablishConnection()); // a retry
                 string url = RemotingServices.GetObjectUri((MarshalByRefObject)connector.SharedObject);
                 Assert.Equal("ipc://" + IPCConnector.PublishedChannel() + "/Server", url);
+                new Connector();
             }
             finally
             {
                 connector.CloseConnection();
             }
+            Assert.Equal(channels + 1, ChannelServices.RegisteredChannels.Length); // the Connector's stays
+            new Connector();
         }
     }
 }

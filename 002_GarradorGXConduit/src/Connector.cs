@@ -94,8 +94,8 @@ namespace Garrador.GXConduit
         public Connector()
         {
             // A channel is registered each time a Connector is created, and nothing in this class
-            // unregisters it.
-            IpcClientChannel ipcChannel = new IpcClientChannel();
+            // unregisters it. It has no name, so that a second Connector can register its own.
+            IpcClientChannel ipcChannel = new IpcClientChannel(new Dictionary<string, object> { { "name", "" } }, null);
             ChannelServices.RegisterChannel(ipcChannel, Type.GetType("Mono.Runtime") == null);
 
             // The address is the channel of the running client (GXChannel1 when none runs). GetObject

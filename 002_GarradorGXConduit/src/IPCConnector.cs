@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.Remoting;
@@ -62,7 +63,10 @@ namespace Garrador.GXConduit
             {
                 string path = String.Format("ipc://GXChannel" + "{0}/" + _OBJECT_URI, ipcChannelName.Replace("GXChannel", ""));
 
-                _ipcChannel = new IpcClientChannel();
+                // A retry releases the channel of the call before. The channel has no name, so that
+                // more than one can be registered in the process.
+                CloseConnection();
+                _ipcChannel = new IpcClientChannel(new Dictionary<string, object> { { "name", "" } }, null);
                 ChannelServices.RegisterChannel(_ipcChannel, Type.GetType("Mono.Runtime") == null);
 
                 // Activator.GetObject only builds a proxy and does not contact the server. A true
