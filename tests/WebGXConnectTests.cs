@@ -86,6 +86,14 @@ namespace GX.Tests
 
             Assert.Equal(new[] { "FS", "12", "2" }, log.Take(3));
             Assert.Equal("attempt to connect to IvueGX failed : Registry key failed to open.", log.Last());
+
+            // the window's EXIT is no link and reaches no IvueGX; a link that no server takes is reported
+            log.Clear();
+            CallPrivate(wgx, "SendMessageToIvueGX", "EXIT");
+            Assert.DoesNotContain(log, m => m.StartsWith("attempt"));
+            typeof(WebGX).GetField("_pipeName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wgx, "gxtest_" + Guid.NewGuid().ToString("N"));
+            wgx.SendRequest(FSLink);
+            Assert.StartsWith("ERROR", log.Last());
         }
 
         [Fact]

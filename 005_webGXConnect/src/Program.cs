@@ -56,8 +56,15 @@ namespace webGXConnect
                         procInfo.UseShellExecute = true;
 
                         // Start the new process
-                        using (System.Diagnostics.Process proc = System.Diagnostics.Process.Start(procInfo))
+                        try
                         {
+                            using (System.Diagnostics.Process proc = System.Diagnostics.Process.Start(procInfo))
+                            {
+                            }
+                        }
+                        catch (System.ComponentModel.Win32Exception)
+                        {
+                            // The user declined the elevation prompt
                         }
 
                         // Shut down the current process

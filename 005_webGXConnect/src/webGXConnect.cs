@@ -219,9 +219,10 @@ namespace webGXConnect
 
         public void SendRequest(String messageOut)
         {
+            NamedPipeClientStream pipeClient = null;
             try
             {
-                NamedPipeClientStream pipeClient = new NamedPipeClientStream(".", _pipeName, PipeDirection.InOut, PipeOptions.None, TokenImpersonationLevel.Impersonation);
+                pipeClient = new NamedPipeClientStream(".", _pipeName, PipeDirection.InOut, PipeOptions.None, TokenImpersonationLevel.Impersonation);
 
                 pipeClient.Connect(4000);
 
@@ -243,8 +244,16 @@ namespace webGXConnect
 
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (guiEnabled)
+                {
+                    if (InfoMessage != null) InfoMessage(this, "ERROR Error sending the request to the webGXConnect server : " + ex.Message);
+                }
+            }
+            finally
+            {
+                if (pipeClient != null) pipeClient.Dispose();
             }
 
         }
@@ -642,7 +651,7 @@ namespace webGXConnect
             try
             {
 
-                if (linkInfo != null)
+                if (linkInfo != null && linkInfo.command != String.Empty)
                 {
                     ActivateIvueGX_RV ActivateIvueGX_RV;
 
