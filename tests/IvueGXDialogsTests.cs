@@ -60,6 +60,18 @@ namespace GX.Tests
             }
         }
 
+        // Page extents: without the right to change the access level, the level and its Max and
+        // Min buttons are locked.
+        [Fact]
+        public void PageExtents_WithoutTheAccessLevelRight_LocksTheLevel()
+        {
+            using (UCIndexingExtents extents = new UCIndexingExtents())
+            {
+                extents.InitControl(null, false, 3, "", "");
+                Assert.Equal(new[] { false, false, false }, new[] { "nudLevel", "btnMax", "btnMin" }.Select(n => extents.Controls[n].Enabled));
+            }
+        }
+
         // Commit: the post-commit choice comes back as the code the commit acts on (1 keep the
         // document, 2 delete the committed pages, 3 delete the document); the choice offered first
         // depends on whether pages were left unassigned.

@@ -27,8 +27,9 @@ namespace IvueGX
             if (predefinedBookmarks != null && predefinedBookmarks.Length > 0)
                 cbxBookmark.Items.AddRange(predefinedBookmarks);
             // The designer limits this control to 0 through 99, so a pal outside that range makes
-            // NumericUpDown throw. allowPal is never read.
+            // NumericUpDown throw. Without allowPal the level and its Max and Min buttons are locked.
             this.nudLevel.Value = pal;
+            this.nudLevel.Enabled = this.btnMax.Enabled = this.btnMin.Enabled = allowPal;
             this.cbxBookmark.Text = bookmark;
             this.tbxNote.Text = notetext;
         }
