@@ -193,12 +193,26 @@ namespace GX.Tests
         [Fact]
         public void ViewPages_NavigateRotateFlipZoomDetachAndNonImagePage()
         {
+            FormIndexingPageViewer detached = F<FormIndexingPageViewer>("_frmPageViewer");
+            ToolStrip detachedTools = F<ToolStrip>(detached, "toolStripForm");
+            // its strip handles clicks in ItemClicked, which a click raises
+            Action<string> click = name => typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(detachedTools, new object[] { new ToolStripItemClickedEventArgs(detachedTools.Items[name]) });
+            // before any page is shown a click on either viewer's file label opens nothing
+            click("tsLabel");
+            Tool("tsLabel");
+
             CheckOut(2);
             OpenDocument(0);
             ImageControl viewer = F<ImageControl>("imageControlIndexing");
             ToolStrip tools = F<ToolStrip>("toolStripImage");
             Assert.NotNull(viewer.CurrImage);
             Assert.StartsWith("1.tif", tools.Items["tsLabel"].Text);
+            // the page's cached file is removed by its list, document and page ids
+            string cached = Path.Combine(Path.GetTempPath(), "GXITEMP", "000010000100001.tif");
+            Assert.True(File.Exists(cached));
+            _ic.RemoveIndexingStoreFiles(1, 1, 1);
+            Assert.False(File.Exists(cached));
 
             Tool("tsImageNext");
             Assert.StartsWith("2.tif", tools.Items["tsLabel"].Text);
@@ -213,14 +227,18 @@ namespace GX.Tests
             Assert.StartsWith("1.tif", tools.Items["tsLabel"].Text);
 
             F<ToolStripButton>("tsbDetachViewer").PerformClick();
-            FormIndexingPageViewer detached = F<FormIndexingPageViewer>("_frmPageViewer");
             Assert.True(detached.Visible);
             Assert.False(viewer.Visible);
-            ToolStrip detachedTools = F<ToolStrip>(detached, "toolStripForm");
-            // its strip handles clicks in ItemClicked, which a click raises
-            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(detachedTools, new object[] { new ToolStripItemClickedEventArgs(detachedTools.Items["tsImageNext"]) });
+            click("tsImageNext");
             Assert.StartsWith("2.tif", detachedTools.Items["tsLabel"].Text);
+            Assert.Equal(2, F<PageEntry>("_currPageEntry").PageID);
+            // the extents panel opens once, and closing it disposes it
+            Application.RaiseIdle(EventArgs.Empty);
+            detachedTools.Items["tsImageExtents"].PerformClick();
+            detachedTools.Items["tsImageExtents"].PerformClick();
+            UCIndexingExtents extents = detached.Controls.OfType<UCIndexingExtents>().Single();
+            F<Button>(extents, "btnExtClose").PerformClick();
+            Assert.True(extents.IsDisposed);
             F<ToolStripButton>("tsbDetachViewer").PerformClick();
             Assert.False(detached.Visible);
             Assert.True(viewer.Visible);
@@ -319,9 +337,10 @@ namespace GX.Tests
             F<TreeView>("treeViewSubfolders").SelectedNode = Subfolder(5).Nodes[0];
             F<Button>("buttonPageDown").PerformClick();
             Assert.Equal(new[] { "2", "1" }, Subfolder(5).Nodes.Cast<TreeNode>().Select(n => n.Text));
-            _ic.SetAppend(1, new Dictionary<string, string> { { "CLAIMNO", "C-1001" }, { "CLAIMANT", "John Doe" } });
+            _ic.SetAppend(1, new Dictionary<string, string> { { "CLAIMNO", "C-1001" }, { "CLAIMANT", "John Doe" }, { "LOSSDATE", "2026-10-28T00:00:00" } });
             Assert.Equal(Resource.IDS_IC_COMMITAPPEND, F<Button>("buttonCommit").Text);
             ((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("CLAIMANT").Text = "John Doe Jr";
+            ((DateTimePicker)((ControlLayoutPanel)F<Panel>("panelIndexes").Tag).GetControl("LOSSDATE")).Checked = false;
 
             Commit(DeleteDocument);
 
@@ -329,6 +348,7 @@ namespace GX.Tests
             Assert.False(File.Exists(Path.Combine(_store, "folders", "1", "2.xml")));
             XElement folder = Folder(1);
             Assert.Equal("John Doe Jr", Index(folder, "CLAIMANT"));
+            Assert.Equal("", Index(folder, "LOSSDATE"));
             Assert.Equal("C-1001", Index(folder, "CLAIMNO"));
             XElement added = folder.Elements("pageset").Last();
             Assert.Equal(new[] { "5", "2" }, new[] { "subfolder", "sourceDoc" }.Select(a => (string)added.Attribute(a)));
@@ -346,12 +366,14 @@ namespace GX.Tests
             ControlLayoutPanel panel = (ControlLayoutPanel)F<Panel>("panelIndexes").Tag;
             panel.GetControl("CLAIMANT").Text = "Jane Roe";
             panel.GetControl("AMOUNT").Text = "12 dollars";
+            panel.SetControlText("LOSSDATE", "unknown");   // shown as no date
+            ((DateTimePicker)panel.GetControl("LOSSDATE")).Checked = true;   // as a click into it does
 
             Commit(f => f.DialogResult = DialogResult.OK);
 
             Assert.Equal(new[] { Resource.IDS_IC_COMMIT + "|" + Resource.IDS_IC_INDEXERRORS }, _dialogs);
             // every field that fails its rule is marked, the others are not
-            Assert.Equal(new[] { "CLAIMNO", "AMOUNT" }, panel.InputControls.Cast<Control>().Where(c => c.BackColor == System.Drawing.Color.Yellow).Select(c => c.Name));
+            Assert.Equal(new[] { "CLAIMNO", "LOSSDATE", "AMOUNT" }, panel.InputControls.Cast<Control>().Where(c => c.BackColor == System.Drawing.Color.Yellow).Select(c => c.Name));
             Assert.Equal(new[] { "1.xml" }, Directory.GetFiles(Path.Combine(_store, "folders", "1"), "*.xml").Select(Path.GetFileName));
             Assert.Equal(3, Doc(1, 2).Elements("page").Count());
         }

@@ -213,9 +213,18 @@ namespace IvueGX
           // skip ValidateFolderField. An empty value or the "*nc*" marker is left out
           // of the dictionary, and any other text is parsed in the current culture and stored in
           // sortable "s" form, so 3/4/2021 in en-US becomes "2021-03-04T00:00:00". Text that does
-          // not parse throws out of this method.
+          // not parse is marked as an invalid date like any other invalid field.
+          DateTime dt;
           if (!string.IsNullOrEmpty(s) && s != "*nc*")
-            _fxDict.Add(ic.ColumnName, DateTime.Parse(s, CultureInfo.CurrentCulture).ToString("s"));
+            if (DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out dt))
+              _fxDict.Add(ic.ColumnName, dt.ToString("s"));
+            else
+            {
+              Control ctrl = pnl.GetControl(ic.ColumnName);
+              pnl.SetError(ctrl, LanguageLocalizer.LiteralizeValidateFieldResult(IcmFieldMetadata.ValidateFieldResult.InvalidDate));
+              if (null == ctrlErr)
+                ctrlErr = ctrl;
+            }
         }
         else
         {
@@ -260,11 +269,15 @@ namespace IvueGX
       {
         string s = pnl.GetControlText(ic.ColumnName);
         // This compares against _fxDict, which SetAppend fills with the folder's values for every
-        // folder field. A date left empty or "*nc*" has no key and makes the indexer throw
-        // KeyNotFoundException; dates are also compared in their "s" form against the raw panel
-        // text.
+        // folder field as the panel shows them. A changed date is sent as CheckFolderIndexes sends
+        // it, in sortable "s" form, and an unchecked one ("*nc*") as empty; text that does not
+        // parse goes as it is, for the server's field check to report.
+        DateTime dt;
         if (s != _fxDict[ic.ColumnName])
-          dict.Add(ic.ColumnName, s);
+          if (ic.FieldType != IcmFieldType.DateTime)
+            dict.Add(ic.ColumnName, s);
+          else
+            dict.Add(ic.ColumnName, s == "*nc*" ? "" : DateTime.TryParse(s, CultureInfo.CurrentCulture, DateTimeStyles.None, out dt) ? dt.ToString("s") : s);
       }
 
       return dict.Count > 0;
@@ -832,7 +845,7 @@ namespace IvueGX
       if (_isViewerDetached)
       {
         _frmPageViewer.DisplayFile(_displayFilePath, _displayFilePageEntry, _displayFileSubfolder);
-      
+        _currPageEntry = pe;
 
         return;
       }
@@ -964,6 +977,7 @@ namespace IvueGX
       int ctrlHeight = this.Controls[_EXTENTS_CTRLNAME].Height;
       // The extents control sat above the viewer; whichever viewer is present moves up and grows
       // by its height to take back the space.
+      this.Controls[_EXTENTS_CTRLNAME].Dispose();
       this.Controls.RemoveByKey(_EXTENTS_CTRLNAME);
 
       if (Controls.ContainsKey(_WEBBROWSER_CTRLNAME))

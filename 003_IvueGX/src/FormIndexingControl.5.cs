@@ -110,7 +110,9 @@ namespace IvueGX
 
         private void tsLabel_Click(object sender, EventArgs e)
         {
-            InvokeNativeFileViewer();
+            // Before any page is shown there is no file to open.
+            if (!string.IsNullOrEmpty(_filePath))
+                InvokeNativeFileViewer();
         }
 
         private void tsImageSave_Click(object sender, EventArgs e)
@@ -160,8 +162,8 @@ namespace IvueGX
                 using (FormZone zone = new FormZone())
                 {
                     Garrador.Imaging.Annotations.Dynamic.AnnotationGraphicElement graph = imageControlIndexing.GetSelectedAnnotation();
-                    // When no annotation is selected the dialog opens with default values.
-                    // Pressing OK in that state would then dereference a null graph.
+                    // When no annotation is selected the dialog opens with default values, and
+                    // OK then has no zone to change.
                     if (graph != null)
                     {
                         zone.Comment = graph.comment;
@@ -170,7 +172,7 @@ namespace IvueGX
 
                     zone.isCommentEnabled = true;
                     DialogResult dr = zone.ShowDialog();
-                    if (dr == DialogResult.OK)
+                    if (dr == DialogResult.OK && graph != null)
                     {
                         graph.comment = zone.Comment;
                         graph.perm = zone.PermAccessLevel;
@@ -476,7 +478,7 @@ namespace IvueGX
             int rcnt;
             foreach (string file in files)
             {
-                // Each file gets up to 5 delete attempts. Setting the counter to -1 marks success
+                // Each file gets up to 5 delete attempts. Setting the counter to 0 marks success
                 // and ends the loop.
                 rcnt = 5;
                 while (rcnt-- > 0)
@@ -484,7 +486,7 @@ namespace IvueGX
                     try
                     {
                         File.Delete(file);
-                        rcnt = -1;
+                        rcnt = 0;
                     }
                     catch (IOException ioe)
                     {
@@ -503,9 +505,9 @@ namespace IvueGX
                     break;
                 }
 
-                // The counter ends at -1 only on success. When attempts run out it is below -1,
-                // and the user is told.
-                if (rcnt != -1)
+                // The counter ends at 0 only on success. When attempts run out it is -1, and the
+                // user is told.
+                if (rcnt != 0)
                     MessageBox.Show("Could not delete file: " + file, "Clear Indexing Store Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -519,7 +521,7 @@ namespace IvueGX
 
             // Page files are named from the list, document and page ids, each zero-padded to 5
             // digits. For example, list 3, doc 12 and page 7 give 000030001200007.*.
-            string filter = String.Format("{0}{1}\\{2:D5}{3:D5}{4:D5}.*", Path.GetTempPath(), _TEMPDIR, listId, docId, pageId);
+            string filter = String.Format("{0:D5}{1:D5}{2:D5}.*", listId, docId, pageId);
 
             try
             {

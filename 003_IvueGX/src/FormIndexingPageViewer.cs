@@ -45,6 +45,7 @@ namespace IvueGX
             tssbRedact.Tag = false;
 
             Application.Idle += OnIdle;
+            Disposed += delegate { Application.Idle -= OnIdle; };
         }
 
         private void FormIndexingPageViewer_FormClosing(object sender, FormClosingEventArgs e)
@@ -261,6 +262,7 @@ namespace IvueGX
             // Height is read before removal. The freed strip is given back to whichever view is
             // visible: with a height of 80, the view moves up by 80 and grows by 80.
             int nDelta = Controls[_EXTENTS_CTRLNAME].Height;
+            Controls[_EXTENTS_CTRLNAME].Dispose();
             Controls.RemoveByKey(_EXTENTS_CTRLNAME);
 
             if (Controls.ContainsKey(_WEBBROWSER_CTRLNAME))
@@ -529,8 +531,11 @@ namespace IvueGX
                     imageControl1.Rewrite();
                     break;
 
-                // Opens the current file with the program the system associates with its type.
+                // Opens the current file with the program the system associates with its type,
+                // once a file has been shown.
                 case "tsLabel":  // double click on the item to open file in external application
+                    if (String.IsNullOrEmpty(_filePath))
+                        break;
                     ProcessStartInfo psi = new ProcessStartInfo();
                     psi.FileName = _filePath;
                     System.Diagnostics.Process.Start(psi);
