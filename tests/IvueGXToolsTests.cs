@@ -170,9 +170,11 @@ namespace GX.Tests
 
         // Bulk folder creator: the saved mapping of the application (written by Save into a settings
         // folder that does not exist yet) drives the import; a value that fails validation is
-        // corrected in FormBFCCorrect, and each of the three rows becomes a folder of the store.
+        // corrected in FormBFCCorrect, a row short of a mapped column takes its default, and each of
+        // the four rows becomes a folder of the store. An application with no mapping offers no
+        // default-value menu.
         [Fact]
-        public void BulkFolderCreator_ImportsThreeRowsWithOneCorrection()
+        public void BulkFolderCreator_ImportsFourRowsWithOneCorrectionAndOneShort()
         {
             LogIn(_store);
             Directory.CreateDirectory(SettingsFolder);
@@ -198,12 +200,12 @@ namespace GX.Tests
                 ((Button)correct.AcceptButton).PerformClick();
             });
             typeof(FormBulkFolderCreator).GetField("_logPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bfc, Path.Combine(_temp, "import.log"));
-            string[][] rows = { new[] { "B-2001", "Ann Lee", "100.00" }, new[] { "B-2002", "Bob Ray", "12x.50" }, new[] { "B-2003", "Cy Dee", "300" } };
+            string[][] rows = { new[] { "B-2001", "Ann Lee", "100.00" }, new[] { "B-2002", "Bob Ray", "12x.50" }, new[] { "B-2003", "Cy Dee", "300" }, new[] { "B-2004", "Di Fox" } };
             for (int row = 0; row < rows.Length; row++)
                 Assert.True((bool)Call(bfc, "ValidateFolderData", row + 1, rows[row]));
             Call(bfc, "PerformImport");
 
-            Assert.Equal("Folders(Rows) added: 3 Failed: 0", Find<Label>(bfc, "lblStatus").Text);
+            Assert.Equal("Folders(Rows) added: 4 Failed: 0", Find<Label>(bfc, "lblStatus").Text);
             Dictionary<string, XElement> folders = Directory.GetFiles(Path.Combine(_store, "folders", "1"), "*.xml").Select(f => XElement.Load(f))
                 .ToDictionary(f => f.Elements("index").Single(i => (string)i.Attribute("name") == "CLAIMNO").Value);
             Func<string, string, string> index = (claim, column) => folders[claim].Elements("index").Single(i => (string)i.Attribute("name") == column).Value;
@@ -211,6 +213,13 @@ namespace GX.Tests
             Assert.Equal("Cy Dee", index("B-2003", "CLAIMANT"));
             Assert.Equal("2", index("B-2001", "STATUS"));
             Assert.Contains("CorrectValue: 12.50", File.ReadAllText(Path.Combine(_temp, "import.log")));
+
+            ComboBox apps = Find<ComboBox>(bfc, "cbxApps");
+            apps.SelectedItem = apps.Items.Cast<ListItemEx>().Single(i => i.Id == 2);
+            Find<ListView>(bfc, "lvAppIndexes").Items[0].Selected = true;
+            System.ComponentModel.CancelEventArgs opening = new System.ComponentModel.CancelEventArgs();
+            Call(bfc, "lvCtxtMenu_Opening", null, opening);
+            Assert.True(opening.Cancel);
         }
 
         // View options: on a fresh options file, a search field moved into the included list, its

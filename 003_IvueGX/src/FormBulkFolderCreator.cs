@@ -111,7 +111,7 @@ namespace IvueGX {
                 lblDgv.Text = string.Format("First {0} rows of '{1}'", i, openFile);
             }
             finally {
-
+                _tfp.Close();
             }
         }
 
@@ -367,8 +367,8 @@ namespace IvueGX {
         private void lvCtxtMenu_Opening(object sender, CancelEventArgs e) {
             if (lvAppIndexes.SelectedItems.Count == 1) {
                 // The default-value menu is offered only for unmapped indexes; an index whose Tag
-                // was never set would fail this cast.
-                if ((int)(lvAppIndexes.SelectedItems[0].SubItems[1].Tag) != -1) {
+                // was never set gets no menu either.
+                if (!Equals(lvAppIndexes.SelectedItems[0].SubItems[1].Tag, -1)) {
                     e.Cancel = true;
                 }
             }
@@ -420,8 +420,8 @@ namespace IvueGX {
         }
 
         private void OpenFileReader(string path) {
-            // The parser is stored in a field and closed only when reading reaches the end, so a
-            // read stopped early leaves the file open.
+            // The parser is stored in a field; the reading loops close it in their finally, also
+            // when they stop early.
             _tfp = new TextFieldParser(path);
             _tfp.SetDelimiters(GetDelimiterChoice());
 
@@ -537,7 +537,7 @@ namespace IvueGX {
                 }
             }
             finally {
-
+                _tfp.Close();
             }
 
             // The import is offered only when at least one row validated and no row stopped the
@@ -800,9 +800,9 @@ namespace IvueGX {
 
                 foreach (IndexFieldPos ifp in _currIndexFieldPosMappings) {
                     // Mapped fields take the record value at their position and unmapped ones
-                    // (position -1) take the stored default value; a record shorter than a mapped
-                    // position throws here.
-                    if (ifp.FieldPos >= 0) kvp.Add(ifp.IndexName, record[ifp.FieldPos]);
+                    // (position -1) take the stored default value, as does a mapped position past
+                    // the end of a short record.
+                    if (ifp.FieldPos >= 0 && ifp.FieldPos < record.Length) kvp.Add(ifp.IndexName, record[ifp.FieldPos]);
                     else kvp.Add(ifp.IndexName, ifp.DefaultValue);
                 }
 
