@@ -191,6 +191,23 @@ namespace GX.Tests
         }
 
         [Fact]
+        public void OpenFiltered_ValueWithQuotesMatchesTheDocumentsIndex()
+        {
+            using (FormIndexingDocLists dl = new FormIndexingDocLists())
+            {
+                dl.Show();
+                dl.listViewDocLists.Items.Cast<ListViewItem>().First(i => i.Text == "Claims Scans").Selected = true;
+                TreeView tree = F<TreeView>(dl, "treeViewFilterItems");
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "CLAIMANT");
+                F<TextBox>(dl, "textBoxFilterValue").Text = "Jane \"JR\" Roe";
+                F<Button>(dl, "buttonOpenFiltered").PerformClick();
+                System.Xml.XmlDocument meta = new System.Xml.XmlDocument();
+                meta.LoadXml("<DocProps><AutoFill><FolderIndexes><FolderIndex Name='CLAIMANT' Value='Jane \"JR\" Roe' /></FolderIndexes></AutoFill></DocProps>");
+                Assert.NotNull(meta.SelectSingleNode(dl._xmlFilter));
+            }
+        }
+
+        [Fact]
         public void ViewPages_NavigateRotateFlipZoomDetachAndNonImagePage()
         {
             FormIndexingPageViewer detached = F<FormIndexingPageViewer>("_frmPageViewer");

@@ -37,9 +37,9 @@ namespace IvueGX
         private System.Windows.Forms.Button buttonCheckin;
         private IndexList[] _indexLists = null;
         private IndexListDetail[] _indexListsDetail = null;
-        private string _fmtXPathSubfolder = "DocProps/AutoFill[@targetSubfolder=\"{0}\"]";
-        private string _fmtXPathFolderIndex = "DocProps/AutoFill/FolderIndexes/FolderIndex[@Name=\"{0}\" and @Value=\"{1}\"]";
-        private string _fmtXPathPagesetIndex = "DocProps/AutoFill/PagesetIndexes/PagesetIndex[@Name=\"{0}\" and @Value=\"{1}\"]";
+        private string _fmtXPathSubfolder = "DocProps/AutoFill[@targetSubfolder={0}]";
+        private string _fmtXPathFolderIndex = "DocProps/AutoFill/FolderIndexes/FolderIndex[@Name={0} and @Value={1}]";
+        private string _fmtXPathPagesetIndex = "DocProps/AutoFill/PagesetIndexes/PagesetIndex[@Name={0} and @Value={1}]";
 
         private const long N_KB = 1024;
         private const long N_MB = 1048576;
@@ -365,7 +365,7 @@ namespace IvueGX
             {
                 ErrorHandling.ProcessException(ex);
             }
-            if (null == indexListsInfo)
+            if ((null == indexListsInfo) || (null == indexListsInfo.indexLists))
             {
                 this.listViewDocLists.Items.Add(IvueGX.LangResources.Resource.IDS_IDL_NOLISTSFOUND);
             }
@@ -718,11 +718,11 @@ namespace IvueGX
                     }
                 }
                 if (this.treeViewFilterItems.SelectedNode.Tag is FolderIndex || this.treeViewFilterItems.SelectedNode.Tag is FolderIndexLookup)
-                    filter = string.Format(this._fmtXPathFolderIndex, this.labelFV.Text, this.textBoxFilterValue.Text);
+                    filter = string.Format(this._fmtXPathFolderIndex, XPathLiteral(this.labelFV.Text), XPathLiteral(this.textBoxFilterValue.Text));
                 if (this.treeViewFilterItems.SelectedNode.Tag is PagesetAttribute || this.treeViewFilterItems.SelectedNode.Tag is PagesetAttributeLookup || this.treeViewFilterItems.SelectedNode.Tag is int)
-                    filter = string.Format(this._fmtXPathPagesetIndex, this.labelFV.Text, this.textBoxFilterValue.Text);
+                    filter = string.Format(this._fmtXPathPagesetIndex, XPathLiteral(this.labelFV.Text), XPathLiteral(this.textBoxFilterValue.Text));
                 if (this.treeViewFilterItems.SelectedNode.Tag is DocumentTypeNode)
-                    filter = string.Format(this._fmtXPathSubfolder, this.textBoxFilterValue.Text);
+                    filter = string.Format(this._fmtXPathSubfolder, XPathLiteral(this.textBoxFilterValue.Text));
             }
 
             if (string.IsNullOrEmpty(filter) || this.textBoxFilterValue.Text.Length == 0)
@@ -735,6 +735,12 @@ namespace IvueGX
             this._maxAlloc = (int)this.nudMaxAlloc.Value;
             this._xmlFilter = filter;
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
+        }
+
+        private static string XPathLiteral(string s)
+        {
+            // XPath has no escape: a value with a double quote is joined by concat() around '"'.
+            return s.Contains("\"") ? "concat(\"" + s.Replace("\"", "\", '\"', \"") + "\")" : "\"" + s + "\"";
         }
     }
 }
