@@ -385,24 +385,29 @@ namespace IvueGX
         private int PreprocessImageFile(string filePath, int startPage)
         {
             var fImg = new FileImage(filePath);
-            fImg.LoadImage();
-
-            // A single-frame file extracts nothing; the caller then uploads the original bytes
-            // instead of temp pages.
-            if (fImg.FrameCount > 1)
+            try
             {
-                for (var ii = 0; ii < fImg.FrameCount; ii++)
+                fImg.LoadImage();
+
+                // A single-frame file extracts nothing; the caller then uploads the original bytes
+                // instead of temp pages.
+                if (fImg.FrameCount > 1)
                 {
-                    _uiProgress.SetTextLine2(String.Format("Extracting Page {0} of {1} ...", ii + 1, fImg.FrameCount));
-                    // Extract writes frame ii as "~P" plus a five-digit page number under the temp
-                    // path; the add loops rebuild that exact name, so the prefix, startPage base
-                    // and "D5" format must stay in step. With startPage 1, frame 0 becomes
-                    // ~P00001.TIF.
-                    fImg.Extract(Path.GetTempPath(), "~P", ii, startPage++);
+                    for (var ii = 0; ii < fImg.FrameCount; ii++)
+                    {
+                        _uiProgress.SetTextLine2(String.Format("Extracting Page {0} of {1} ...", ii + 1, fImg.FrameCount));
+                        // Extract writes frame ii as "~P" plus a five-digit page number under the temp
+                        // path; the add loops rebuild that exact name, so the prefix, startPage base
+                        // and "D5" format must stay in step. With startPage 1, frame 0 becomes
+                        // ~P00001.TIF.
+                        fImg.Extract(Path.GetTempPath(), "~P", ii, startPage++);
+                    }
                 }
             }
-
-            fImg.Release();
+            finally
+            {
+                fImg.Release();
+            }
             // The count is read after Release; the callers treat 1 as "upload the original file"
             // and anything else as "upload ~P pages 1..count".
             return fImg.FrameCount;

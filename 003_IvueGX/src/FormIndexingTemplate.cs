@@ -100,8 +100,8 @@ namespace IvueGX
                 if (DialogResult.Yes != MessageBox.Show("Are you sure you want to replace this existing template?", "Save Template", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                     return;
 
-                // The old template is deleted on the service before the new one is added; if the
-                // add then fails, the old one is already gone.
+                // The old template is deleted on the service before the new one is added (it has
+                // the same name); if the add then fails, the old one is added back below.
                 CloudClient.IndexingService.GetService().DeleteRecogTemplate(InternalClient.SessionID, rt.Id);
                 RecogTemplateStore.IndexRecogTemplates.Remove(RecogTemplateStore.IndexRecogTemplates.Single(p => p.Id == rt.Id));
             }
@@ -130,6 +130,9 @@ namespace IvueGX
             nrt.TemplateZones = list.ToArray();
 
             int result = CloudClient.IndexingService.GetService().AddRecogTemplate(InternalClient.SessionID, nrt);
+
+            if (result != 1 && rt != null && CloudClient.IndexingService.GetService().AddRecogTemplate(InternalClient.SessionID, rt) == 1)
+                RecogTemplateStore.IndexRecogTemplates.Add(rt);
 
             // 2601 is treated as a duplicate name, 1 as success, and any other value as a generic
             // error; only on success is the template cached locally and the dialog closed.
