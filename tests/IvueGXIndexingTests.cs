@@ -188,6 +188,13 @@ namespace GX.Tests
                     Yes(f);
             }, () => F<ToolStripButton>("tsbTaskLists").PerformClick());
             Assert.Equal("", (string)Doc(2, 1).Attribute("checkoutUser"));
+
+            // a check-in that fails on the server is reported
+            CheckOut(1);
+            File.WriteAllText(Path.Combine(_store, "lists", "1", "1", "doc.xml"), "");
+            _dialogs.Clear();
+            Answer(f => f.DialogResult = DialogResult.OK, () => F<ToolStripButton>("tsbReleaseTaskList").PerformClick());
+            Assert.Equal(new[] { "IvueGX" }, _dialogs.Select(d => d.Split('|')[0]));
         }
 
         [Fact]
@@ -272,6 +279,10 @@ namespace GX.Tests
         [Fact]
         public void IndexAndCommit_NewFolderWithPagesInTwoSubfolders()
         {
+            // the list's default pageset access level, which a subfolder takes until one is set
+            XElement lists = XElement.Load(Path.Combine(_store, "lists.xml"));
+            lists.Element("list").SetAttributeValue("defaultPagesetPAL", 3);
+            lists.Save(Path.Combine(_store, "lists.xml"));
             CheckOut(2);
             OpenDocument(0);
             ControlLayoutPanel panel = (ControlLayoutPanel)F<Panel>("panelIndexes").Tag;
@@ -290,9 +301,13 @@ namespace GX.Tests
             TreeView tree = F<TreeView>("treeViewSubfolders");
             tree.SelectedNode = Subfolder(6);
             System.Drawing.Rectangle at = Subfolder(4).Bounds;
-            Answer(f => { ((FormIndexingPAL)f).nudPAL.Value = 5; f.DialogResult = DialogResult.OK; },
+            FormIndexingPAL pal = null;
+            decimal shown = -1;
+            Answer(f => { pal = (FormIndexingPAL)f; shown = pal.nudPAL.Value; pal.nudPAL.Value = 5; f.DialogResult = DialogResult.OK; },
                 () => typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X + 5, at.Y + 3, 0) }));
+            Assert.Equal(3, shown);
+            Assert.True(pal.IsDisposed);
             Assert.Equal("Evidence (5)", Subfolder(4).Text);
             Assert.Equal("Billing", Subfolder(6).Text);
 
@@ -305,7 +320,7 @@ namespace GX.Tests
             Assert.Equal("NY", Index(folder, "STATE"));
             XElement[] pagesets = folder.Elements("pageset").ToArray();
             Assert.Equal(new[] { "2", "4" }, pagesets.Select(p => (string)p.Attribute("subfolder")));
-            Assert.Equal(new[] { "0", "5" }, pagesets.Select(p => (string)p.Attribute("pal")));
+            Assert.Equal(new[] { "3", "5" }, pagesets.Select(p => (string)p.Attribute("pal")));
             Assert.Equal(new[] { "Letter", "Letter" }, pagesets.Select(p => p.Element("attribute").Value));
             Assert.Equal(new[] { "0", "90" }, pagesets.Select(p => (string)p.Element("page").Attribute("rotation")));
             string folderDir = Path.Combine(_store, "folders", "1", "2");
@@ -316,6 +331,26 @@ namespace GX.Tests
             // "delete the document": it leaves the list and the grid, and the next document opens
             Assert.False(Directory.Exists(Path.Combine(_store, "lists", "1", "1")));
             Assert.Equal(2, ((IndexDocument)F<DataGridView>("dgvDocuments").Rows[0].Tag).DocId);
+        }
+
+        [Fact]
+        public void SubfolderPages_MovedKeepTheirType_ReselectedSubfolderKeepsItsAttributesPanel()
+        {
+            CheckOut(2);
+            OpenDocument(1);
+            ToSubfolder(5, "2", "3");
+            Control first = F<Panel>("panelAttributes").Controls[0];
+            // page 3 is a text file: moved above page 2 it keeps the key and colour of a non-image page
+            TreeView tree = F<TreeView>("treeViewSubfolders");
+            tree.SelectedNode = Subfolder(5).Nodes[1];
+            F<Button>("buttonPageUp").PerformClick();
+            Assert.Equal(new[] { "V3 RoyalBlue", "I2 Blue" }, Subfolder(5).Nodes.Cast<TreeNode>().Select(n => n.Name + " " + n.ForeColor.Name));
+
+            tree.SelectedNode = Subfolder(5);
+            Assert.Same(first, F<Panel>("panelAttributes").Controls[0]);
+            Assert.True(F<ToolStripLabel>("tsLblApplied").Available);
+            tree.SelectedNode = Subfolder(4);
+            Assert.True(first.IsDisposed);
         }
 
         [Fact]

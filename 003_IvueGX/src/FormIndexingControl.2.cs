@@ -861,16 +861,19 @@ namespace IvueGX
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                // Always removes row 0. A row whose server delete returns false is never removed,
-                // so the loop keeps retrying the same document.
-                while (dgvDocuments.Rows.Count > 0)
+                // A row whose server delete returns false is kept and the loop goes on with the
+                // next row.
+                int row = 0;
+                while (dgvDocuments.Rows.Count > row)
                 {
-                    IndexDocument doc = (IndexDocument)dgvDocuments.Rows[0].Tag;
+                    IndexDocument doc = (IndexDocument)dgvDocuments.Rows[row].Tag;
                     if (CloudClient.IndexingService.DeleteDocument(_currIndexList.Id, doc.DocId))
                     {
-                        dgvDocuments.Rows.RemoveAt(0);
+                        dgvDocuments.Rows.RemoveAt(row);
                         _currIndexDocuments.Remove(doc);
                     }
+                    else
+                        row++;
                 }
 
                 _selectedIndex = -1;
@@ -960,8 +963,8 @@ namespace IvueGX
             if (_activeApplication == null) return;
 
             // Rebuilds the tree with one node per subfolder that can contain pages, keyed by its
-            // id as a string; page counts restart at zero. A pagesetPAL of 0 marks that no pageset
-            // value is set yet.
+            // id as a string; page counts restart at zero. A pagesetPAL of -1 marks that no pageset
+            // value is set yet, so the list's default applies.
             _treePageCount = 0;
             treeViewSubfolders.SelectedNode = null;
             treeViewSubfolders.Nodes.Clear();
@@ -974,7 +977,7 @@ namespace IvueGX
                 SubfolderEntry subfolder = new SubfolderEntry();
                 subfolder.nodeId = 0;
                 subfolder.nodePath = Resource.IDS_IC_DOCUMENT;
-                subfolder.pagesetPAL = 0;
+                subfolder.pagesetPAL = -1;
                 noSFNode.Tag = subfolder;
             }
             else
@@ -994,7 +997,7 @@ namespace IvueGX
                     SubfolderEntry subfolder = new SubfolderEntry();
                     subfolder.nodeId = meta.Id;
                     subfolder.nodePath = nodePath;
-                    subfolder.pagesetPAL = 0;
+                    subfolder.pagesetPAL = -1;
                     folderNode.Tag = subfolder;
                 }
             }
@@ -1085,15 +1088,17 @@ namespace IvueGX
             if (node.Nodes.Count == 0)
                 return -2;
 
-            FormIndexingPAL frmPAL = new FormIndexingPAL();
-            frmPAL.labelAssoc.Text = assoc;
-            frmPAL.nudPAL.Value = (decimal)(pal == -1 ? 0 : pal);
+            using (FormIndexingPAL frmPAL = new FormIndexingPAL())
+            {
+                frmPAL.labelAssoc.Text = assoc;
+                frmPAL.nudPAL.Value = (decimal)(pal == -1 ? 0 : pal);
 
-            frmPAL.Location = new Point(screenXY.X, screenXY.Y);
+                frmPAL.Location = new Point(screenXY.X, screenXY.Y);
 
-            if (DialogResult.OK == frmPAL.ShowDialog())
-                return (int)frmPAL.nudPAL.Value;
-            else return -2;
+                if (DialogResult.OK == frmPAL.ShowDialog())
+                    return (int)frmPAL.nudPAL.Value;
+                else return -2;
+            }
         }
 
         private void treeViewSubfolders_MouseClick(object sender, MouseEventArgs e)

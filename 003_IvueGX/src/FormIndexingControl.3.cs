@@ -380,6 +380,16 @@ namespace IvueGX
 
                 swapTarget = selected.NextNode;
             }
+            // The key, colour and font that mark the page type go with the page.
+            string swapName = selected.Name;
+            selected.Name = swapTarget.Name;
+            swapTarget.Name = swapName;
+            Color swapColor = selected.ForeColor;
+            selected.ForeColor = swapTarget.ForeColor;
+            swapTarget.ForeColor = swapColor;
+            Font swapFont = selected.NodeFont;
+            selected.NodeFont = swapTarget.NodeFont;
+            swapTarget.NodeFont = swapFont;
             treeViewSubfolders.SelectedNode = swapTarget;
         }
 
@@ -688,7 +698,9 @@ namespace IvueGX
 
         private void ClearAttributesPanel()
         {
-            panelAttributes.Controls.Clear();
+            // Disposing a control also removes it from the panel.
+            while (panelAttributes.Controls.Count > 0)
+                panelAttributes.Controls[0].Dispose();
             panelAttributes.Tag = null;
             // -1 means no subfolder, so the next PrepareAttributesPanel always rebuilds the panel.
             _panelAXAssocSubfolder = -1;
@@ -904,8 +916,6 @@ namespace IvueGX
             // kept as they are.
             if (_panelAXAssocSubfolder == folderId) return false; // no need to refresh attributes
 
-            _panelAXAssocSubfolder = folderId;
-
             IcmSubfolderMetadata curSubfolder = null;
             if (folderId > 0)
             {
@@ -918,6 +928,7 @@ namespace IvueGX
             }
 
             ClearAttributesPanel();
+            _panelAXAssocSubfolder = folderId;
 
             if (curSubfolder != null)
             {

@@ -510,15 +510,16 @@ namespace IvueGX
       }
 
       Cursor = Cursors.WaitCursor;
-      // A failed check-in is swallowed here and the local state is still cleared below, so the
+      // A failed check-in is reported and the local state is still cleared below, so the
       // form always ends up with no list open once the user has agreed.
       try
       {
         Garrador.Cloud.Client.CloudClient.IndexingService.CheckinIndexListDocuments (_currIndexList.Id);
       }
-      catch (Exception)
+      catch (Exception exc)
       {
         Cursor = Cursors.Default;
+        ErrorHandling.ProcessException (exc);
       }
       finally
       {
