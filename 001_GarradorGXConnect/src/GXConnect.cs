@@ -258,10 +258,11 @@ namespace Garrador.GXConnect
                             // processes in this desktop session.
                             gxp.Kill();
                         }
-                        catch
+                        catch (Exception ex)
                         {
-                            //	Hide error.
                             retValue = false;
+                            this._sErrorId = "016";
+                            this._sLastErrorMessage = "" + this._ErrorMessage[this._sErrorId] + ex.Message;
                         }
                     }
                 }
@@ -679,8 +680,8 @@ namespace Garrador.GXConnect
         /// <summary>
         /// Converts the text by property ID: 1000 is parsed as the local border width, 8 is split
         /// into lines and sent as string[], "true" or "false" in any case is sent as bool, and
-        /// anything else is sent as the raw string. IPC failures are swallowed. A null Value or an
-        /// unknown Name changes nothing.
+        /// anything else is sent as the raw string. IPC failures are swallowed and return false. A
+        /// null Value or an unknown Name changes nothing.
         /// </summary>
         public bool SetProperty(string Name, string Value)
         {
@@ -707,9 +708,13 @@ namespace Garrador.GXConnect
                     if (id == 1000)
                     {
                         valueI = 4;
-                        // Int32.TryParse writes 0 to valueI when parsing fails, so the preset 4
-                        // does not survive invalid text.
-                        Int32.TryParse(Value, out valueI);
+                        // Int32.TryParse writes 0 to valueI when parsing fails, so invalid text
+                        // is reported and takes the default of 4 again.
+                        retValue = Int32.TryParse(Value, out valueI);
+                        if (!retValue)
+                        {
+                            valueI = 4;
+                        }
                         this._BorderWidth = valueI;
                     }
                     else if (id == 8)
@@ -721,6 +726,7 @@ namespace Garrador.GXConnect
                         	            		// "x\r\n\r\ny\r\n" sends {"x","y"}.
                         	            		string[] valueA = Value.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
         this._iipcSgaredObject.SetProperty(id, valueA);
+                            retValue = true;
         		                        }
                         catch
                         {
@@ -739,6 +745,7 @@ namespace Garrador.GXConnect
                         try
                         {
                             this._iipcSgaredObject.SetProperty(id, valueB);
+                            retValue = true;
                         }
                         catch
                         {
@@ -749,6 +756,7 @@ namespace Garrador.GXConnect
                         try
                         {
                             this._iipcSgaredObject.SetProperty(id, Value);
+                            retValue = true;
                         }
                         catch
                         {
@@ -986,7 +994,11 @@ namespace Garrador.GXConnect
                     {
                         foreach (Process gxp in this._GXplist)
                         {
-                            gxp.Kill();
+                            try
+                            {
+                                gxp.Kill();
+                            }
+                            catch { }
                         }
                         retValue = false;
                         //  Give GX time to close.
@@ -1259,10 +1271,8 @@ namespace Garrador.GXConnect
             {
                 if (af == AppForm.Both || af == AppForm.Main)
                 {
-                    // StoreFormViewInfo(Startup) assigns the RootViewInfo struct, which copies
-                    // only the array reference. Until the current snapshot is rebuilt, both names
-                    // refer to the same array, so edits made through the current snapshot also
-                    // change the startup values.
+                    // StoreFormViewInfo(Startup) gives the current snapshot its own copy of the
+                    // array, so the startup values are the bounds captured at connect time.
                     this._CuurentViewInfo.View[(int)Window.Main] = this._StartupViewInfo.View[(int)Window.Main];
                     this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
                     this._CuurentViewInfo.View[(int)Window.Main].X_Dirty = true;
@@ -1683,17 +1693,19 @@ namespace Garrador.GXConnect
                                         retValue = false;
                                     }
                                 }
-                                if (isDocSearch == false || (isDocSearch == true))
+                                if ((isDocSearch == false && retValue) || (isDocSearch == true))
                                 {
                                     if (this._DSCriteria != null)
                                     {
                                         // Stops at the first criterion that selects a document.
                                         // Each failed criterion sets 017 until one succeeds, which
-                                        // then returns true but leaves that error text in place.
+                                        // then returns true and clears that error.
                                         foreach (DictionaryEntry searchCriteria in this._DSCriteria)
                                         {
                                             if (this._iipcSgaredObject.SelectDocument((string)searchCriteria.Key, (string)searchCriteria.Value) == 0)
                                             {
+                                                this._sErrorId = "000";
+                                                this._sLastErrorMessage = "";
                                                 retValue = true;
                                                 break;
                                             }
@@ -1731,8 +1743,9 @@ namespace Garrador.GXConnect
                 }
                 catch (Exception ex)
                 {
-                    // A NullReferenceException, recognized by its English message text, is
-                    // reported as success. Any other exception becomes error 016.
+                    // A NullReferenceException, recognized by its English message text, such as
+                    // a search that returns no list, is reported as error 019. Any other exception
+                    // becomes error 016.
                     if (ex.Message != "Object reference not set to an instance of an object.")
                     {
                         this._sErrorId = "016";
@@ -1741,7 +1754,9 @@ namespace Garrador.GXConnect
                     }
                     else
                     {
-                        retValue = true;
+                        this._sErrorId = "019";
+                        this._sLastErrorMessage = "" + this._ErrorMessage[this._sErrorId];
+                        retValue = false;
                     }
                 }
             }
@@ -1974,8 +1989,8 @@ namespace Garrador.GXConnect
 
                         this._sGXAvailable = this._AppRegistry.GetStringValue("GXAvailable");
                         // The comparison is case-insensitive. Only "true" keeps the viewer
-                        // available.
-                        if (this._sGXAvailable.ToLower() != "true")
+                        // available; a missing value does not.
+                        if (this._sGXAvailable == null || this._sGXAvailable.ToLower() != "true")
                         {
                             bResult = false;
                             this._sErrorId = "007";
@@ -1993,9 +2008,8 @@ namespace Garrador.GXConnect
                             this._sLastErrorMessage = "" + this._ErrorMessage[this._sErrorId];
                         }
 
-                        // Both GXproperties loaders use Hashtable.Add, so a second call on the
-                        // same instance throws on existing names. The exception is swallowed
-                        // inside, and the values read first are kept.
+                        // Both loaders clear what an earlier call read, so a second call on the
+                        // same instance takes the registry's current values.
                         this.GetRegistryProperties(this._AppRegistry);
                         this.GetRegistryConnectionProperties(this._AppRegistry);
                         this.GetRegistryEnvironments(this._AppRegistry);
@@ -2120,6 +2134,7 @@ namespace Garrador.GXConnect
         {
             try
             {
+                this._PropertiesValues.Clear();
                 this._AppRegistry.OpenBranch("GXproperties");
                 string stringValue;
                 Int32 intValue;
@@ -2160,6 +2175,7 @@ namespace Garrador.GXConnect
         {
             try
             {
+                this._ConnectionProperties.Clear();
                 this._AppRegistry.OpenBranch("ConnectionProperties");
                 string stringValue;
                 Int32 intValue;
@@ -2253,7 +2269,10 @@ namespace Garrador.GXConnect
                     propId = (int)this._PropertiesIds[propName];
                     value = dic.Value;
                 }
-                catch { }
+                catch
+                {
+                    propId = 0;
+                }
                 if (propId > 0 && value != null)
                 {
                     if (propId == 1000)
@@ -2261,9 +2280,12 @@ namespace Garrador.GXConnect
                         intValue = 4;
                         stringValue = (string)value;
                         stringValue = stringValue.Trim();
-                        // TryParse writes 0 on invalid text, and a blank value gives a border
-                        // width of 0.
-                        Int32.TryParse(stringValue, out intValue);
+                        // TryParse writes 0 on invalid text, so invalid or blank text takes the
+                        // default of 4 again.
+                        if (!Int32.TryParse(stringValue, out intValue))
+                        {
+                            intValue = 4;
+                        }
                         this._BorderWidth = intValue;
                     }
                     else
@@ -2342,8 +2364,7 @@ namespace Garrador.GXConnect
 
         /// <summary>
         /// Resets one snapshot to 'nothing loaded'. Counts outside 1 to 9 leave the existing array
-        /// untouched. It always allocates a new array, which breaks any sharing of the array with
-        /// the other snapshot.
+        /// untouched. It always allocates a new array.
         /// </summary>
         private void InitFormViewInfo(StateTime StateTime, Int32 Forms)
         {
@@ -2436,10 +2457,9 @@ namespace Garrador.GXConnect
             }
             if ((int)StateTime == 0)
             {
-                // The current snapshot starts out equal to the startup one. Because only the array
-                // reference is copied, both share one array until the current snapshot is
-                // reinitialized.
-                this._CuurentViewInfo = this._StartupViewInfo;
+                // The current snapshot starts out equal to the startup one, in its own copy of the
+                // array, so edits to the current snapshot leave the startup bounds as they were.
+                this._CuurentViewInfo.View = (ViewInfo[])this._StartupViewInfo.View.Clone();
             }
         }
 

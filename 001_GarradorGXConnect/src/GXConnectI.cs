@@ -206,10 +206,9 @@ namespace Garrador.GXConnect {
     bool SetApplication(int AppId, bool Configure);
 
     /// <summary>
-    /// Shares DispId 43 with SetApplication, so late-bound calls by that id cannot tell the two
-    /// apart.
+    /// Reads the configuration from the registry; Connect calls it first.
     /// </summary>
-    [DispId(43)]
+    [DispId(47)]
     bool LoadConfiguration();
 
     /// <summary>
