@@ -236,7 +236,9 @@ namespace IvueGX
 					// A port name that includes the process ID lets several instances run at once,
 					// each on its own pipe.
 					iport["portName"] = "GXChannel" + procID.ToString();
-					iport["exclusiveAddressUse"] = false;
+					// A pipe of that name made by another process first makes the channel fail
+					// instead of sharing it with that process.
+					iport["exclusiveAddressUse"] = true;
 
 					// Create an IPC server channel with a null sink provider and the corrsponding security descriptor
 					// (Mono lacks that constructor, so it is named only inside the lambda, and refuses a secured
