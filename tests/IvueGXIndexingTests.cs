@@ -471,6 +471,30 @@ namespace GX.Tests
         }
 
         [Fact]
+        public void IndexPanelInputs_HiddenStayHidden_BlankedDatesShowTheirFormatAgain()
+        {
+            Panel host = new Panel();
+            _main.Controls.Add(host);
+            ControlLayoutPanel panel = new ControlLayoutPanel(host);
+            panel.CreateControl(new ControlDefinition { labelX = -1, inputName = "HIDDEN", inputVisible = false });
+            panel.CreateControl(new ControlDefinition { labelX = -1, inputName = "DATE", inputType = ControlType.DateTimePicker, inputExtra = "yyyy-MM-dd" });
+            Assert.False(panel.GetControl("HIDDEN").Visible);
+
+            DateTimePicker date = (DateTimePicker)panel.GetControl("DATE");
+            panel.SetControlText("DATE", "");
+            date.Value = new DateTime(2020, 1, 2);   // picked by the user
+            Assert.Equal("yyyy-MM-dd", date.CustomFormat);
+            panel.SetControlText("DATE", "");
+            panel.SetControlText("DATE", "2020-01-02");   // the date it still holds
+            Assert.Equal("yyyy-MM-dd", date.CustomFormat);
+
+            DateTimePicker plain = new DateTimePicker();
+            ControlLayoutPanelHelper.SetControlValue(plain, "");
+            ControlLayoutPanelHelper.SetControlValue(plain, "2020-01-02");
+            Assert.Equal(DateTimePickerFormat.Short, plain.Format);
+        }
+
+        [Fact]
         public void ClickInTheDocumentsGrid_OpensTheClickedDocument_ARightClickNone()
         {
             CheckOut(3);

@@ -99,6 +99,7 @@ namespace IvueGX
         private int _tabIndex = 0;
         List<System.Windows.Forms.Control> _inputControlList = new List<System.Windows.Forms.Control>();
         Dictionary<System.Windows.Forms.Control, string> _inputErrorMessages = new Dictionary<System.Windows.Forms.Control, string>();
+        Dictionary<System.Windows.Forms.Control, string> _customFormats = new Dictionary<System.Windows.Forms.Control, string>();
         ToolTip _inputErrorToolTip = null;
         private Color _focusColor = Color.FromArgb(225, 255, 225);
         private Color _errorColor = Color.Yellow;
@@ -172,6 +173,7 @@ namespace IvueGX
             _panelContainer.Controls.Clear();
             _inputControlList.Clear();
             _inputErrorMessages.Clear();
+            _customFormats.Clear();
             _tabIndex = 0;
         }
 
@@ -280,6 +282,7 @@ namespace IvueGX
                     {
                         dateTimePicker.Format = DateTimePickerFormat.Custom;
                         dateTimePicker.CustomFormat = (string)cd.inputExtra;
+                        _customFormats[dateTimePicker] = dateTimePicker.CustomFormat;
                     }
                     else
                         dateTimePicker.Format = DateTimePickerFormat.Short;
@@ -311,6 +314,11 @@ namespace IvueGX
             if (!cd.inputEnabled)
             {
                 inputControl.Enabled = false;
+            }
+
+            if (!cd.inputVisible)
+            {
+                inputControl.Visible = false;
             }
 
             return inputControl.Height;
@@ -367,9 +375,14 @@ namespace IvueGX
             {
                 DateTimePicker dtp = (DateTimePicker)sender;
                 // " " is the marker SetControlText uses for an empty date; once the user picks a
-                // value, the normal short format is restored.
+                // value, the picker's custom format, or else the normal short format, is restored.
                 if (dtp.CustomFormat == " ")
-                    dtp.Format = DateTimePickerFormat.Short;
+                {
+                    if (_customFormats.ContainsKey(dtp))
+                        dtp.CustomFormat = _customFormats[dtp];
+                    else
+                        dtp.Format = DateTimePickerFormat.Short;
+                }
             }
         }
 
@@ -496,6 +509,7 @@ namespace IvueGX
                     {
                         dtp.Value = dtpDate;
                         dtp.Checked = true;
+                        inputControl_ValueChanged(dtp, EventArgs.Empty);  // restores the format when the date is unchanged
                     }
                 }
                 else

@@ -63,6 +63,9 @@ namespace IvueGX
                     {
                         ((DateTimePicker)control).Value = controlDateTime;
                         ((DateTimePicker)control).Checked = true;
+                        // A picker blanked above shows its date again.
+                        if (((DateTimePicker)control).CustomFormat == " ")
+                            ((DateTimePicker)control).Format = DateTimePickerFormat.Short;
                     }
                     break;
             }
