@@ -197,8 +197,8 @@ namespace GX.Tests
             Assert.True(_main.TopMost && host.TopMost);
             Assert.Equal(true, ipc.GetProperty(1));
 
-            // the title bar's close (WM_SYSCOMMAND SC_CLOSE) is relayed to FormMain, which hides the window
-            Message close = Message.Create(host.Handle, 0x112, (IntPtr)0xF060, IntPtr.Zero);
+            // the system menu's close (WM_SYSCOMMAND SC_CLOSE, with the low bits a double click on its icon sets) is relayed to FormMain, which hides the window
+            Message close = Message.Create(host.Handle, 0x112, (IntPtr)0xF063, IntPtr.Zero);
             typeof(FormFolderViewHost).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(host, new object[] { close });
             Assert.False(host.Visible);
             Assert.False(host.IsDisposed);

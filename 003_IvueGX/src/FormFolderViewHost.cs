@@ -85,8 +85,8 @@ namespace IvueGX
         {
             if (m.Msg == WM_SYSCOMMAND)
             {
-                //Trap Close Events
-                switch (m.WParam.ToInt32())
+                //Trap Close Events (the four low bits of a system command are the system's own)
+                switch (m.WParam.ToInt32() >= 0xF000 ? m.WParam.ToInt32() & 0xFFF0 : m.WParam.ToInt32())
                 {
                     case SC_CLOSE:
                         RelayNotification(NotifyEventType.FormClose, null);
