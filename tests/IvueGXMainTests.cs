@@ -108,6 +108,13 @@ namespace GX.Tests
             Assert.Equal(new[] { "C-1001", "C-2002" }, export.Elements("CLAIMNO").Select(e => e.Value));
             Assert.Equal(new[] { "1", "0" }, export.Elements("refobjid").Select(e => e.Value));
             Assert.Equal(new[] { "Mail", "" }, export.Elements("ORIGIN").Select(e => e.Value));
+            // column names that are no XML names
+            System.Data.DataTable named = new System.Data.DataTable();
+            named.Columns.Add("Claim No");
+            named.Columns.Add("1st Payment");
+            named.Rows.Add("C-1001", "100");
+            Export.ExportResultListAsXML(named, xml, false, null);
+            Assert.Equal(new[] { "C-1001", "100" }, XElement.Load(xml).Elements().Select(e => e.Value));
 
             _main.buttonClearSearch.PerformClick();
             Assert.Equal(0, _main.dataGridViewResults.Rows.Count);

@@ -161,47 +161,51 @@ namespace IvueGX
 
             // Each value becomes an element directly under ResultsExport, with no element per row,
             // so rows are told apart only by the repeating column sequence.
-            XmlWriter xw = XmlWriter.Create(exportFile);
-            xw.WriteStartDocument();
-            xw.WriteStartElement("ResultsExport");
-
-            foreach (DataRow dr in dt.Rows)
+            // Closed even when a value or lookup fails partway.
+            using (XmlWriter xw = XmlWriter.Create(exportFile))
             {
-                foreach (DataColumn dc in dt.Columns)
-                {
-                    // DBNull becomes an empty string.
-                    String columnValue = dr[dc].ToString();
+                xw.WriteStartDocument();
+                xw.WriteStartElement("ResultsExport");
 
-                    // Unlike the CSV export, fid and refobjid stay in their table position as
-                    // ordinary elements.
-                    if (folderIdOrdinal != -1 && dc.Ordinal >= folderIdOrdinal) //we're already into the index fields
+                foreach (DataRow dr in dt.Rows)
+                {
+                    foreach (DataColumn dc in dt.Columns)
                     {
-                        IcmFieldMetadata fm = appMetadata.AttributeFields.SingleOrDefault(p => p.ColumnName.Equals(dc.ColumnName));
-                        if (fm != null)
+                        // DBNull becomes an empty string.
+                        String columnValue = dr[dc].ToString();
+
+                        // Unlike the CSV export, fid and refobjid stay in their table position as
+                        // ordinary elements.
+                        if (folderIdOrdinal != -1 && dc.Ordinal >= folderIdOrdinal) //we're already into the index fields
                         {
-                            Int32 keyValue;
-                            if (fm.FieldType == IcmFieldType.ListInteger || fm.FieldType == IcmFieldType.ListString)
+                            IcmFieldMetadata fm = appMetadata.AttributeFields.SingleOrDefault(p => p.ColumnName.Equals(dc.ColumnName));
+                            if (fm != null)
                             {
-                                if (Int32.TryParse(columnValue, out keyValue))
+                                Int32 keyValue;
+                                if (fm.FieldType == IcmFieldType.ListInteger || fm.FieldType == IcmFieldType.ListString)
                                 {
-                                    columnValue = fm.LookupLiteral(keyValue);
+                                    if (Int32.TryParse(columnValue, out keyValue))
+                                    {
+                                        columnValue = fm.LookupLiteral(keyValue);
+                                    }
                                 }
                             }
                         }
+                        String columnName = dc.ColumnName;
+                        // '#' cannot appear in an XML element name, so "Invoice#" becomes
+                        // "InvoiceNUM". Any other character a name cannot hold, such as a space or a
+                        // leading digit, is encoded ("Claim No" becomes "Claim_x0020_No").
+                        if (dc.ColumnName.Contains("#"))
+                            columnName = columnName.Replace("#", "NUM");
+                        xw.WriteElementString(XmlConvert.EncodeLocalName(columnName), columnValue);
                     }
-                    String columnName = dc.ColumnName;
-                    // '#' cannot appear in an XML element name, so "Invoice#" becomes
-                    // "InvoiceNUM". No other character of the column name is changed.
-                    if (dc.ColumnName.Contains("#"))
-                        columnName = columnName.Replace("#", "NUM");
-                    xw.WriteElementString(columnName, columnValue);
                 }
-            }
-            xw.WriteEndElement();
-            xw.WriteEndDocument();
+                xw.WriteEndElement();
+                xw.WriteEndDocument();
 
-            xw.Flush();
-            xw.Close();
+                xw.Flush();
+                xw.Close();
+            }
         }
     }
 }
