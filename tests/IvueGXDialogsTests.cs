@@ -1,5 +1,7 @@
 using System.Collections.Specialized;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IvueGX;
 using IvueGX.Properties;
@@ -90,6 +92,27 @@ namespace GX.Tests
                 ((Button)form.AcceptButton).PerformClick();
 
                 Assert.Equal(action, form._postCommitAction);
+            }
+        }
+
+        // Progress: the bar label draws the ticks it is given, and the progress dialog's border runs
+        // along its edges when only a part of it is repainted.
+        [Fact]
+        public void Progress_DrawsTheBarAndTheBorderAtTheEdges()
+        {
+            using (Bitmap image = new Bitmap(401, 126))
+            using (Graphics g = Graphics.FromImage(image))
+            using (ProgressBarLabel label = new ProgressBarLabel { Size = new Size(200, 20), Tick = 50 })
+            using (FormProgress2 form = new FormProgress2())
+            {
+                MethodInfo paint = typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic);
+                paint.Invoke(label, new object[] { new PaintEventArgs(g, label.ClientRectangle) });
+                Assert.Equal(Color.LawnGreen.ToArgb(), image.GetPixel(10, 10).ToArgb());
+
+                MethodInfo background = typeof(Control).GetMethod("OnPaintBackground", BindingFlags.Instance | BindingFlags.NonPublic);
+                background.Invoke(form, new object[] { new PaintEventArgs(g, new Rectangle(50, 5, 100, 110)) });
+                Assert.Equal(Color.Orange.ToArgb(), image.GetPixel(0, 60).ToArgb());
+                Assert.NotEqual(Color.Orange.ToArgb(), image.GetPixel(50, 60).ToArgb());
             }
         }
     }

@@ -32,12 +32,11 @@ namespace IvueGX
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 			base.OnPaintBackground (e);
-			Rectangle rect = e.ClipRectangle;
+			Rectangle rect = this.ClientRectangle;
 			rect.Width -= 1;
 			rect.Height -= 1;
-			// The clip rectangle can be just a partial invalidated region; the border is drawn
-			// only when the repaint covers more than 100 pixels of height, which in practice means
-			// the whole form.
+			// The border runs along the form's edges, whatever part of it is repainted; it is
+			// drawn only once the form is more than 100 pixels tall.
 			if (rect.Height > 100)
 			{
 				// only draw border when ready for display

@@ -31,6 +31,7 @@ public class ProgressBarLabel : System.Windows.Forms.Label
 
     void DoPaint(Graphics gfx)
     {
+        _currTicks = Tick;
         Rectangle r = ClientRectangle;
         gfx.FillRectangle(FillColor, r);
 
@@ -55,8 +56,8 @@ public class ProgressBarLabel : System.Windows.Forms.Label
             int pct = (_currTicks * 100) / Maximum;
 
             using (Font f = new Font(this.Font, FontStyle.Bold))
+            using (StringFormat sf = new StringFormat())
             {
-                StringFormat sf = new StringFormat();
                 sf.Alignment = StringAlignment.Center;
                 sf.LineAlignment = StringAlignment.Center;
                 gfx.DrawString(pct.ToString() + "%", f, Brushes.Black, drawArea, sf);

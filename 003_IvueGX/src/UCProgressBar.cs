@@ -97,10 +97,10 @@ namespace IvueGX
                 // a full-width bar; Minimum is not subtracted here or in the width.
                 int percent = (this._currStep * 100 / this.Maximum);
 
-                // A new bold font is made each paint and disposed straight after.
+                // A new bold font and format are made each paint and disposed straight after.
                 using (Font percentFont = new Font(this.Font, FontStyle.Bold))
+                using (StringFormat percentFormat = new StringFormat())
                 {
-                    StringFormat percentFormat = new StringFormat();
                     percentFormat.Alignment = StringAlignment.Center;  //align the text to the center of the progress bar
                     percentFormat.LineAlignment = StringAlignment.Center;
 

@@ -11,13 +11,16 @@ namespace IvueGX
 	{
 		#region Members
 		private FormProgress2 _frm = null;
+		private Pen _headerPen = null;
 		#endregion 
 
 		#region Methods
 		public void SetHeaderBackColor(Color color)
 		{
 			_frm.LblHeader.BackColor = color;
-            _frm.BorderPen = new Pen(color);
+            // The pen made by the previous call is no longer drawn with.
+            if (_headerPen != null) _headerPen.Dispose();
+            _frm.BorderPen = _headerPen = new Pen(color);
 		}
 
 		public void SetHeaderTextColor(Color color)
