@@ -184,7 +184,7 @@ namespace IvueGX
           return System.Data.DbType.String;
         case "byte":
         case "tinyint":
-          return System.Data.DbType.SByte;
+          return System.Data.DbType.Byte;
         case "int16":
         case "short":
         case "smallint":
@@ -248,8 +248,10 @@ namespace IvueGX
           // Only the first row is used. Any further rows are ignored.
           if (reader.Read())
           {
+            // A column without a ResultMappings entry fills no field.
             for (int ii = 0; ii < reader.FieldCount; ++ii)
-              outputValues.Add(_outputDict[reader.GetName(ii)].ToUpper(), reader.GetValue(ii).ToString());
+              if (_outputDict.ContainsKey(reader.GetName(ii)))
+                outputValues.Add(_outputDict[reader.GetName(ii)].ToUpper(), reader.GetValue(ii).ToString());
           }
         }
       }
