@@ -87,12 +87,13 @@ namespace IvueGX
             userSettingsDirectory += string.Format("\\app{0:D4}.prefs.xml", appID);
 
             XmlSerializer xserializer = new XmlSerializer(this.GetType());
-            // The writer overwrites any existing file; an exception during Serialize skips Close
-            // and leaves the file open.
-            XmlTextWriter xwriter = new XmlTextWriter(userSettingsDirectory, Encoding.UTF8);
-            xwriter.Formatting = Formatting.Indented;
-            xserializer.Serialize(xwriter, this);
-            xwriter.Close();
+            // The writer overwrites any existing file; it is closed even when Serialize throws.
+            using (XmlTextWriter xwriter = new XmlTextWriter(userSettingsDirectory, Encoding.UTF8))
+            {
+                xwriter.Formatting = Formatting.Indented;
+                xserializer.Serialize(xwriter, this);
+                xwriter.Close();
+            }
         }
 
 

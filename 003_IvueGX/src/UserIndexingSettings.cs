@@ -282,13 +282,15 @@ namespace IvueGX
             // Uses GetType rather than typeof, so a subclass instance is serialized as its own
             // type, while Load always deserializes the base type.
             XmlSerializer xs = new XmlSerializer(this.GetType());
-            // Overwrites any existing file. If Serialize throws, Close is skipped and the file may
-            // be left partly written and open.
-            System.Xml.XmlTextWriter xtw =
-                new System.Xml.XmlTextWriter(dir, Encoding.UTF8);
-            xtw.Formatting = System.Xml.Formatting.Indented;
-            xs.Serialize(xtw, this);
-            xtw.Close();
+            // Overwrites any existing file. If Serialize throws, the file may be left partly
+            // written, but it is closed.
+            using (System.Xml.XmlTextWriter xtw =
+                new System.Xml.XmlTextWriter(dir, Encoding.UTF8))
+            {
+                xtw.Formatting = System.Xml.Formatting.Indented;
+                xs.Serialize(xtw, this);
+                xtw.Close();
+            }
         }
         #endregion
     }
