@@ -263,7 +263,9 @@ namespace GX.Tests
             UCIndexingExtents extents = detached.Controls.OfType<UCIndexingExtents>().Single();
             F<Button>(extents, "btnExtClose").PerformClick();
             Assert.True(extents.IsDisposed);
-            F<ToolStripButton>("tsbDetachViewer").PerformClick();
+            // the detached window's system-menu close, with the low bits a double click on its icon sets, attaches the viewer again
+            typeof(FormIndexingPageViewer).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(detached, new object[] { Message.Create(detached.Handle, 0x112, (IntPtr)0xF063, IntPtr.Zero) });
             Assert.False(detached.Visible);
             Assert.True(viewer.Visible);
             Assert.NotNull(viewer.CurrImage);

@@ -159,6 +159,13 @@ namespace GX.Tests
             Assert.Equal(new[] { "Mailroom 2 / 2 Increased.bmp", "HR Intake 1 / 2 CheckMark.bmp" }, Rows(view));
             Assert.Equal(new object[] { 1, 2 }, refreshes);
 
+            // the system menu's close, with the low bits a double click on its icon sets, goes to the subscriber and the monitor lives on
+            bool relayed = false;
+            monitor.OnRelayEvent += (s, e) => relayed |= e.Type == MILRelayEventType.FormClose;
+            Message close = Message.Create(monitor.Handle, 0x112, (IntPtr)0xF063, IntPtr.Zero);
+            typeof(FormIndexingMonitor).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(monitor, new object[] { close });
+            Assert.True(relayed && !monitor.IsDisposed);
+
             // With auto start on, the next start opens the monitor running.
             Find<CheckBox>(monitor, "ckbAutoStart").Checked = true;
             LogIn(_store);

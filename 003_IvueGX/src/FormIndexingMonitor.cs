@@ -121,7 +121,7 @@ namespace IvueGX
          // Closing through the system menu or caption button is handed to the relay subscriber and
          // the close is swallowed, so the form lives on (for example hidden) with its timer. With
          // no subscriber the normal close goes ahead.
-         if (m.Msg == WM_SYSCOMMAND && m.WParam.ToInt32() == SC_CLOSE)
+         if (m.Msg == WM_SYSCOMMAND && (m.WParam.ToInt32() & 0xFFF0) == SC_CLOSE)
             if (OnRelayEvent != null)
                {
                args = new MILRelayEventArgs();

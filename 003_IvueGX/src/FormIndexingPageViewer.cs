@@ -104,7 +104,7 @@ namespace IvueGX
             // views are released and the viewer is handed back to the parent control to be
             // attached again.
             if (m.Msg == WM_SYSCOMMAND &&
-                m.WParam.ToInt32() == SC_CLOSE)
+                (m.WParam.ToInt32() & 0xFFF0) == SC_CLOSE)
             {
                 ClearViews();
 
