@@ -1119,7 +1119,7 @@ namespace IVueInstaller
         public string[] GetStringArrayValue(string Key)
         {
             object RetV = "not set";
-            string[] Ret2 = null;
+            string[] aValues = null;
 
             if (_bAppOpen)
             {
@@ -1143,17 +1143,17 @@ namespace IVueInstaller
             // all give null.
             if (RetV == null)
             {
-                Ret2 = null;
+                aValues = null;
             }
             else if (RetV.GetType() != Type.GetType("System.String[]"))
             {
-                Ret2 = null;
+                aValues = null;
             }
             else
             {
-                Ret2 = (string[])RetV;
+                aValues = (string[])RetV;
             }
-            return Ret2;
+            return aValues;
         }
 
         /// <summary>

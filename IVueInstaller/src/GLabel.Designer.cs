@@ -55,17 +55,17 @@ namespace IVueInstaller
 
             e.Graphics.FillRectangle(HGradient, rect);
 
-            System.Drawing.SolidBrush _Brush = new System.Drawing.SolidBrush(this.ForeColor);
+            System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(this.ForeColor);
 
-            System.Drawing.StringFormat Center = new System.Drawing.StringFormat();
+            System.Drawing.StringFormat format = new System.Drawing.StringFormat();
 
             System.Drawing.RectangleF RectF = new System.Drawing.RectangleF(0, Height / 2 - Font.Height / 2, Width, Height);
 
             //draw the text
-            e.Graphics.DrawString(this.Text, this.Font, _Brush, RectF, Center);
+            e.Graphics.DrawString(this.Text, this.Font, brush, RectF, format);
 
-            Center.Dispose();
-            _Brush.Dispose();
+            format.Dispose();
+            brush.Dispose();
             HGradient.Dispose();
 
         }
