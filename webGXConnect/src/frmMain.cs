@@ -72,8 +72,7 @@ namespace webGXConnect
 
             sbMessage = new StringBuilder("");
 
-            DateTime date1 = DateTime.Now;
-            sbMessage.AppendFormat("{0:MM/dd/yyyy HH:mm:ss} ", date1);
+            sbMessage.AppendFormat("{0:MM/dd/yyyy HH:mm:ss} ", DateTime.Now);
             sbMessage.Append(" ");
 
             sbMessage.Append(message);

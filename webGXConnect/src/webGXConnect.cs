@@ -844,13 +844,13 @@ namespace webGXConnect
                 processes = Process.GetProcessesByName(sRegApplicationName);
 
                 // Get current process, by id
-                Process p = Process.GetCurrentProcess();
+                Process currentProcess = Process.GetCurrentProcess();
 
                 foreach (Process process in processes)
                 {
                     try
                     {
-                        if (p.Id != process.Id)
+                        if (currentProcess.Id != process.Id)
                         {
                             process.Kill();
                         }
@@ -862,7 +862,7 @@ namespace webGXConnect
 
                 try
                 {
-                    p.Kill();
+                    currentProcess.Kill();
                 }
                 catch
                 {
