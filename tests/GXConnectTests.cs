@@ -100,7 +100,7 @@ namespace GX.Tests
         {
             Viewer viewer = new Viewer();
             Field("_ipcConnector").SetValue(gxc, new IPCConnector());
-            Field("_iipcSgaredObject").SetValue(gxc, viewer.GetTransparentProxy());
+            Field("_iipcSharedObject").SetValue(gxc, viewer.GetTransparentProxy());
             return viewer;
         }
 

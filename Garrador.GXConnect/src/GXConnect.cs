@@ -75,7 +75,7 @@ namespace Garrador.GXConnect
         private RootViewInfo _CuurentViewInfo;
 
         private IPCConnector _ipcConnector = null;
-        private IIPCSharedObject _iipcSgaredObject;
+        private IIPCSharedObject _iipcSharedObject;
 
         private int _BorderWidth;
 
@@ -287,7 +287,7 @@ namespace Garrador.GXConnect
                                 // new process.
                                 this._ipcConnector.CloseConnection();
                             } catch { }
-                            this._iipcSgaredObject = null;
+                            this._iipcSharedObject = null;
                             this._ipcConnector = null;
                         }
 
@@ -393,7 +393,7 @@ namespace Garrador.GXConnect
                 try
                 {
                     Int32 result = -1;
-                    result = this._iipcSgaredObject.Connect(this._sProviderURL, this._sDomain, UserId, Password);
+                    result = this._iipcSharedObject.Connect(this._sProviderURL, this._sDomain, UserId, Password);
                     if (result == 0)
                     {
                         retValue = true;
@@ -428,7 +428,7 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        retValue = this._iipcSgaredObject.IsConnected();
+                        retValue = this._iipcSharedObject.IsConnected();
                     }
                     catch (Exception ex)
                     {
@@ -458,7 +458,7 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        retValue = this._iipcSgaredObject.IsSessionStillValid();
+                        retValue = this._iipcSharedObject.IsSessionStillValid();
                     }
                     catch (Exception ex)
                     {
@@ -486,7 +486,7 @@ namespace Garrador.GXConnect
             {
                 try
                 {
-                    retValue = this._iipcSgaredObject.IsSessionStillValid();
+                    retValue = this._iipcSharedObject.IsSessionStillValid();
                 }
                 catch (Exception ex)
                 {
@@ -504,7 +504,7 @@ namespace Garrador.GXConnect
                         {
                             // Application selection must come before ConfigureGX, so the
                             // properties are applied within that application.
-                            this._iipcSgaredObject.SetApplication(this._iInitialAppID);
+                            this._iipcSharedObject.SetApplication(this._iInitialAppID);
                         }
                         retValue = true;
                     }
@@ -551,7 +551,7 @@ namespace Garrador.GXConnect
             {
                 try
                 {
-                    retValue = this._iipcSgaredObject.IsSessionStillValid();
+                    retValue = this._iipcSharedObject.IsSessionStillValid();
                 }
                 catch (Exception ex)
                 {
@@ -563,7 +563,7 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        this._iipcSgaredObject.SetApplication(AppId);
+                        this._iipcSharedObject.SetApplication(AppId);
                         retValue = true;
                     }
                     catch (Exception ex)
@@ -633,7 +633,7 @@ namespace Garrador.GXConnect
                     {
                         try
                         {
-                            value = this._iipcSgaredObject.GetProperty(id);
+                            value = this._iipcSharedObject.GetProperty(id);
                         }
                         catch
                         {
@@ -725,7 +725,7 @@ namespace Garrador.GXConnect
                         	            		// Empty lines are dropped. For example,
                         	            		// "x\r\n\r\ny\r\n" sends {"x","y"}.
                         	            		string[] valueA = Value.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-        this._iipcSgaredObject.SetProperty(id, valueA);
+        this._iipcSharedObject.SetProperty(id, valueA);
                             retValue = true;
         		                        }
                         catch
@@ -744,7 +744,7 @@ namespace Garrador.GXConnect
                         }
                         try
                         {
-                            this._iipcSgaredObject.SetProperty(id, valueB);
+                            this._iipcSharedObject.SetProperty(id, valueB);
                             retValue = true;
                         }
                         catch
@@ -755,7 +755,7 @@ namespace Garrador.GXConnect
                     {
                         try
                         {
-                            this._iipcSgaredObject.SetProperty(id, Value);
+                            this._iipcSharedObject.SetProperty(id, Value);
                             retValue = true;
                         }
                         catch
@@ -831,7 +831,7 @@ namespace Garrador.GXConnect
                                         }
                                         try
                                         {
-                                            valueO = this._iipcSgaredObject.GetProperty(id);
+                                            valueO = this._iipcSharedObject.GetProperty(id);
                                         }
                                         catch
                                         {
@@ -931,12 +931,12 @@ namespace Garrador.GXConnect
                     this._ipcConnector.CloseConnection();
                 }
                 catch { }
-                this._iipcSgaredObject = null;
+                this._iipcSharedObject = null;
                 this._ipcConnector = null;
             }
             else
             {
-                this._iipcSgaredObject = null;
+                this._iipcSharedObject = null;
             }
             
             System.Threading.Thread.Sleep(new TimeSpan(0, 0, 0, 0, 250));
@@ -955,11 +955,11 @@ namespace Garrador.GXConnect
             this._sLastErrorMessage = "";
             this._sErrorId = "000";
 
-            if (this._iipcSgaredObject != null)
+            if (this._iipcSharedObject != null)
             {
                 try
                 {
-                    this._iipcSgaredObject.CloseProgram();
+                    this._iipcSharedObject.CloseProgram();
                 }
                 catch { }
             }
@@ -1329,11 +1329,11 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        this._CuurentViewInfo.View[w].State = this._iipcSgaredObject.GetWindowState(w);
-                        this._CuurentViewInfo.View[w].X = this._iipcSgaredObject.GetWindowPos(w).X;
-                        this._CuurentViewInfo.View[w].Y = this._iipcSgaredObject.GetWindowPos(w).Y;
-                        this._CuurentViewInfo.View[w].W = this._iipcSgaredObject.GetWindowSize(w).Width;
-                        this._CuurentViewInfo.View[w].H = this._iipcSgaredObject.GetWindowSize(w).Height;
+                        this._CuurentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
+                        this._CuurentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
+                        this._CuurentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
+                        this._CuurentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
+                        this._CuurentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
                         this._CuurentViewInfo.View[w].Loaded = true;
                     }
                     catch (Exception)
@@ -1347,7 +1347,7 @@ namespace Garrador.GXConnect
                     {
                         // A non-zero state is set to 0 before the move so the new position applies
                         // to the window itself.
-                        this._iipcSgaredObject.SetWindowState((int)Window.Main, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Main, 0);
                     }
                     // The window counts as off the primary monitor when its left edge, plus the
                     // border, reaches the primary width. For example, with a width of 1920 and a
@@ -1355,7 +1355,7 @@ namespace Garrador.GXConnect
                     if (this._CuurentViewInfo.View[(int)Window.Main].X + this._BorderWidth >= SystemInformation.PrimaryMonitorSize.Width)
                     {
                         this._CuurentViewInfo.View[(int)Window.Main].X = 0;
-                        this._iipcSgaredObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
+                        this._iipcSharedObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
                     }
                     this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
@@ -1364,12 +1364,12 @@ namespace Garrador.GXConnect
                 {
                     if (this._CuurentViewInfo.View[(int)Window.Form].State != 0)
                     {
-                        this._iipcSgaredObject.SetWindowState((int)Window.Form, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Form, 0);
                     }
                     if (this._CuurentViewInfo.View[(int)Window.Form].X + this._BorderWidth >= SystemInformation.PrimaryMonitorSize.Width)
                     {
                         this._CuurentViewInfo.View[(int)Window.Form].X = 0;
-                        this._iipcSgaredObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
+                        this._iipcSharedObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
                     }
                     this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
@@ -1396,11 +1396,11 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        this._CuurentViewInfo.View[w].State = this._iipcSgaredObject.GetWindowState(w);
-                        this._CuurentViewInfo.View[w].X = this._iipcSgaredObject.GetWindowPos(w).X;
-                        this._CuurentViewInfo.View[w].Y = this._iipcSgaredObject.GetWindowPos(w).Y;
-                        this._CuurentViewInfo.View[w].W = this._iipcSgaredObject.GetWindowSize(w).Width;
-                        this._CuurentViewInfo.View[w].H = this._iipcSgaredObject.GetWindowSize(w).Height;
+                        this._CuurentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
+                        this._CuurentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
+                        this._CuurentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
+                        this._CuurentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
+                        this._CuurentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
                         this._CuurentViewInfo.View[w].Loaded = true;
                     }
                     catch (Exception)
@@ -1412,14 +1412,14 @@ namespace Garrador.GXConnect
                 {
                     if (this._CuurentViewInfo.View[(int)Window.Main].State != 0)
                     {
-                        this._iipcSgaredObject.SetWindowState((int)Window.Main, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Main, 0);
                     }
                     // A left edge within the primary width counts as on the primary monitor. For
                     // example, with a width of 1920, X = 100 is moved to X = 1921.
                     if (this._CuurentViewInfo.View[(int)Window.Main].X + this._BorderWidth <= SystemInformation.PrimaryMonitorSize.Width)
                     {
                         this._CuurentViewInfo.View[(int)Window.Main].X = SystemInformation.PrimaryMonitorSize.Width + 1;
-                        this._iipcSgaredObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
+                        this._iipcSharedObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
                     }
                     this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
@@ -1428,12 +1428,12 @@ namespace Garrador.GXConnect
                 {
                     if (this._CuurentViewInfo.View[(int)Window.Form].State != 0)
                     {
-                        this._iipcSgaredObject.SetWindowState((int)Window.Form, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Form, 0);
                     }
                     if (this._CuurentViewInfo.View[(int)Window.Form].X + this._BorderWidth <= SystemInformation.PrimaryMonitorSize.Width)
                     {
                         this._CuurentViewInfo.View[(int)Window.Form].X = SystemInformation.PrimaryMonitorSize.Width + 1;
-                        this._iipcSgaredObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
+                        this._iipcSharedObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
                     }
                     this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
                     this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
@@ -1493,7 +1493,7 @@ namespace Garrador.GXConnect
             {
                 try
                 {
-                    this._iipcSgaredObject.ResetSearch();
+                    this._iipcSharedObject.ResetSearch();
                 }
                 catch { }
             }
@@ -1515,7 +1515,7 @@ namespace Garrador.GXConnect
             {
                 try
                 {
-                    this._iipcSgaredObject.ResetSearch();
+                    this._iipcSharedObject.ResetSearch();
                 }
                 catch
                 {
@@ -1528,7 +1528,7 @@ namespace Garrador.GXConnect
                     // in a different order from the one they were added in.
                     foreach (DictionaryEntry searchCriteria in this._MSCriteria)
                     {
-                        this._iipcSgaredObject.PutIndexValue((string)searchCriteria.Key, (string)searchCriteria.Value);
+                        this._iipcSharedObject.PutIndexValue((string)searchCriteria.Key, (string)searchCriteria.Value);
                     }
                 }
                 catch
@@ -1538,7 +1538,7 @@ namespace Garrador.GXConnect
 
                 try
                 {
-                    this._iipcSgaredObject.ExecuteSearch();
+                    this._iipcSharedObject.ExecuteSearch();
                 }
                 catch
                 {
@@ -1640,7 +1640,7 @@ namespace Garrador.GXConnect
 
             if (this.IsConnected)
             {
-                this._iipcSgaredObject.ClearFolderViewer();
+                this._iipcSharedObject.ClearFolderViewer();
             }
         }
 
@@ -1668,20 +1668,20 @@ namespace Garrador.GXConnect
                         // Action 101 is sent with the requested view before the search, after the
                         // folder opens, and again at the end. Keep all three calls when reordering
                         // these steps.
-                        this._iipcSgaredObject.PerformAction(101, (Int32)View);
-                        this._FolderFIDs = this._iipcSgaredObject.FIDSearch(this._FSCriteria, this.FolderSearchCaseSensitive);
+                        this._iipcSharedObject.PerformAction(101, (Int32)View);
+                        this._FolderFIDs = this._iipcSharedObject.FIDSearch(this._FSCriteria, this.FolderSearchCaseSensitive);
                         if (this._FolderFIDs.Length > 0)
                         {
                             retValue = true;
                             // Only the first FID is opened, even when the search returns several.
                             // A return code of 0 means opened.
-                            if (this._iipcSgaredObject.OpenFolder(this._FolderFIDs[0], 0) == 0)
+                            if (this._iipcSharedObject.OpenFolder(this._FolderFIDs[0], 0) == 0)
                             {
                                 retValue = true;
-                                this._iipcSgaredObject.PerformAction(101, (Int32)View);
+                                this._iipcSharedObject.PerformAction(101, (Int32)View);
                                 if (subFolder != null && subFolder.Length > 0)
                                 {
-                                    if (this._iipcSgaredObject.SelectDocument("subfolder", subFolder) == 0)
+                                    if (this._iipcSharedObject.SelectDocument("subfolder", subFolder) == 0)
                                     {
                                         retValue = true;
                                         isDocSearch = true;
@@ -1702,7 +1702,7 @@ namespace Garrador.GXConnect
                                         // then returns true and clears that error.
                                         foreach (DictionaryEntry searchCriteria in this._DSCriteria)
                                         {
-                                            if (this._iipcSgaredObject.SelectDocument((string)searchCriteria.Key, (string)searchCriteria.Value) == 0)
+                                            if (this._iipcSharedObject.SelectDocument((string)searchCriteria.Key, (string)searchCriteria.Value) == 0)
                                             {
                                                 this._sErrorId = "000";
                                                 this._sLastErrorMessage = "";
@@ -1718,7 +1718,7 @@ namespace Garrador.GXConnect
                                         }
                                     }
                                 }
-                                this._iipcSgaredObject.PerformAction(101, (Int32)View);
+                                this._iipcSharedObject.PerformAction(101, (Int32)View);
                             }
                             else
                             {
@@ -1899,9 +1899,9 @@ namespace Garrador.GXConnect
 
             if (bResult)
             {
-                this._iipcSgaredObject = this._ipcConnector.SharedObject;
+                this._iipcSharedObject = this._ipcConnector.SharedObject;
 
-                if (this._iipcSgaredObject == null)
+                if (this._iipcSharedObject == null)
                 {
                     this._sErrorId = "003";
                     this._sLastErrorMessage = "" + this._ErrorMessage[this._sErrorId];
@@ -1920,9 +1920,9 @@ namespace Garrador.GXConnect
             bool bResult = false;
             Int32 result = -1;
             
-            if (this._ipcConnector != null && this._iipcSgaredObject != null)
+            if (this._ipcConnector != null && this._iipcSharedObject != null)
             {
-                result = this._iipcSgaredObject.GetWindowState((int)Window.Form);
+                result = this._iipcSharedObject.GetWindowState((int)Window.Form);
                 if (result != -1)
                 {
                     bResult = true;
@@ -2295,7 +2295,7 @@ namespace Garrador.GXConnect
                             try
                             {
                                 stringsValue = (string[])value;
-                                this._iipcSgaredObject.SetProperty(propId, stringsValue);
+                                this._iipcSharedObject.SetProperty(propId, stringsValue);
                             }
                             catch { }
                             continue;
@@ -2314,14 +2314,14 @@ namespace Garrador.GXConnect
                             }
                             try
                             {
-                                this._iipcSgaredObject.SetProperty(propId, boolValue);
+                                this._iipcSharedObject.SetProperty(propId, boolValue);
                             }
                             catch { }
                             continue;
                         }
                         try
                         {
-                            this._iipcSgaredObject.SetProperty(propId, stringValue);
+                            this._iipcSharedObject.SetProperty(propId, stringValue);
                         }
                         catch { }
                     }
@@ -2417,7 +2417,7 @@ namespace Garrador.GXConnect
         private void StoreFormViewInfo(StateTime StateTime)
         {
             this.InitFormViewInfo(StateTime, 2);
-            if (this._ipcConnector != null && this._iipcSgaredObject != null)
+            if (this._ipcConnector != null && this._iipcSharedObject != null)
             {
                 for (int w = 0; w < 2; w++)
                 {
@@ -2425,20 +2425,20 @@ namespace Garrador.GXConnect
                     {
                         if ((int)StateTime == 0)
                         {
-                            this._StartupViewInfo.View[w].State = this._iipcSgaredObject.GetWindowState(w);
-                            this._StartupViewInfo.View[w].X = this._iipcSgaredObject.GetWindowPos(w).X;
-                            this._StartupViewInfo.View[w].Y = this._iipcSgaredObject.GetWindowPos(w).Y;
-                            this._StartupViewInfo.View[w].W = this._iipcSgaredObject.GetWindowSize(w).Width;
-                            this._StartupViewInfo.View[w].H = this._iipcSgaredObject.GetWindowSize(w).Height;
+                            this._StartupViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
+                            this._StartupViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
+                            this._StartupViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
+                            this._StartupViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
+                            this._StartupViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
                             this._StartupViewInfo.View[w].Loaded = true;
                         }
                         else
                         {
-                            this._CuurentViewInfo.View[w].State = this._iipcSgaredObject.GetWindowState(w);
-                            this._CuurentViewInfo.View[w].X = this._iipcSgaredObject.GetWindowPos(w).X;
-                            this._CuurentViewInfo.View[w].Y = this._iipcSgaredObject.GetWindowPos(w).Y;
-                            this._CuurentViewInfo.View[w].W = this._iipcSgaredObject.GetWindowSize(w).Width;
-                            this._CuurentViewInfo.View[w].H = this._iipcSgaredObject.GetWindowSize(w).Height;
+                            this._CuurentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
+                            this._CuurentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
+                            this._CuurentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
+                            this._CuurentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
+                            this._CuurentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
                             this._CuurentViewInfo.View[w].Loaded = true;
                         }
                     }
@@ -2467,27 +2467,27 @@ namespace Garrador.GXConnect
         //	If the bounds are not on a monitor it will attempted correction.
         private void UpdateFormWindowView(Int32 FormNbr)
         {
-            if (this._ipcConnector != null && this._iipcSgaredObject != null)
+            if (this._ipcConnector != null && this._iipcSharedObject != null)
             {
                 try
                 {
                     if (this._CuurentViewInfo.View[FormNbr].State_Dirty)
                     {
-                        if (this._iipcSgaredObject.GetWindowState(FormNbr) != this._CuurentViewInfo.View[FormNbr].State)
+                        if (this._iipcSharedObject.GetWindowState(FormNbr) != this._CuurentViewInfo.View[FormNbr].State)
                         {
                             // The re-read below replaces any pending X/Y/W/H edits with the bounds
                             // the viewer chose for the new state. A caller who sets state and
                             // bounds together gets the viewer's bounds unless they push again.
-                            this._iipcSgaredObject.SetWindowState(FormNbr, this._CuurentViewInfo.View[FormNbr].State);
-                            this._CuurentViewInfo.View[FormNbr].X = this._iipcSgaredObject.GetWindowPos(FormNbr).X;
-                            this._CuurentViewInfo.View[FormNbr].Y = this._iipcSgaredObject.GetWindowPos(FormNbr).Y;
-                            this._CuurentViewInfo.View[FormNbr].W = this._iipcSgaredObject.GetWindowSize(FormNbr).Width;
-                            this._CuurentViewInfo.View[FormNbr].H = this._iipcSgaredObject.GetWindowSize(FormNbr).Height;
+                            this._iipcSharedObject.SetWindowState(FormNbr, this._CuurentViewInfo.View[FormNbr].State);
+                            this._CuurentViewInfo.View[FormNbr].X = this._iipcSharedObject.GetWindowPos(FormNbr).X;
+                            this._CuurentViewInfo.View[FormNbr].Y = this._iipcSharedObject.GetWindowPos(FormNbr).Y;
+                            this._CuurentViewInfo.View[FormNbr].W = this._iipcSharedObject.GetWindowSize(FormNbr).Width;
+                            this._CuurentViewInfo.View[FormNbr].H = this._iipcSharedObject.GetWindowSize(FormNbr).Height;
                         }
                         else
                         {
                             //?	Questionable for both Main and Folder form.
-                            this._iipcSgaredObject.SetWindowState(FormNbr, this._CuurentViewInfo.View[FormNbr].State);
+                            this._iipcSharedObject.SetWindowState(FormNbr, this._CuurentViewInfo.View[FormNbr].State);
                         }
                     }
 
@@ -2530,11 +2530,11 @@ namespace Garrador.GXConnect
                     }
                     if (this._CuurentViewInfo.View[FormNbr].X_Dirty || this._CuurentViewInfo.View[FormNbr].Y_Dirty)
                     {
-                        this._iipcSgaredObject.SetWindowPos(FormNbr, this._CuurentViewInfo.View[FormNbr].X, this._CuurentViewInfo.View[FormNbr].Y);
+                        this._iipcSharedObject.SetWindowPos(FormNbr, this._CuurentViewInfo.View[FormNbr].X, this._CuurentViewInfo.View[FormNbr].Y);
                     }
                     if (this._CuurentViewInfo.View[FormNbr].W_Dirty || this._CuurentViewInfo.View[FormNbr].H_Dirty)
                     {
-                        this._iipcSgaredObject.SetWindowSize(FormNbr, this._CuurentViewInfo.View[FormNbr].W, this._CuurentViewInfo.View[FormNbr].H);
+                        this._iipcSharedObject.SetWindowSize(FormNbr, this._CuurentViewInfo.View[FormNbr].W, this._CuurentViewInfo.View[FormNbr].H);
                     }
                 }
                 catch (Exception)
@@ -2578,12 +2578,12 @@ namespace Garrador.GXConnect
                         {
                             this._ipcConnector.CloseConnection();
                         } catch { }
-                        this._iipcSgaredObject = null;
+                        this._iipcSharedObject = null;
                         this._ipcConnector = null;
                     }
                     else
                     {
-                        this._iipcSgaredObject = null;
+                        this._iipcSharedObject = null;
                     }
                 }
                 disposed=true;
