@@ -283,7 +283,7 @@ namespace Garrador.GXConnect
                             try
                             {
                                 // An old connector would still be bound to a previous process ID.
-                                // It is dropped so EstablistConnection builds a new one for the
+                                // It is dropped so EstablishConnection builds a new one for the
                                 // new process.
                                 this._ipcConnector.CloseConnection();
                             } catch { }
@@ -323,15 +323,15 @@ namespace Garrador.GXConnect
                 if (gxProcesses == 0)
                 {
                     // One second of slack before the first attempt so the new process can create
-                    // its IPC endpoint. AquireConnection then sleeps after every attempt
+                    // its IPC endpoint. AcquireConnection then sleeps after every attempt
                     // (BackEnd).
                     System.Threading.Thread.Sleep(new TimeSpan(0, 0, 0, 0, 1000));
-                    retValue = this.AquireConnection(this._GXpid, SleepLoad.BackEnd, new TimeSpan(0, 0, 0, sleepInterval), attemptIntervals, earlyExitOnError);
+                    retValue = this.AcquireConnection(this._GXpid, SleepLoad.BackEnd, new TimeSpan(0, 0, 0, sleepInterval), attemptIntervals, earlyExitOnError);
                 }
                 else
                 {
                     System.Threading.Thread.Sleep(new TimeSpan(0, 0, 0, 0, 250));
-                    retValue = AquireConnection(this._GXpid, SleepLoad.BackEnd, new TimeSpan(0, 0, 0, sleepInterval), attemptIntervals, earlyExitOnError);
+                    retValue = AcquireConnection(this._GXpid, SleepLoad.BackEnd, new TimeSpan(0, 0, 0, sleepInterval), attemptIntervals, earlyExitOnError);
                 }
                 // Trailing pause before the caller starts sending commands to the viewer.
                 System.Threading.Thread.Sleep(new TimeSpan(0, 0, 0, 0, 250));
@@ -339,7 +339,7 @@ namespace Garrador.GXConnect
 
             if (retValue)
             {
-                // Messages left by failed attempts inside AquireConnection are cleared once a
+                // Messages left by failed attempts inside AcquireConnection are cleared once a
                 // later attempt has succeeded.
                 this._sLastErrorMessage = "";
                 this._sErrorId = "000";
@@ -1807,7 +1807,7 @@ namespace Garrador.GXConnect
         //  See ErrorHandlingByVBLikeMethod
 
         //	FrontEnd means before the processing, backend after.
-        private bool AquireConnection(int GXpid, SleepLoad sleepAt, TimeSpan sleepTime, int Attempts, bool EarlyExitOnError)
+        private bool AcquireConnection(int GXpid, SleepLoad sleepAt, TimeSpan sleepTime, int Attempts, bool EarlyExitOnError)
         {
             bool bResult = true;
 
@@ -1830,7 +1830,7 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        bResult = this.EstablistConnection(GXpid);
+                        bResult = this.EstablishConnection(GXpid);
                     }
                     catch (Exception ex)
                     {
@@ -1883,7 +1883,7 @@ namespace Garrador.GXConnect
         /// compares the field _GXpid, not the GXpid argument. The shared object is fetched again on
         /// every call, and a null object is reported as error 003.
         /// </summary>
-        private bool EstablistConnection(int GXpid)
+        private bool EstablishConnection(int GXpid)
         {
             bool bResult = true;
 
