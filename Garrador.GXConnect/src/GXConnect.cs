@@ -1343,11 +1343,11 @@ namespace Garrador.GXConnect
                 }
                 if (af == AppForm.Both || af == AppForm.Main)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Main].State != 0)
+                    if (this._CuurentViewInfo.View[(int)Window.Main].State != (int)WindowState.Normal)
                     {
                         // A non-zero state is set to 0 before the move so the new position applies
                         // to the window itself.
-                        this._iipcSharedObject.SetWindowState((int)Window.Main, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Main, (int)WindowState.Normal);
                     }
                     // The window counts as off the primary monitor when its left edge, plus the
                     // border, reaches the primary width. For example, with a width of 1920 and a
@@ -1362,9 +1362,9 @@ namespace Garrador.GXConnect
                 }
                 if (af == AppForm.Both || af == AppForm.Folder)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Form].State != 0)
+                    if (this._CuurentViewInfo.View[(int)Window.Form].State != (int)WindowState.Normal)
                     {
-                        this._iipcSharedObject.SetWindowState((int)Window.Form, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Form, (int)WindowState.Normal);
                     }
                     if (this._CuurentViewInfo.View[(int)Window.Form].X + this._BorderWidth >= SystemInformation.PrimaryMonitorSize.Width)
                     {
@@ -1410,9 +1410,9 @@ namespace Garrador.GXConnect
                 }
                 if (af == AppForm.Both || af == AppForm.Main)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Main].State != 0)
+                    if (this._CuurentViewInfo.View[(int)Window.Main].State != (int)WindowState.Normal)
                     {
-                        this._iipcSharedObject.SetWindowState((int)Window.Main, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Main, (int)WindowState.Normal);
                     }
                     // A left edge within the primary width counts as on the primary monitor. For
                     // example, with a width of 1920, X = 100 is moved to X = 1921.
@@ -1426,9 +1426,9 @@ namespace Garrador.GXConnect
                 }
                 if (af == AppForm.Both || af == AppForm.Folder)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Form].State != 0)
+                    if (this._CuurentViewInfo.View[(int)Window.Form].State != (int)WindowState.Normal)
                     {
-                        this._iipcSharedObject.SetWindowState((int)Window.Form, 0);
+                        this._iipcSharedObject.SetWindowState((int)Window.Form, (int)WindowState.Normal);
                     }
                     if (this._CuurentViewInfo.View[(int)Window.Form].X + this._BorderWidth <= SystemInformation.PrimaryMonitorSize.Width)
                     {
@@ -2371,7 +2371,7 @@ namespace Garrador.GXConnect
             if (Forms > 0 && Forms < 10)
             {
                 //	Class structure to pass info received from the Main GX Window.
-                if ((int)StateTime == 0)
+                if (StateTime == StateTime.Startup)
                 {
                     this._StartupViewInfo.View = new ViewInfo[Forms];
                 }
@@ -2381,7 +2381,7 @@ namespace Garrador.GXConnect
                 }
                 for (int w = 0; w < Forms; w++)
                 {
-                    if ((int)StateTime == 0)
+                    if (StateTime == StateTime.Startup)
                     {
                         this._StartupViewInfo.View[w].Loaded = false;
                         this._StartupViewInfo.View[w].State = 0;
@@ -2423,7 +2423,7 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        if ((int)StateTime == 0)
+                        if (StateTime == StateTime.Startup)
                         {
                             this._StartupViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
                             this._StartupViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
@@ -2444,7 +2444,7 @@ namespace Garrador.GXConnect
                     }
                     catch (Exception)
                     {
-                        if ((int)StateTime == 0)
+                        if (StateTime == StateTime.Startup)
                         {
                             this._StartupViewInfo.View[w].Loaded = false;
                         }
@@ -2455,7 +2455,7 @@ namespace Garrador.GXConnect
                     }
                 }
             }
-            if ((int)StateTime == 0)
+            if (StateTime == StateTime.Startup)
             {
                 // The current snapshot starts out equal to the startup one, in its own copy of the
                 // array, so edits to the current snapshot leave the startup bounds as they were.
