@@ -2049,13 +2049,10 @@ namespace Garrador.GXConnect
                     int query_id = CurrentProcess.Id;
                     // The host's own command line is read through Environment.CommandLine, which
                     // both runtimes serve, because the SelectionFilter is matched against it.
-                    string cmdLine;
                     foreach (
-                        string obj
+                        string cmdLine
                         in new string[] { Environment.CommandLine })
                     {
-                        cmdLine = obj;
-
                         if (!string.IsNullOrEmpty(cmdLine))
                         {
                             if (this._Configurations != null)
