@@ -2045,8 +2045,6 @@ namespace Garrador.GXConnect
                     Process CurrentProcess = System.Diagnostics.Process.GetCurrentProcess();
                     string ProcessName = CurrentProcess.Modules[0].ModuleName;
 
-                    // identify current query based on processId
-                    int query_id = CurrentProcess.Id;
                     // The host's own command line is read through Environment.CommandLine, which
                     // both runtimes serve, because the SelectionFilter is matched against it.
                     foreach (
