@@ -194,8 +194,8 @@ namespace IvueGX
                 if (cd.labelFont != null) label.Font = cd.labelFont;
                 // Color is a struct, so this comparison with null is always true and the colour is
                 // always assigned; an unset field gives Color.Empty.
-                if (cd.labelForeColor != null) label.ForeColor = (Color)cd.labelForeColor;
-                if (cd.labelBackColor != null) label.BackColor = (Color)cd.labelBackColor;
+                if (cd.labelForeColor != null) label.ForeColor = cd.labelForeColor;
+                if (cd.labelBackColor != null) label.BackColor = cd.labelBackColor;
                 label.AutoSize = false;
                 label.TextAlign = ContentAlignment.MiddleLeft;
                 // The label takes a tab index too, so each field uses two consecutive indexes, for
@@ -297,8 +297,8 @@ namespace IvueGX
             inputControl.Name = cd.inputName;
             inputControl.Tag = cd.inputTag;
             if (cd.inputFont != null) inputControl.Font = cd.inputFont;
-            if (cd.inputForeColor != null) inputControl.ForeColor = (Color)cd.inputForeColor;
-            if (cd.inputBackColor != null) inputControl.BackColor = (Color)cd.inputBackColor;
+            if (cd.inputForeColor != null) inputControl.ForeColor = cd.inputForeColor;
+            if (cd.inputBackColor != null) inputControl.BackColor = cd.inputBackColor;
 
             inputControl.TabIndex = _tabIndex++;
             inputControl.Location = new Point(cd.inputX, cd.inputY);
@@ -482,7 +482,7 @@ namespace IvueGX
                 {
                     // Matching ignores case; if nothing matches, the current selection stays as it
                     // is.
-                    ComboBox comboBox = (ComboBox)control as ComboBox;
+                    ComboBox comboBox = (ComboBox)control;
                     foreach (object o in comboBox.Items)
                     {
                         string s = o.ToString();
