@@ -44,20 +44,15 @@ namespace IvueGX
             // pass data before any data binding, but after updating listbox controls
             ucAvInSX.listBoxAvailable.BeginUpdate();
             ucAvInSX.listBoxIncluded.BeginUpdate();
-            string strItem;
-            FolderIndex fi;
-            PagesetAttribute pa;
             if (_uao.searchIndexList != null && _uao.searchIndexList.Count > 0)
             {
                 foreach (string ix in _uao.searchIndexList)
                 {
-                    strItem = ix;
-                    ucAvInSX.listBoxIncluded.Items.Add(strItem);
+                    ucAvInSX.listBoxIncluded.Items.Add(ix);
                 }
             }
-            foreach (FolderIndex efi in _ad.FolderIndexes)
+            foreach (FolderIndex fi in _ad.FolderIndexes)
             {
-                fi = efi;
                 // An entry is offered as available only if it is not already included, compared as
                 // the exact prefixed string. Saved entries no longer in the design remain in the
                 // included list.
@@ -66,9 +61,8 @@ namespace IvueGX
             }
             if (_ad.PagesetAttributes != null && _ad.PagesetAttributes.Length > 0)
             {
-                foreach (PagesetAttribute spa in _ad.PagesetAttributes)
+                foreach (PagesetAttribute pa in _ad.PagesetAttributes)
                 {
-                    pa = spa;
                     if (ucAvInSX.listBoxIncluded.Items.IndexOf(PREFIX_AX + pa.DisplayName) == -1)
                         ucAvInSX.listBoxAvailable.Items.Add(PREFIX_AX + pa.DisplayName);
                 }
@@ -87,21 +81,18 @@ namespace IvueGX
             {
                 foreach (string rc in _uao.resultsetColumnList)
                 {
-                    strItem = rc;
-                    ucAvInRC.listBoxIncluded.Items.Add(strItem);
+                    ucAvInRC.listBoxIncluded.Items.Add(rc);
                 }
             }
-            foreach (FolderIndex efi in _ad.FolderIndexes)
+            foreach (FolderIndex fi in _ad.FolderIndexes)
             {
-                fi = efi;
                 if (ucAvInRC.listBoxIncluded.Items.IndexOf(PREFIX_IX + fi.Name) == -1)
                     ucAvInRC.listBoxAvailable.Items.Add(PREFIX_IX + fi.Name);
             }
             if (_ad.PagesetAttributes != null && _ad.PagesetAttributes.Length > 0)
             {
-                foreach (PagesetAttribute spa in _ad.PagesetAttributes)
+                foreach (PagesetAttribute pa in _ad.PagesetAttributes)
                 {
-                    pa = spa;
                     if (ucAvInRC.listBoxIncluded.Items.IndexOf(PREFIX_AX + pa.DisplayName) == -1)
                         ucAvInRC.listBoxAvailable.Items.Add(PREFIX_AX + pa.DisplayName);
                 }
@@ -119,13 +110,11 @@ namespace IvueGX
                 {
                     foreach (string attr in _uao.viewerPagesetAttrList)
                     {
-                        strItem = attr;
-                        ucAvInPA.listBoxIncluded.Items.Add(strItem);
+                        ucAvInPA.listBoxIncluded.Items.Add(attr);
                     }
                 }
-                foreach (PagesetAttribute spa in _ad.PagesetAttributes)
+                foreach (PagesetAttribute pa in _ad.PagesetAttributes)
                 {
-                    pa = spa;
                     if (ucAvInPA.listBoxIncluded.Items.IndexOf(pa.DisplayName) == -1)
                         ucAvInPA.listBoxAvailable.Items.Add(pa.DisplayName);
                 }
@@ -155,10 +144,8 @@ namespace IvueGX
             if (_uao.searchIndexList == null)
                 _uao.searchIndexList = new List<string>();
             _uao.searchIndexList.Clear();
-            string s;
-            foreach (object i in ucAvInSX.listBoxIncluded.Items)
+            foreach (string s in ucAvInSX.listBoxIncluded.Items)
             {
-                s = (string)i;
                 _uao.searchIndexList.Add(s);
             }
             // Drops duplication entries whose name is no longer in the search list under either
@@ -177,18 +164,16 @@ namespace IvueGX
             if (_uao.resultsetColumnList == null)
                 _uao.resultsetColumnList = new List<string>();
             _uao.resultsetColumnList.Clear();
-            foreach (object i in ucAvInRC.listBoxIncluded.Items)
+            foreach (string s in ucAvInRC.listBoxIncluded.Items)
             {
-                s = (string)i;
                 _uao.resultsetColumnList.Add(s);
             }
 
             if (_uao.viewerPagesetAttrList == null)
                 _uao.viewerPagesetAttrList = new List<string>();
             _uao.viewerPagesetAttrList.Clear();
-            foreach (object i in ucAvInPA.listBoxIncluded.Items)
+            foreach (string s in ucAvInPA.listBoxIncluded.Items)
             {
-                s = (string)i;
                 _uao.viewerPagesetAttrList.Add(s);
             }
 
@@ -220,9 +205,8 @@ namespace IvueGX
             {
                 List<string> includeIndex = new List<string>();
                 List<string> duplicationSearchIndex = new List<string>();
-                foreach (object ix in ucAvInSX.listBoxIncluded.Items)
+                foreach (string strItem in ucAvInSX.listBoxIncluded.Items)
                 {
-                    string strItem = (string)ix;
                     // Strips the prefix, so "1 Account" becomes "Account". An item shorter than
                     // two characters would throw.
                     includeIndex.Add(strItem.Remove(0, 2));
@@ -240,9 +224,8 @@ namespace IvueGX
                 formSearchIndexDup.AppDesign = _ad;
                 formSearchIndexDup.AppOptions = _uao;
                 formSearchIndexDup.IncludeList = new List<string>();
-                foreach (object ix in ucAvInSX.listBoxIncluded.Items)
+                foreach (string strItem in ucAvInSX.listBoxIncluded.Items)
                 {
-                    string strItem = (string)ix;
                     formSearchIndexDup.IncludeList.Add(strItem.Remove(0, 2));
                 }
                 formSearchIndexDup.ShowDialog();
