@@ -138,15 +138,15 @@ namespace IvueGX {
             }
 
             // Then Rows
-            int col_index = dgvFileView.Rows.Add(fieldData);
+            int rowIndex = dgvFileView.Rows.Add(fieldData);
 
             // Rows.Add returns the new row's index, so 0 means the first file row, which is
             // highlighted when it holds headers.
-            if (col_index == 0) {
+            if (rowIndex == 0) {
                 // Highlight header column row
                 if (ckbHasHeaders.Checked) {
                     for (int j = 0; j < dgvFileView.ColumnCount; j++) {
-                        dgvFileView.Rows[col_index].Cells[j].Style.BackColor = Color.Yellow;
+                        dgvFileView.Rows[rowIndex].Cells[j].Style.BackColor = Color.Yellow;
                     }
                 }
             }
@@ -248,8 +248,7 @@ namespace IvueGX {
                 return;
             }
 
-            foreach (object lv in lvAppIndexes.Items) {
-                ListViewItem lvItem = (ListViewItem)lv;
+            foreach (ListViewItem lvItem in lvAppIndexes.Items) {
 
                 // Check if mappings are done
                 if (lvItem.SubItems[1].Tag == null) {
@@ -267,8 +266,7 @@ namespace IvueGX {
             bcfg.HasHeaders = ckbHasHeaders.Checked;
 
             List<IndexFieldPos> ifmList = new List<IndexFieldPos>();
-            foreach (object lv in lvAppIndexes.Items) {
-                ListViewItem lvItem = (ListViewItem)lv;
+            foreach (ListViewItem lvItem in lvAppIndexes.Items) {
 
                 IndexFieldPos ifp = new IndexFieldPos();
                 ifp.IndexName = lvItem.Text;
@@ -680,8 +678,7 @@ namespace IvueGX {
             if (criticalErrorCount > 0) {
                 // Critical errors stop the whole run, and rows already accepted are not imported.
                 WriteLog(string.Format("Row {0} Critical Error", row));
-                foreach (object obj in lvRecordError.Items) {
-                    ListViewItem lvItem = (ListViewItem)obj;
+                foreach (ListViewItem lvItem in lvRecordError.Items) {
                     // Tag holds the error level set above: 2 critical, 1 non-critical, 0 none.
                     if ((int)lvItem.Tag == 2) {
                         WriteLog(string.Format("Error: {0} FieldPos: {1} IndexName: {2} Value: {3} ", lvItem.SubItems[3].Text, lvItem.SubItems[0].Text, lvItem.SubItems[1].Text, lvItem.SubItems[2].Text));
@@ -699,8 +696,7 @@ namespace IvueGX {
                 return true;
             }
             else {
-                foreach (object obj in lvRecordError.Items) {
-                    ListViewItem lvItem = (ListViewItem)obj;
+                foreach (ListViewItem lvItem in lvRecordError.Items) {
                     if ((int)lvItem.Tag == 1) {
                         lvItem.Selected = true;
                         lvItem.EnsureVisible();
@@ -788,22 +784,22 @@ namespace IvueGX {
             pbar.Maximum = _recordsList.Count - 1;
             pbar.Step = 1;
 
-            Dictionary<string, string> kvp = new Dictionary<string, string>();
+            Dictionary<string, string> indexValues = new Dictionary<string, string>();
 
             int imCount = 0;
             int exCount = 0;
-            int colI = 0;
+            int recordIndex = 0;
             foreach (string[] record in _recordsList) {
 
-                UpdateStatus(string.Format("Importing row {0} of {1}", (colI + 1), _recordsList.Count));
-                kvp.Clear();
+                UpdateStatus(string.Format("Importing row {0} of {1}", (recordIndex + 1), _recordsList.Count));
+                indexValues.Clear();
 
                 foreach (IndexFieldPos ifp in _currIndexFieldPosMappings) {
                     // Mapped fields take the record value at their position and unmapped ones
                     // (position -1) take the stored default value, as does a mapped position past
                     // the end of a short record.
-                    if (ifp.FieldPos >= 0 && ifp.FieldPos < record.Length) kvp.Add(ifp.IndexName, record[ifp.FieldPos]);
-                    else kvp.Add(ifp.IndexName, ifp.DefaultValue);
+                    if (ifp.FieldPos >= 0 && ifp.FieldPos < record.Length) indexValues.Add(ifp.IndexName, record[ifp.FieldPos]);
+                    else indexValues.Add(ifp.IndexName, ifp.DefaultValue);
                 }
 
                 // Create the folder
@@ -815,7 +811,7 @@ namespace IvueGX {
 
                 List<Garrador.Cloud.WsCore.FieldInput> finList = new List<FieldInput>();
 
-                foreach (KeyValuePair<string, string> k in kvp) {
+                foreach (KeyValuePair<string, string> k in indexValues) {
                     FieldInput fin = new FieldInput();
 
                     fin.Name = k.Key;
@@ -831,7 +827,7 @@ namespace IvueGX {
                 FolderUpdateResponse fur = CloudClient.ApplicationService.ExecuteFolderUpdate(fr);
                 if (fur == null) {
                     exCount++;
-                    WriteLog(string.Format("Row: {0} Null response from ExecuteFolderUpdate", (colI + 1)));
+                    WriteLog(string.Format("Row: {0} Null response from ExecuteFolderUpdate", (recordIndex + 1)));
                 }
                 else {
                     if ((fur.FieldErrors != null) && (fur.FieldErrors.Length > 0)) {
@@ -840,19 +836,19 @@ namespace IvueGX {
                             sb.AppendFormat("Source: '{0}' Message: '{1}' Code: {2} ", fe.Source, fe.Message, fe.Code);
 
                         exCount++;
-                        WriteLog(string.Format("Row: {0} Add Folder Failed - (Data Error) {1} ", (colI + 1), sb.ToString()));
+                        WriteLog(string.Format("Row: {0} Add Folder Failed - (Data Error) {1} ", (recordIndex + 1), sb.ToString()));
                     }
                     else if (fur.ResultCode == 2) {
                         exCount++;
-                        WriteLog(string.Format("Row: {0} Add Folder Failed - Duplicate fid={1}", (colI + 1), fur.FolderId));
+                        WriteLog(string.Format("Row: {0} Add Folder Failed - Duplicate fid={1}", (recordIndex + 1), fur.FolderId));
                     }
                     else {
-                        WriteLog(string.Format("Row: {0} Add Folder Success - fid={1}", (colI + 1), fur.FolderId));
+                        WriteLog(string.Format("Row: {0} Add Folder Success - fid={1}", (recordIndex + 1), fur.FolderId));
                         imCount++;
                     }
                 }
 
-                colI++;
+                recordIndex++;
                 pbar.PerformStep();
             }
 
