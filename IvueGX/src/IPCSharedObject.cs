@@ -232,20 +232,20 @@ namespace IvueGX
 
 					// Channel properties are passed in a dictionary so that exclusiveAddressUse
 					// can be set, which the port-name-only constructor does not allow.
-					System.Collections.IDictionary iport = new System.Collections.Hashtable();
+					System.Collections.IDictionary channelProperties = new System.Collections.Hashtable();
 					// A port name that includes the process ID lets several instances run at once,
 					// each on its own pipe.
-					iport["portName"] = "GXChannel" + procID.ToString();
+					channelProperties["portName"] = "GXChannel" + procID.ToString();
 					// A pipe of that name made by another process first makes the channel fail
 					// instead of sharing it with that process.
-					iport["exclusiveAddressUse"] = true;
+					channelProperties["exclusiveAddressUse"] = true;
 
 					// Create an IPC server channel with a null sink provider and the corrsponding security descriptor
 					// (Mono lacks that constructor, so it is named only inside the lambda, and refuses a secured
 					// channel, so Mono gets the two-argument one).
 					bool mono = Type.GetType("Mono.Runtime") != null;
-					Func<IpcServerChannel> secured = () => new IpcServerChannel(iport, null, null);
-					IpcServerChannel ipcChannel = mono ? new IpcServerChannel(iport, null) : secured();
+					Func<IpcServerChannel> secured = () => new IpcServerChannel(channelProperties, null, null);
+					IpcServerChannel ipcChannel = mono ? new IpcServerChannel(channelProperties, null) : secured();
 
 					// The second argument turns on channel security, so clients must register
 					// their channel with a matching security setting.

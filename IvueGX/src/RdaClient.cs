@@ -143,16 +143,16 @@ namespace IvueGX
         return true;
       }
 
-      XmlNode nodel = xnode.SelectSingleNode("SqlLink");
+      XmlNode node = xnode.SelectSingleNode("SqlLink");
       _con = new OleDbConnection();
-      _con.ConnectionString = nodel.Attributes["connectionString"].Value;
+      _con.ConnectionString = node.Attributes["connectionString"].Value;
       _cmd = new OleDbCommand();
       _cmd.Connection = _con;
       _cmd.CommandTimeout = _cmdTimeout;
       _cmd.CommandType = System.Data.CommandType.StoredProcedure;
 
-      nodel = xnode.SelectSingleNode("SqlLink/CommandProcedure");
-      _cmd.CommandText = nodel.Attributes["name"].Value;
+      node = xnode.SelectSingleNode("SqlLink/CommandProcedure");
+      _cmd.CommandText = node.Attributes["name"].Value;
 
       inputList = xnode.SelectNodes("SqlLink/CommandProcedure/Parameters/*");
       foreach (XmlNode xnaInput in inputList)
@@ -292,11 +292,10 @@ namespace IvueGX
 
           foreach (RDANameValuePair value in cRes.nvCollection)
           {
-            cNameValuePair = value;
             // Server results are keyed by the name the service returns, upper-cased, with no
             // ResultMappings lookup. A repeated name throws, and the catch below turns that into
             // null.
-            converted_values.Add(cNameValuePair.name.ToUpper(), cNameValuePair.value);
+            converted_values.Add(value.name.ToUpper(), value.value);
           }
         }
 
