@@ -38,7 +38,7 @@ namespace IvueGX
         /// first from cache then by a service call. Metadata is cached after
         /// retrieval. Additional one-off call method.
         /// </summary>
-        internal static IcmApplicationMetadata GetApplicationMetadata2(int id)
+        internal static IcmApplicationMetadata GetApplicationMetadata(int id)
         {
             // Returns the cached metadata when a slot exists and is already filled.
             if (_caoDict.ContainsKey(id))

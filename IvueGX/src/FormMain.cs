@@ -131,7 +131,7 @@ namespace IvueGX
                 foreach (UserApplication ua in Shared.InternalClient.GetUserApplications())
                 {
                     CloudDataCache.SetApplicationMetadataSlot(ua.Id, ua.Name, ua.Rights);
-                    Shared.ApplicationDict.Add(ua.Id, CloudDataCache.GetApplicationMetadata2(ua.Id));
+                    Shared.ApplicationDict.Add(ua.Id, CloudDataCache.GetApplicationMetadata(ua.Id));
                     if (Shared.ApplicationDict[ua.Id].HasRight(ApplicationUserRights.Read))
                     {
                         ListItemEx item = new ListItemEx();
