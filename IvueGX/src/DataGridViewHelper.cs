@@ -49,7 +49,7 @@ namespace IvueGX
         /// The result is both Name and Tag, so row dictionaries must use the unbracketed form. A
         /// name already present is skipped, and the first definition wins.
         /// </summary>
-        public void CreateColumn(string heading, string tag, TypeCode dataTypeCode, int kind, Garrador.Cloud.Client.IcmFieldMetadata fm)
+        public void CreateColumn(string heading, string tag, TypeCode dataTypeCode, int headerStyle, Garrador.Cloud.Client.IcmFieldMetadata fm)
         {
             if (tag.StartsWith("["))
             {
@@ -74,12 +74,12 @@ namespace IvueGX
             column.SortMode = DataGridViewColumnSortMode.Automatic;
 
             if (!string.IsNullOrEmpty(_nullValueSubstitution)) column.DefaultCellStyle.NullValue = _nullValueSubstitution;
-            // kind 1 gives a SteelBlue header, 2 gives CadetBlue; any other value keeps the
+            // headerStyle 1 gives a SteelBlue header, 2 gives CadetBlue; any other value keeps the
             // default.
-            if (kind > 0)
+            if (headerStyle > 0)
             {
-                if (kind == 2) column.HeaderCell.Style.BackColor = Color.CadetBlue;
-                else if (kind == 1) column.HeaderCell.Style.BackColor = Color.SteelBlue;
+                if (headerStyle == 2) column.HeaderCell.Style.BackColor = Color.CadetBlue;
+                else if (headerStyle == 1) column.HeaderCell.Style.BackColor = Color.SteelBlue;
             }
 
 
