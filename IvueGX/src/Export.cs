@@ -37,7 +37,7 @@ namespace IvueGX
             // false overwrites any existing file.
             using (StreamWriter sw = new StreamWriter(exportFile, false))
             {
-                Boolean first = false;
+                Boolean fieldWritten = false;
                 // write header
                 for (int j = 0; j < dt.Columns.Count; ++j)
                 {
@@ -45,11 +45,11 @@ namespace IvueGX
                     // that order, in every row as well. refobjid is headed "objid".
                     if (dt.Columns[j].ColumnName == "fid") continue;
                     if (dt.Columns[j].ColumnName == "refobjid") continue;
-                    if (first) sw.Write(",");
+                    if (fieldWritten) sw.Write(",");
                     if (quoteFields) sw.Write("\"");
                     sw.Write(dt.Columns[j].ColumnName);
                     if (quoteFields) sw.Write("\"");
-                    first = true;
+                    fieldWritten = true;
                 }
                 if (!(fidOrdinal == -1))
                 {
@@ -71,7 +71,7 @@ namespace IvueGX
                 {
                     Int32 fid = -1;
                     Int32 folderobjid = -1;
-                    first = false;
+                    fieldWritten = false;
 
                     for (int j = 0; j < dt.Columns.Count; ++j)
                     {
@@ -88,7 +88,7 @@ namespace IvueGX
                             continue;
                         }
 
-                        if (first) sw.Write(",");
+                        if (fieldWritten) sw.Write(",");
                         if (quoteFields) sw.Write("\"");
 
                         // DBNull becomes an empty string.
@@ -118,7 +118,7 @@ namespace IvueGX
                         // A quote inside a quoted value is doubled.
                         sw.Write(quoteFields ? columnValue.Replace("\"", "\"\"") : columnValue);
                         if (quoteFields) sw.Write("\"");
-                        first = true;
+                        fieldWritten = true;
                     }
 
                     // Written only when the table has a fid column and this row's value is not -1.
