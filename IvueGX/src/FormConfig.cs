@@ -23,14 +23,14 @@ namespace IvueGX
             
             // The stored value is matched against the combo items ignoring case, because OK
             // saves it lowercased.
-            string _runAs = Settings.Default.RunAs;
-            if (!string.IsNullOrEmpty(_runAs))
+            string runAs = Settings.Default.RunAs;
+            if (!string.IsNullOrEmpty(runAs))
             {
-                foreach (string _item in this.comboBoxRemoteControl.Items)
+                foreach (string item in this.comboBoxRemoteControl.Items)
                 {
-                    if (_runAs.Equals(_item, StringComparison.OrdinalIgnoreCase))
+                    if (runAs.Equals(item, StringComparison.OrdinalIgnoreCase))
                     {
-                        this.comboBoxRemoteControl.SelectedItem = _item;
+                        this.comboBoxRemoteControl.SelectedItem = item;
                         break;
                     }
                 }

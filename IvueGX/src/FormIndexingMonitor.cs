@@ -501,9 +501,9 @@ namespace IvueGX
 
       private void llsetupLists_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
          {
-         using (FormIndexingListsMgr presForm = new FormIndexingListsMgr())
+         using (FormIndexingListsMgr listsForm = new FormIndexingListsMgr())
             {
-            presForm.ShowDialog();
+            listsForm.ShowDialog();
             }
 
          // Reloaded after the selection dialog closes. Every list goes back to DocumentCount -1,

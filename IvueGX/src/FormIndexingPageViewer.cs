@@ -229,7 +229,7 @@ namespace IvueGX
             imageControl1.Show();
         }
 
-        private void OpenWebBrowser(String s)
+        private void OpenWebBrowser(String url)
         {
             WebBrowser wb = new WebBrowser();
             wb.Name = _WEBBROWSER_CTRLNAME;
@@ -243,7 +243,7 @@ namespace IvueGX
             imageControl1.Hide();
             wb.Visible = true;
             wb.Show();
-            wb.Navigate(s);
+            wb.Navigate(url);
         }
 
         private void wb_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
@@ -319,16 +319,16 @@ namespace IvueGX
             
             // Without an active application, no bookmark list is passed and permission events are
             // treated as not allowed.
-            string[] _theBookmarks = null;
-            bool _bmPermission = false;
+            string[] bookmarks = null;
+            bool permissionEvents = false;
             if (_activeApplication != null)
             {
-                _theBookmarks = _activeApplication.Design.Bookmarks;
-                _bmPermission = _activeApplication.HasRight(ApplicationUserRights.PermissionEvents);
+                bookmarks = _activeApplication.Design.Bookmarks;
+                permissionEvents = _activeApplication.HasRight(ApplicationUserRights.PermissionEvents);
             }
             // A current page entry is required here; the panel is filled with that page's stored
             // access level, bookmark and note.
-            c.InitControl(_theBookmarks, _bmPermission, _currPageEntry.PermAccessLevel, _currPageEntry.Bookmark, _currPageEntry.NoteText);
+            c.InitControl(bookmarks, permissionEvents, _currPageEntry.PermAccessLevel, _currPageEntry.Bookmark, _currPageEntry.NoteText);
         }
         
         private void c_OnActionEvent(object sender, ActionEventArgs e)

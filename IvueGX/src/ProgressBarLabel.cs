@@ -41,12 +41,12 @@ public class ProgressBarLabel : System.Windows.Forms.Label
 
         // The bar width scales to the control width and is capped one pixel short, e.g. 25 of 100
         // ticks on a 200 px label gives 50 px.
-        int d = (_currTicks * Width) / Maximum;
+        int barWidth = (_currTicks * Width) / Maximum;
 
         RectangleF drawArea = new RectangleF(r.X, r.Y, r.Width, r.Height);
         gfx.FillRectangle(FillColor, r);
 
-        r.Width = Math.Min(d, (r.Width - 1));
+        r.Width = Math.Min(barWidth, (r.Width - 1));
 
         gfx.FillRectangle(TickColor, r);
 
