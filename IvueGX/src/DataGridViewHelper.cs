@@ -201,8 +201,7 @@ namespace IvueGX
         /// </summary>
         public void CreateColumn(int headerStyle, string displayName, string columnName, Type columnType)
         {
-            string theName = string.Empty;
-            theName = columnName;
+            string theName = columnName;
 
             if (_dgv.Columns.Contains(theName))
                 return;

@@ -51,14 +51,14 @@ namespace IvueGX
                     if (quoteFields) sw.Write("\"");
                     fieldWritten = true;
                 }
-                if (!(fidOrdinal == -1))
+                if (fidOrdinal != -1)
                 {
                     sw.Write(",");
                     if (quoteFields) sw.Write("\"");
                     sw.Write("fid");
                     if (quoteFields) sw.Write("\"");
                 }
-                if (!(folderIdOrdinal == -1))
+                if (folderIdOrdinal != -1)
                 {
                     sw.Write(",");
                     if (quoteFields) sw.Write("\"");
@@ -123,14 +123,14 @@ namespace IvueGX
 
                     // Written only when the table has a fid column and this row's value is not -1.
                     // The same holds for refobjid below.
-                    if (!(fid == -1))
+                    if (fid != -1)
                     {
                         sw.Write(",");
                         if (quoteFields) sw.Write("\"");
                         sw.Write(fid.ToString());
                         if (quoteFields) sw.Write("\"");
                     }
-                    if (!(folderobjid == -1))
+                    if (folderobjid != -1)
                     {
                         sw.Write(",");
                         if (quoteFields) sw.Write("\"");

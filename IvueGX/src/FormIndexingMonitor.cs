@@ -183,7 +183,7 @@ namespace IvueGX
          if (UserIndexingSettings.Current.IndexingMonitorRefreshInterval == 0)
             timer1.Interval = 300000;
          else
-            timer1.Interval = UserIndexingSettings.Current.IndexingMonitorRefreshInterval * MSPERMIN; ;
+            timer1.Interval = UserIndexingSettings.Current.IndexingMonitorRefreshInterval * MSPERMIN;
 
          timer1.Start();
          
