@@ -72,7 +72,7 @@ namespace Garrador.GXConnect
         }
 
         private RootViewInfo _StartupViewInfo;
-        private RootViewInfo _CuurentViewInfo;
+        private RootViewInfo _CurrentViewInfo;
 
         private IPCConnector _ipcConnector = null;
         private IIPCSharedObject _iipcSharedObject;
@@ -1034,18 +1034,18 @@ namespace Garrador.GXConnect
             get
             {
                 int state = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    state = this._CuurentViewInfo.View[(int)Window.Main].State;
+                    state = this._CurrentViewInfo.View[(int)Window.Main].State;
                 }
                 return (WindowState)state;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].State = (int)value;
+                    this._CurrentViewInfo.View[(int)Window.Main].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].State = (int)value;
                 }
             }
         }
@@ -1055,18 +1055,18 @@ namespace Garrador.GXConnect
             get
             {
                 int X = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    X = this._CuurentViewInfo.View[(int)Window.Main].X;
+                    X = this._CurrentViewInfo.View[(int)Window.Main].X;
                 }
                 return X;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Main].X_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].X = value;
+                    this._CurrentViewInfo.View[(int)Window.Main].X_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].X = value;
                 }
             }
         }
@@ -1076,18 +1076,18 @@ namespace Garrador.GXConnect
             get
             {
                 int Y = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    Y = this._CuurentViewInfo.View[(int)Window.Main].Y;
+                    Y = this._CurrentViewInfo.View[(int)Window.Main].Y;
                 }
                 return Y;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Main].Y_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].Y = value;
+                    this._CurrentViewInfo.View[(int)Window.Main].Y_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].Y = value;
                 }
             }
         }
@@ -1097,18 +1097,18 @@ namespace Garrador.GXConnect
             get
             {
                 int W = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    W = this._CuurentViewInfo.View[(int)Window.Main].W;
+                    W = this._CurrentViewInfo.View[(int)Window.Main].W;
                 }
                 return W;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Main].W_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].W = value;
+                    this._CurrentViewInfo.View[(int)Window.Main].W_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].W = value;
                 }
             }
         }
@@ -1118,18 +1118,18 @@ namespace Garrador.GXConnect
             get
             {
                 int H = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    H = this._CuurentViewInfo.View[(int)Window.Main].H;
+                    H = this._CurrentViewInfo.View[(int)Window.Main].H;
                 }
                 return H;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Main].H_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].H = value;
+                    this._CurrentViewInfo.View[(int)Window.Main].H_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].H = value;
                 }
             }
         }
@@ -1139,18 +1139,18 @@ namespace Garrador.GXConnect
             get
             {
                 int state = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    state = this._CuurentViewInfo.View[(int)Window.Form].State;
+                    state = this._CurrentViewInfo.View[(int)Window.Form].State;
                 }
                 return (WindowState)state;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].State = (int)value;
+                    this._CurrentViewInfo.View[(int)Window.Form].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].State = (int)value;
                 }
             }
         }
@@ -1160,18 +1160,18 @@ namespace Garrador.GXConnect
             get
             {
                 int X = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    X = this._CuurentViewInfo.View[(int)Window.Form].X;
+                    X = this._CurrentViewInfo.View[(int)Window.Form].X;
                 }
                 return X;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Form].X_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].X = value;
+                    this._CurrentViewInfo.View[(int)Window.Form].X_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].X = value;
                 }
             }
         }
@@ -1181,18 +1181,18 @@ namespace Garrador.GXConnect
             get
             {
                 int Y = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    Y = this._CuurentViewInfo.View[(int)Window.Form].Y;
+                    Y = this._CurrentViewInfo.View[(int)Window.Form].Y;
                 }
                 return Y;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Form].Y_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].Y = value;
+                    this._CurrentViewInfo.View[(int)Window.Form].Y_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].Y = value;
                 }
             }
         }
@@ -1202,18 +1202,18 @@ namespace Garrador.GXConnect
             get
             {
                 int W = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    W = this._CuurentViewInfo.View[(int)Window.Form].W;
+                    W = this._CurrentViewInfo.View[(int)Window.Form].W;
                 }
                 return W;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Form].W_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].W = value;
+                    this._CurrentViewInfo.View[(int)Window.Form].W_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].W = value;
                 }
             }
         }
@@ -1223,18 +1223,18 @@ namespace Garrador.GXConnect
             get
             {
                 int H = 0;
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    H = this._CuurentViewInfo.View[(int)Window.Form].H;
+                    H = this._CurrentViewInfo.View[(int)Window.Form].H;
                 }
                 return H;
             }
             set
             {
-                if (this._CuurentViewInfo.View != null)
+                if (this._CurrentViewInfo.View != null)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Form].H_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].H = value;
+                    this._CurrentViewInfo.View[(int)Window.Form].H_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].H = value;
                 }
             }
         }
@@ -1267,39 +1267,39 @@ namespace Garrador.GXConnect
             this._sLastErrorMessage = "";
             this._sErrorId = "000";
 
-            if (this._CuurentViewInfo.View != null)
+            if (this._CurrentViewInfo.View != null)
             {
                 if (af == AppForm.Both || af == AppForm.Main)
                 {
                     // StoreFormViewInfo(Startup) gives the current snapshot its own copy of the
                     // array, so the startup values are the bounds captured at connect time.
-                    this._CuurentViewInfo.View[(int)Window.Main] = this._StartupViewInfo.View[(int)Window.Main];
-                    this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].X_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].Y_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].W_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Main].H_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main] = this._StartupViewInfo.View[(int)Window.Main];
+                    this._CurrentViewInfo.View[(int)Window.Main].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].X_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].Y_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].W_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].H_Dirty = true;
                     this.UpdateFormWindowView((int)Window.Main);
-                    this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Main].X_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Main].Y_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Main].W_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Main].H_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Main].State_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Main].X_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Main].Y_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Main].W_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Main].H_Dirty = false;
                 }
                 if (af == AppForm.Both || af == AppForm.Folder)
                 {
-                    this._CuurentViewInfo.View[(int)Window.Form] = this._StartupViewInfo.View[(int)Window.Form];
-                    this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].X_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].Y_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].W_Dirty = true;
-                    this._CuurentViewInfo.View[(int)Window.Form].H_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form] = this._StartupViewInfo.View[(int)Window.Form];
+                    this._CurrentViewInfo.View[(int)Window.Form].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].X_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].Y_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].W_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].H_Dirty = true;
                     this.UpdateFormWindowView((int)Window.Form);
-                    this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Form].X_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Form].Y_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Form].W_Dirty = false;
-                    this._CuurentViewInfo.View[(int)Window.Form].H_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Form].State_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Form].X_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Form].Y_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Form].W_Dirty = false;
+                    this._CurrentViewInfo.View[(int)Window.Form].H_Dirty = false;
                 }
             }
         }
@@ -1329,21 +1329,21 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        this._CuurentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
-                        this._CuurentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
-                        this._CuurentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
-                        this._CuurentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
-                        this._CuurentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
-                        this._CuurentViewInfo.View[w].Loaded = true;
+                        this._CurrentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
+                        this._CurrentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
+                        this._CurrentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
+                        this._CurrentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
+                        this._CurrentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
+                        this._CurrentViewInfo.View[w].Loaded = true;
                     }
                     catch (Exception)
                     {
-                        this._CuurentViewInfo.View[w].Loaded = false;
+                        this._CurrentViewInfo.View[w].Loaded = false;
                     }
                 }
                 if (af == AppForm.Both || af == AppForm.Main)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Main].State != (int)WindowState.Normal)
+                    if (this._CurrentViewInfo.View[(int)Window.Main].State != (int)WindowState.Normal)
                     {
                         // A non-zero state is set to 0 before the move so the new position applies
                         // to the window itself.
@@ -1352,27 +1352,27 @@ namespace Garrador.GXConnect
                     // The window counts as off the primary monitor when its left edge, plus the
                     // border, reaches the primary width. For example, with a width of 1920 and a
                     // border of 4, X = 1916 is moved to X = 0 and the same Y.
-                    if (this._CuurentViewInfo.View[(int)Window.Main].X + this._BorderWidth >= SystemInformation.PrimaryMonitorSize.Width)
+                    if (this._CurrentViewInfo.View[(int)Window.Main].X + this._BorderWidth >= SystemInformation.PrimaryMonitorSize.Width)
                     {
-                        this._CuurentViewInfo.View[(int)Window.Main].X = 0;
-                        this._iipcSharedObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
+                        this._CurrentViewInfo.View[(int)Window.Main].X = 0;
+                        this._iipcSharedObject.SetWindowPos((int)Window.Main, this._CurrentViewInfo.View[(int)Window.Main].X, this._CurrentViewInfo.View[(int)Window.Main].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
-                    this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
+                    this._CurrentViewInfo.View[(int)Window.Main].State_Dirty = true;
                 }
                 if (af == AppForm.Both || af == AppForm.Folder)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Form].State != (int)WindowState.Normal)
+                    if (this._CurrentViewInfo.View[(int)Window.Form].State != (int)WindowState.Normal)
                     {
                         this._iipcSharedObject.SetWindowState((int)Window.Form, (int)WindowState.Normal);
                     }
-                    if (this._CuurentViewInfo.View[(int)Window.Form].X + this._BorderWidth >= SystemInformation.PrimaryMonitorSize.Width)
+                    if (this._CurrentViewInfo.View[(int)Window.Form].X + this._BorderWidth >= SystemInformation.PrimaryMonitorSize.Width)
                     {
-                        this._CuurentViewInfo.View[(int)Window.Form].X = 0;
-                        this._iipcSharedObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
+                        this._CurrentViewInfo.View[(int)Window.Form].X = 0;
+                        this._iipcSharedObject.SetWindowPos((int)Window.Form, this._CurrentViewInfo.View[(int)Window.Form].X, this._CurrentViewInfo.View[(int)Window.Form].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
-                    this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
+                    this._CurrentViewInfo.View[(int)Window.Form].State_Dirty = true;
                 }
 
                 this.UpdateFormView(af);
@@ -1396,47 +1396,47 @@ namespace Garrador.GXConnect
                 {
                     try
                     {
-                        this._CuurentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
-                        this._CuurentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
-                        this._CuurentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
-                        this._CuurentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
-                        this._CuurentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
-                        this._CuurentViewInfo.View[w].Loaded = true;
+                        this._CurrentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
+                        this._CurrentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
+                        this._CurrentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
+                        this._CurrentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
+                        this._CurrentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
+                        this._CurrentViewInfo.View[w].Loaded = true;
                     }
                     catch (Exception)
                     {
-                        this._CuurentViewInfo.View[w].Loaded = false;
+                        this._CurrentViewInfo.View[w].Loaded = false;
                     }
                 }
                 if (af == AppForm.Both || af == AppForm.Main)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Main].State != (int)WindowState.Normal)
+                    if (this._CurrentViewInfo.View[(int)Window.Main].State != (int)WindowState.Normal)
                     {
                         this._iipcSharedObject.SetWindowState((int)Window.Main, (int)WindowState.Normal);
                     }
                     // A left edge within the primary width counts as on the primary monitor. For
                     // example, with a width of 1920, X = 100 is moved to X = 1921.
-                    if (this._CuurentViewInfo.View[(int)Window.Main].X + this._BorderWidth <= SystemInformation.PrimaryMonitorSize.Width)
+                    if (this._CurrentViewInfo.View[(int)Window.Main].X + this._BorderWidth <= SystemInformation.PrimaryMonitorSize.Width)
                     {
-                        this._CuurentViewInfo.View[(int)Window.Main].X = SystemInformation.PrimaryMonitorSize.Width + 1;
-                        this._iipcSharedObject.SetWindowPos((int)Window.Main, this._CuurentViewInfo.View[(int)Window.Main].X, this._CuurentViewInfo.View[(int)Window.Main].Y);
+                        this._CurrentViewInfo.View[(int)Window.Main].X = SystemInformation.PrimaryMonitorSize.Width + 1;
+                        this._iipcSharedObject.SetWindowPos((int)Window.Main, this._CurrentViewInfo.View[(int)Window.Main].X, this._CurrentViewInfo.View[(int)Window.Main].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
-                    this._CuurentViewInfo.View[(int)Window.Main].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Main].State = (int)WindowState.Maximized;
+                    this._CurrentViewInfo.View[(int)Window.Main].State_Dirty = true;
                 }
                 if (af == AppForm.Both || af == AppForm.Folder)
                 {
-                    if (this._CuurentViewInfo.View[(int)Window.Form].State != (int)WindowState.Normal)
+                    if (this._CurrentViewInfo.View[(int)Window.Form].State != (int)WindowState.Normal)
                     {
                         this._iipcSharedObject.SetWindowState((int)Window.Form, (int)WindowState.Normal);
                     }
-                    if (this._CuurentViewInfo.View[(int)Window.Form].X + this._BorderWidth <= SystemInformation.PrimaryMonitorSize.Width)
+                    if (this._CurrentViewInfo.View[(int)Window.Form].X + this._BorderWidth <= SystemInformation.PrimaryMonitorSize.Width)
                     {
-                        this._CuurentViewInfo.View[(int)Window.Form].X = SystemInformation.PrimaryMonitorSize.Width + 1;
-                        this._iipcSharedObject.SetWindowPos((int)Window.Form, this._CuurentViewInfo.View[(int)Window.Form].X, this._CuurentViewInfo.View[(int)Window.Form].Y);
+                        this._CurrentViewInfo.View[(int)Window.Form].X = SystemInformation.PrimaryMonitorSize.Width + 1;
+                        this._iipcSharedObject.SetWindowPos((int)Window.Form, this._CurrentViewInfo.View[(int)Window.Form].X, this._CurrentViewInfo.View[(int)Window.Form].Y);
                     }
-                    this._CuurentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
-                    this._CuurentViewInfo.View[(int)Window.Form].State_Dirty = true;
+                    this._CurrentViewInfo.View[(int)Window.Form].State = (int)WindowState.Maximized;
+                    this._CurrentViewInfo.View[(int)Window.Form].State_Dirty = true;
                 }
 
                 this.UpdateFormView(af);
@@ -2372,7 +2372,7 @@ namespace Garrador.GXConnect
                 }
                 else
                 {
-                    this._CuurentViewInfo.View = new ViewInfo[Forms];
+                    this._CurrentViewInfo.View = new ViewInfo[Forms];
                 }
                 for (int w = 0; w < Forms; w++)
                 {
@@ -2392,17 +2392,17 @@ namespace Garrador.GXConnect
                     }
                     else
                     {
-                        this._CuurentViewInfo.View[w].Loaded = false;
-                        this._CuurentViewInfo.View[w].State = 0;
-                        this._CuurentViewInfo.View[w].State_Dirty = false;
-                        this._CuurentViewInfo.View[w].X = 0;
-                        this._CuurentViewInfo.View[w].X_Dirty = false;
-                        this._CuurentViewInfo.View[w].Y = 0;
-                        this._CuurentViewInfo.View[w].Y_Dirty = false;
-                        this._CuurentViewInfo.View[w].W = 0;
-                        this._CuurentViewInfo.View[w].W_Dirty = false;
-                        this._CuurentViewInfo.View[w].H = 0;
-                        this._CuurentViewInfo.View[w].H_Dirty = false;
+                        this._CurrentViewInfo.View[w].Loaded = false;
+                        this._CurrentViewInfo.View[w].State = 0;
+                        this._CurrentViewInfo.View[w].State_Dirty = false;
+                        this._CurrentViewInfo.View[w].X = 0;
+                        this._CurrentViewInfo.View[w].X_Dirty = false;
+                        this._CurrentViewInfo.View[w].Y = 0;
+                        this._CurrentViewInfo.View[w].Y_Dirty = false;
+                        this._CurrentViewInfo.View[w].W = 0;
+                        this._CurrentViewInfo.View[w].W_Dirty = false;
+                        this._CurrentViewInfo.View[w].H = 0;
+                        this._CurrentViewInfo.View[w].H_Dirty = false;
                     }
                 }
             }
@@ -2429,12 +2429,12 @@ namespace Garrador.GXConnect
                         }
                         else
                         {
-                            this._CuurentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
-                            this._CuurentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
-                            this._CuurentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
-                            this._CuurentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
-                            this._CuurentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
-                            this._CuurentViewInfo.View[w].Loaded = true;
+                            this._CurrentViewInfo.View[w].State = this._iipcSharedObject.GetWindowState(w);
+                            this._CurrentViewInfo.View[w].X = this._iipcSharedObject.GetWindowPos(w).X;
+                            this._CurrentViewInfo.View[w].Y = this._iipcSharedObject.GetWindowPos(w).Y;
+                            this._CurrentViewInfo.View[w].W = this._iipcSharedObject.GetWindowSize(w).Width;
+                            this._CurrentViewInfo.View[w].H = this._iipcSharedObject.GetWindowSize(w).Height;
+                            this._CurrentViewInfo.View[w].Loaded = true;
                         }
                     }
                     catch (Exception)
@@ -2445,7 +2445,7 @@ namespace Garrador.GXConnect
                         }
                         else
                         {
-                            this._CuurentViewInfo.View[w].Loaded = false;
+                            this._CurrentViewInfo.View[w].Loaded = false;
                         }
                     }
                 }
@@ -2454,7 +2454,7 @@ namespace Garrador.GXConnect
             {
                 // The current snapshot starts out equal to the startup one, in its own copy of the
                 // array, so edits to the current snapshot leave the startup bounds as they were.
-                this._CuurentViewInfo.View = (ViewInfo[])this._StartupViewInfo.View.Clone();
+                this._CurrentViewInfo.View = (ViewInfo[])this._StartupViewInfo.View.Clone();
             }
         }
 
@@ -2466,70 +2466,70 @@ namespace Garrador.GXConnect
             {
                 try
                 {
-                    if (this._CuurentViewInfo.View[FormNbr].State_Dirty)
+                    if (this._CurrentViewInfo.View[FormNbr].State_Dirty)
                     {
-                        if (this._iipcSharedObject.GetWindowState(FormNbr) != this._CuurentViewInfo.View[FormNbr].State)
+                        if (this._iipcSharedObject.GetWindowState(FormNbr) != this._CurrentViewInfo.View[FormNbr].State)
                         {
                             // The re-read below replaces any pending X/Y/W/H edits with the bounds
                             // the viewer chose for the new state. A caller who sets state and
                             // bounds together gets the viewer's bounds unless they push again.
-                            this._iipcSharedObject.SetWindowState(FormNbr, this._CuurentViewInfo.View[FormNbr].State);
-                            this._CuurentViewInfo.View[FormNbr].X = this._iipcSharedObject.GetWindowPos(FormNbr).X;
-                            this._CuurentViewInfo.View[FormNbr].Y = this._iipcSharedObject.GetWindowPos(FormNbr).Y;
-                            this._CuurentViewInfo.View[FormNbr].W = this._iipcSharedObject.GetWindowSize(FormNbr).Width;
-                            this._CuurentViewInfo.View[FormNbr].H = this._iipcSharedObject.GetWindowSize(FormNbr).Height;
+                            this._iipcSharedObject.SetWindowState(FormNbr, this._CurrentViewInfo.View[FormNbr].State);
+                            this._CurrentViewInfo.View[FormNbr].X = this._iipcSharedObject.GetWindowPos(FormNbr).X;
+                            this._CurrentViewInfo.View[FormNbr].Y = this._iipcSharedObject.GetWindowPos(FormNbr).Y;
+                            this._CurrentViewInfo.View[FormNbr].W = this._iipcSharedObject.GetWindowSize(FormNbr).Width;
+                            this._CurrentViewInfo.View[FormNbr].H = this._iipcSharedObject.GetWindowSize(FormNbr).Height;
                         }
                         else
                         {
                             //?	Questionable for both Main and Folder form.
-                            this._iipcSharedObject.SetWindowState(FormNbr, this._CuurentViewInfo.View[FormNbr].State);
+                            this._iipcSharedObject.SetWindowState(FormNbr, this._CurrentViewInfo.View[FormNbr].State);
                         }
                     }
 
                     //?	Min Values (-_BorderWith to 175 x 30).
-                    if (this._CuurentViewInfo.View[FormNbr].X_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
+                    if (this._CurrentViewInfo.View[FormNbr].X_Dirty ||
+                        (this._CurrentViewInfo.View[FormNbr].State_Dirty && (this._CurrentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
-                        if (this._CuurentViewInfo.View[FormNbr].X < -this._BorderWidth)
+                        if (this._CurrentViewInfo.View[FormNbr].X < -this._BorderWidth)
                         {
-                            this._CuurentViewInfo.View[FormNbr].X_Dirty = true;
-                            this._CuurentViewInfo.View[FormNbr].X = 0;
+                            this._CurrentViewInfo.View[FormNbr].X_Dirty = true;
+                            this._CurrentViewInfo.View[FormNbr].X = 0;
                         }
                     }
-                    if (this._CuurentViewInfo.View[FormNbr].Y_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
+                    if (this._CurrentViewInfo.View[FormNbr].Y_Dirty ||
+                        (this._CurrentViewInfo.View[FormNbr].State_Dirty && (this._CurrentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
-                        if (this._CuurentViewInfo.View[FormNbr].Y < -this._BorderWidth)
+                        if (this._CurrentViewInfo.View[FormNbr].Y < -this._BorderWidth)
                         {
-                            this._CuurentViewInfo.View[FormNbr].Y_Dirty = true;
-                            this._CuurentViewInfo.View[FormNbr].Y = 0;
+                            this._CurrentViewInfo.View[FormNbr].Y_Dirty = true;
+                            this._CurrentViewInfo.View[FormNbr].Y = 0;
                         }
                     }
-                    if (this._CuurentViewInfo.View[FormNbr].W_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
+                    if (this._CurrentViewInfo.View[FormNbr].W_Dirty ||
+                        (this._CurrentViewInfo.View[FormNbr].State_Dirty && (this._CurrentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
-                        if (this._CuurentViewInfo.View[FormNbr].W < 175)
+                        if (this._CurrentViewInfo.View[FormNbr].W < 175)
                         {
-                            this._CuurentViewInfo.View[FormNbr].W_Dirty = true;
-                            this._CuurentViewInfo.View[FormNbr].W = 175;
+                            this._CurrentViewInfo.View[FormNbr].W_Dirty = true;
+                            this._CurrentViewInfo.View[FormNbr].W = 175;
                         }
                     }
-                    if (this._CuurentViewInfo.View[FormNbr].H_Dirty ||
-                        (this._CuurentViewInfo.View[FormNbr].State_Dirty && (this._CuurentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
+                    if (this._CurrentViewInfo.View[FormNbr].H_Dirty ||
+                        (this._CurrentViewInfo.View[FormNbr].State_Dirty && (this._CurrentViewInfo.View[FormNbr].State == (int)WindowState.Normal)))
                     {
-                        if (this._CuurentViewInfo.View[FormNbr].H < 30)
+                        if (this._CurrentViewInfo.View[FormNbr].H < 30)
                         {
-                            this._CuurentViewInfo.View[FormNbr].H_Dirty = true;
-                            this._CuurentViewInfo.View[FormNbr].H = 30;
+                            this._CurrentViewInfo.View[FormNbr].H_Dirty = true;
+                            this._CurrentViewInfo.View[FormNbr].H = 30;
                         }
                     }
-                    if (this._CuurentViewInfo.View[FormNbr].X_Dirty || this._CuurentViewInfo.View[FormNbr].Y_Dirty)
+                    if (this._CurrentViewInfo.View[FormNbr].X_Dirty || this._CurrentViewInfo.View[FormNbr].Y_Dirty)
                     {
-                        this._iipcSharedObject.SetWindowPos(FormNbr, this._CuurentViewInfo.View[FormNbr].X, this._CuurentViewInfo.View[FormNbr].Y);
+                        this._iipcSharedObject.SetWindowPos(FormNbr, this._CurrentViewInfo.View[FormNbr].X, this._CurrentViewInfo.View[FormNbr].Y);
                     }
-                    if (this._CuurentViewInfo.View[FormNbr].W_Dirty || this._CuurentViewInfo.View[FormNbr].H_Dirty)
+                    if (this._CurrentViewInfo.View[FormNbr].W_Dirty || this._CurrentViewInfo.View[FormNbr].H_Dirty)
                     {
-                        this._iipcSharedObject.SetWindowSize(FormNbr, this._CuurentViewInfo.View[FormNbr].W, this._CuurentViewInfo.View[FormNbr].H);
+                        this._iipcSharedObject.SetWindowSize(FormNbr, this._CurrentViewInfo.View[FormNbr].W, this._CurrentViewInfo.View[FormNbr].H);
                     }
                 }
                 catch (Exception)
