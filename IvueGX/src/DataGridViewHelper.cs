@@ -261,17 +261,17 @@ namespace IvueGX
         /// <summary>
         /// rowIndex must be an existing row, or the indexer throws.
         /// </summary>
-        public void SetRowHighlighting(int rowIndex, Color clrHightlight)
+        public void SetRowHighlighting(int rowIndex, Color clrHighlight)
         {
             //highlight the entire row
             for (int j = 0; j < _dgv.ColumnCount; j++)
-                _dgv.Rows[rowIndex].Cells[j].Style.BackColor = clrHightlight;
+                _dgv.Rows[rowIndex].Cells[j].Style.BackColor = clrHighlight;
         }
 
         /// <summary>
         /// A null array does nothing. Each entry is a column index and must exist in every row.
         /// </summary>
-        public void SetColumnHighlighting(int[] highlightCols, Color clrHightlight)
+        public void SetColumnHighlighting(int[] highlightCols, Color clrHighlight)
         {
             if (highlightCols != null)
             {
@@ -280,7 +280,7 @@ namespace IvueGX
                     //highlight a subset of the row
 
                     for (int j = 0; j < highlightCols.Length; j++)
-                        _dgv.Rows[i].Cells[highlightCols[j]].Style.BackColor = clrHightlight;
+                        _dgv.Rows[i].Cells[highlightCols[j]].Style.BackColor = clrHighlight;
                 }
             }
         }
@@ -288,19 +288,19 @@ namespace IvueGX
         /// <summary>
         /// Names not in the grid are skipped without error.
         /// </summary>
-        public void SetColumnHighlighting(int rowIndex, List<string> colFilterList, Color clrHightlight)
+        public void SetColumnHighlighting(int rowIndex, List<string> colFilterList, Color clrHighlight)
         {
             if (colFilterList.Count > 0)
             {
                 foreach (string filterCol in colFilterList)
                     if (_dgv.Columns.Contains(filterCol))
-                        _dgv.Rows[rowIndex].Cells[filterCol].Style.BackColor = clrHightlight;
+                        _dgv.Rows[rowIndex].Cells[filterCol].Style.BackColor = clrHighlight;
             }
         }
 
-        public void SetColumnHighlighting(int rowIndex, string columnName, Color clrHightlight)
+        public void SetColumnHighlighting(int rowIndex, string columnName, Color clrHighlight)
         {
-            if (_dgv.Columns.Contains(columnName)) _dgv.Rows[rowIndex].Cells[columnName].Style.BackColor = clrHightlight;
+            if (_dgv.Columns.Contains(columnName)) _dgv.Rows[rowIndex].Cells[columnName].Style.BackColor = clrHighlight;
         }
 
         /// <summary>
