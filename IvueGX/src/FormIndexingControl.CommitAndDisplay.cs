@@ -644,9 +644,9 @@ namespace IvueGX
 
           switch (ci._postCommitAction)
           {
-            case 1: pages = true; break;
-            case 2: unindexed = true; break;
-            case 3: delete = true; break;
+            case (int)PostCommitActions.PreserveDocument: pages = true; break;
+            case (int)PostCommitActions.PreserveUnindexed: unindexed = true; break;
+            case (int)PostCommitActions.DeleteDocument: delete = true; break;
             default: break;
           }
         } // using

@@ -513,7 +513,7 @@ namespace IvueGX
 
         #endregion
 
-        #region PPP - Indexing Event Handlers
+        #region Indexing Event Handlers
 
         /// <summary>The rows selected when the right button went down; see dgvDocuments_CellClick.</summary>
         private DataGridViewRow[] _rowsAtRightClick = null;
@@ -1109,7 +1109,7 @@ namespace IvueGX
             treeViewSubfolders.SelectedNode = treeViewSubfolders.GetNodeAt(e.X, e.Y) ?? treeViewSubfolders.SelectedNode;
             if (treeViewSubfolders.SelectedNode.Level != 0) return;
             // Pageset values can be edited only when bit 1 of the list flags is set.
-            if ((_currIndexList.Flags & 1) != 1) return;
+            if ((_currIndexList.Flags & _ALLOWPALOVERRIDE) != _ALLOWPALOVERRIDE) return;
 
             int currPAL = -1;
             int uiPAL;

@@ -34,9 +34,9 @@ namespace IvueGX
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (rbPreserveDocument.Checked) _postCommitAction = 1;
-            else if (rbPreserveUnindexed.Checked) _postCommitAction = 2;
-            else if (rbDeleteDocument.Checked) _postCommitAction = 3;
+            if (rbPreserveDocument.Checked) _postCommitAction = (int)PostCommitActions.PreserveDocument;
+            else if (rbPreserveUnindexed.Checked) _postCommitAction = (int)PostCommitActions.PreserveUnindexed;
+            else if (rbDeleteDocument.Checked) _postCommitAction = (int)PostCommitActions.DeleteDocument;
         }
     }
 }
