@@ -42,7 +42,7 @@ namespace IvueGX
     {
       if (null == Shared.InternalClient)
           return;
-      int level, con;
+      int level, siblingCount;
       bool valid;
 
       buttonToAllPages.Enabled = tsItemAllPages.Enabled = valid = false;
@@ -70,9 +70,9 @@ namespace IvueGX
 
           if (level == 1)
           {
-            con = treeViewSubfolders.SelectedNode.Parent.Nodes.Count;
+            siblingCount = treeViewSubfolders.SelectedNode.Parent.Nodes.Count;
             tsItemMoveUp.Enabled = buttonPageUp.Enabled = valid = treeViewSubfolders.SelectedNode.Index > 0;                                                      
-            tsItemMoveDown.Enabled = buttonPageDown.Enabled = valid = treeViewSubfolders.SelectedNode.Index < (con - 1);                                           
+            tsItemMoveDown.Enabled = buttonPageDown.Enabled = valid = treeViewSubfolders.SelectedNode.Index < (siblingCount - 1);                                           
           }
         }
       }
@@ -100,7 +100,7 @@ namespace IvueGX
       }
     }
 
-    private void DispayPageFromList()
+    private void DisplayPageFromList()
     {
       if (_enableImageDisplay)
       {
@@ -116,7 +116,7 @@ namespace IvueGX
       }
     }
 
-    private void LoadDisplayFile(int pageId, string s)
+    private void LoadDisplayFile(int pageId, string subfolder)
     {
       string path = string.Empty;
 
@@ -166,7 +166,7 @@ namespace IvueGX
       // The page entry is looked up by page id, so the id must be a key in _currDocumentPageList
       // or this line throws after the file has already been fetched.
       PageEntry pe = _currDocumentPageList[pageId];
-      DisplayFile(path, pe, s);
+      DisplayFile(path, pe, subfolder);
 
       if (_recognitionInstalled)
       {
@@ -376,14 +376,14 @@ namespace IvueGX
 
       this.Cursor = Cursors.WaitCursor;
 
-      FolderUpdateResponse fur2 = null;
+      FolderUpdateResponse response = null;
 
       try
       {
-        fur2 = CloudClient.ApplicationService.ExecuteFolderUpdate(fur);
+        response = CloudClient.ApplicationService.ExecuteFolderUpdate(fur);
         // A null response returns false with no message to the user; the finally block still
         // restores the cursor.
-        if (null == fur2)
+        if (null == response)
             return false;
       }
       catch (Exception ex)
@@ -399,10 +399,10 @@ namespace IvueGX
 
       // Server-side field errors take precedence over the result code, and each one is listed as
       // "source - message (code)".
-      if (fur2.FieldErrors != null && fur2.FieldErrors.Length > 0)
+      if (response.FieldErrors != null && response.FieldErrors.Length > 0)
       {
         StringBuilder sb = new StringBuilder();
-        foreach (FieldError fe in fur2.FieldErrors)
+        foreach (FieldError fe in response.FieldErrors)
           sb.AppendFormat("{0} - {1} ({2})\n", fe.Source, fe.Message, fe.Code);
 
         MessageBox.Show(sb.ToString(), Resource.IDS_IC_ADDFOLDER_DATAERROR, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -412,14 +412,14 @@ namespace IvueGX
       else
       {
         // hit a duplicate condition
-        if (fur2.ResultCode == 2)
+        if (response.ResultCode == 2)
         {
           if (_treePageCount > 0)
           {
             if (!_optionDisableAppendWindow)
             {
               DialogResult dlg = MessageBox.Show(
-                string.Format(ResourceHelper.FixString(Resource.IDS_IC_FOLDEREXISTSASKAPPEND), fur2.DuplicateKeys),
+                string.Format(ResourceHelper.FixString(Resource.IDS_IC_FOLDEREXISTSASKAPPEND), response.DuplicateKeys),
                 Resource.IDS_IC_COMMIT, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
 
               if (dlg == DialogResult.No) return false;
@@ -433,7 +433,7 @@ namespace IvueGX
 
           // An existing folder reported with id -1 cannot be appended to, so the commit stops
           // here.
-          if (fur2.FolderId == -1)
+          if (response.FolderId == -1)
           {
             MessageBox.Show(Resource.IDS_IC_UNEXPECTEDERROR, Resource.IDS_IC_COMMIT, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return false;
@@ -442,9 +442,9 @@ namespace IvueGX
 
         // Only result codes 1 and 2 set _commitFolderId. Any other code still returns true and
         // leaves the previous id in place.
-        if (fur2.ResultCode == 1 || fur2.ResultCode == 2)
+        if (response.ResultCode == 1 || response.ResultCode == 2)
         {
-          _commitFolderId = fur2.FolderId;
+          _commitFolderId = response.FolderId;
         }
       }
 
@@ -945,7 +945,7 @@ namespace IvueGX
       imageControlIndexing.Show();
     }
 
-    private void OpenWebBrowser(string s)
+    private void OpenWebBrowser(string path)
     {
       WebBrowser wb = new WebBrowser();
       wb.Name = _WEBBROWSER_CTRLNAME;
@@ -957,7 +957,7 @@ namespace IvueGX
       imageControlIndexing.Hide();
       wb.Visible = true;
       wb.Show();
-      wb.Navigate(s);
+      wb.Navigate(path);
     }
 
     private void wb_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)

@@ -157,7 +157,7 @@ namespace IvueGX
         /// </summary>
         private bool AutoFillMetadata()
         {
-            ControlLayoutPanel attribPanel = null;
+            ControlLayoutPanel layoutPanel = null;
 
             panelAttributes.Tag = null;
 
@@ -267,11 +267,11 @@ namespace IvueGX
                 if (indexes.Count > 0)
                 {
                     indexesControlFilled = true;
-                    attribPanel = (ControlLayoutPanel)panelIndexes.Tag;
+                    layoutPanel = (ControlLayoutPanel)panelIndexes.Tag;
                     foreach (object obj in indexes)
                     {
                         element = (XmlNode)obj;
-                        attribPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
+                        layoutPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
                     }
                 }
 
@@ -285,13 +285,13 @@ namespace IvueGX
                     {
                         // The attribute panel is skipped when its Tag is still null, for example
                         // when no subfolder selection has rebuilt it since the reset at the top.
-                        attribPanel = (ControlLayoutPanel)panelAttributes.Tag;
-                        if (attribPanel != null)
+                        layoutPanel = (ControlLayoutPanel)panelAttributes.Tag;
+                        if (layoutPanel != null)
                         {
                             foreach (object obj in indexes)
                             {
                                 element = (XmlNode)obj;
-                                attribPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
+                                layoutPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
                             }
                             AddAttributes();
                         }
@@ -321,7 +321,7 @@ namespace IvueGX
         /// </summary>
         private void AutoFillMetadataFX()
         {
-            ControlLayoutPanel attribPanel = null;
+            ControlLayoutPanel indexPanel = null;
 
             panelAttributes.Tag = null;
 
@@ -377,9 +377,9 @@ namespace IvueGX
                 XmlNodeList indexes = xMetaInfo.SelectNodes("//FolderIndexes/*");
                 if (indexes.Count > 0)
                 {
-                    attribPanel = (ControlLayoutPanel)panelIndexes.Tag;
+                    indexPanel = (ControlLayoutPanel)panelIndexes.Tag;
                     foreach (XmlNode element in indexes)
-                        attribPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
+                        indexPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
                 }
             }
         }
@@ -451,9 +451,9 @@ namespace IvueGX
             if (panelIndexes.Tag == null)
                 return false;
 
-            ControlLayoutPanel attribPanel = (ControlLayoutPanel)panelIndexes.Tag;
+            ControlLayoutPanel indexPanel = (ControlLayoutPanel)panelIndexes.Tag;
 
-            foreach (Control c in attribPanel.InputControls)
+            foreach (Control c in indexPanel.InputControls)
                 ToRDA(_rda, c);
 
             Dictionary<string, string> outputValues = null;
@@ -480,7 +480,7 @@ namespace IvueGX
             {
                 foreach (KeyValuePair<string, string> output in outputValues)
                 {
-                    attribPanel.SetControlText(output.Key, output.Value);
+                    indexPanel.SetControlText(output.Key, output.Value);
                 }
                 return true;
             }
@@ -778,7 +778,7 @@ namespace IvueGX
                 newNonImagePages.AddRange(fromDoc.NonImagePageIds);
 
             if (toDoc.NonImagePageIds != null && toDoc.NonImagePageIds.Length > 0)
-                foreach (int n2 in toDoc.NonImagePageIds) newNonImagePages.Add(n2 + fromDoc.PageCount);
+                foreach (int pageNo in toDoc.NonImagePageIds) newNonImagePages.Add(pageNo + fromDoc.PageCount);
 
             if (newNonImagePages.Count > 0) fromDoc.NonImagePageIds = newNonImagePages.ToArray();
 

@@ -27,7 +27,7 @@ namespace IvueGX
 
             uce.Visible = true;
 
-            uce.OnActionEvent += new UCIndexingExtents.ActionEventHandler(c_OnActionEvent);
+            uce.OnActionEvent += new UCIndexingExtents.ActionEventHandler(uce_OnActionEvent);
 
             // The panel docks above whichever view is showing, the web browser if one was added or
             // the image control otherwise, and takes its height from that view so the overall
@@ -74,7 +74,7 @@ namespace IvueGX
         /// empty strings. Any other event type leaves the page as it was, and the panel is closed
         /// in every case.
         /// </summary>
-        void c_OnActionEvent(object sender, ActionEventArgs e)
+        void uce_OnActionEvent(object sender, ActionEventArgs e)
         {
             if (e.EventType == ActionEventTypes.Apply)
             {
@@ -579,12 +579,12 @@ namespace IvueGX
                 _isZoneBanding = false;
                 tsImageOCR.ForeColor = Color.Black;
                 tsImageOCR.Checked = false;
-                ControlLayoutPanel clp1 = (ControlLayoutPanel)panelIndexes.Tag;
-                clp1.OnEditSelected -= new ControlLayoutPanel.EditSelectedHandler(clpIndexes_OnEditSelected);
-                ControlLayoutPanel clp2 = (ControlLayoutPanel)panelAttributes.Tag;
-                if (clp2 != null)
+                ControlLayoutPanel clpIndexes = (ControlLayoutPanel)panelIndexes.Tag;
+                clpIndexes.OnEditSelected -= new ControlLayoutPanel.EditSelectedHandler(clpIndexes_OnEditSelected);
+                ControlLayoutPanel clpAttributes = (ControlLayoutPanel)panelAttributes.Tag;
+                if (clpAttributes != null)
                 {
-                    clp2.OnEditSelected -= new ControlLayoutPanel.EditSelectedHandler(clpAttributes_OnEditSelected);
+                    clpAttributes.OnEditSelected -= new ControlLayoutPanel.EditSelectedHandler(clpAttributes_OnEditSelected);
                 }
                 tsImageOCR.Text = "Recognize";
                 _zoneField = string.Empty;
@@ -600,15 +600,15 @@ namespace IvueGX
                 _isZoneBanding = true;
                 tsImageOCR.ForeColor = Color.DarkRed;
                 tsImageOCR.Checked = true;
-                ControlLayoutPanel clp1 = (ControlLayoutPanel)panelIndexes.Tag;
+                ControlLayoutPanel clpIndexes = (ControlLayoutPanel)panelIndexes.Tag;
                 // Selects the first field to recognize, starting from PAL. The button text is only
                 // changed when a field name comes back.
-                _zoneField = clp1.SetNextControl("PAL");
-                clp1.OnEditSelected += new ControlLayoutPanel.EditSelectedHandler(clpIndexes_OnEditSelected);
-                ControlLayoutPanel clp2 = (ControlLayoutPanel)panelAttributes.Tag;
-                if (clp2 != null)
+                _zoneField = clpIndexes.SetNextControl("PAL");
+                clpIndexes.OnEditSelected += new ControlLayoutPanel.EditSelectedHandler(clpIndexes_OnEditSelected);
+                ControlLayoutPanel clpAttributes = (ControlLayoutPanel)panelAttributes.Tag;
+                if (clpAttributes != null)
                 {
-                    clp2.OnEditSelected += new ControlLayoutPanel.EditSelectedHandler(clpAttributes_OnEditSelected);
+                    clpAttributes.OnEditSelected += new ControlLayoutPanel.EditSelectedHandler(clpAttributes_OnEditSelected);
                 }
                 if (!string.IsNullOrEmpty(_zoneField))
                     tsImageOCR.Text = "Recognize: " + _zoneField;

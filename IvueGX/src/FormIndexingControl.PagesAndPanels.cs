@@ -834,9 +834,9 @@ namespace IvueGX
                     }
 
                     recodeValue = -1;
-                    IcmFieldMetadata.ValidateFieldResult control_result = field.ValidateAttributeField(attributeValueDict[field.ColumnName].inputValue, ref recodeValue);
-                    if (control_result == IcmFieldMetadata.ValidateFieldResult.Success ||
-                        control_result == IcmFieldMetadata.ValidateFieldResult.Recoded)
+                    IcmFieldMetadata.ValidateFieldResult validateResult = field.ValidateAttributeField(attributeValueDict[field.ColumnName].inputValue, ref recodeValue);
+                    if (validateResult == IcmFieldMetadata.ValidateFieldResult.Success ||
+                        validateResult == IcmFieldMetadata.ValidateFieldResult.Recoded)
                     {
                         // -1 is used as "no recode"; when a recoded value comes back, it is stored
                         // alongside the input.
@@ -853,7 +853,7 @@ namespace IvueGX
                     }
                     else
                     {
-                        layoutPanel.SetError(ctrl, LanguageLocalizer.LiteralizeValidateFieldResult(control_result));
+                        layoutPanel.SetError(ctrl, LanguageLocalizer.LiteralizeValidateFieldResult(validateResult));
                         // Only the first failing control gets focus; every failing control is
                         // still marked.
                         if (errControl == null) errControl = ctrl;
@@ -1131,7 +1131,7 @@ namespace IvueGX
             buttonCommit.Text = Resource.IDS_IC_COMMIT;
             _appendFolderId = 0;
 
-            Dictionary<string, string> attributeValueDict = new Dictionary<string, string>();
+            Dictionary<string, string> folderValueDict = new Dictionary<string, string>();
 
             ControlLayoutPanel layoutPanel = (ControlLayoutPanel)panelIndexes.Tag;
 
@@ -1143,11 +1143,11 @@ namespace IvueGX
                 fieldValue = layoutPanel.GetControlText(field.ColumnName);
                 if (!String.IsNullOrEmpty(fieldValue))
                     if (fieldValue != "*nc*")
-                        attributeValueDict.Add(field.ColumnName, fieldValue);
+                        folderValueDict.Add(field.ColumnName, fieldValue);
             }
             // A search runs only when at least one field has a value.
-            if (attributeValueDict.Count > 0)
-                FormMain.Instance.PerformFormSearchExchange(attributeValueDict);
+            if (folderValueDict.Count > 0)
+                FormMain.Instance.PerformFormSearchExchange(folderValueDict);
         }
         #endregion
         #endregion

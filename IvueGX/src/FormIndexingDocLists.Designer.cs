@@ -557,11 +557,11 @@ namespace IvueGX
                 return;
 
             this.buttonOpenFiltered.Enabled = true;
-            ApplicationDesign nodeIndexDesign = Shared.ApplicationDict[il.AppRefId].Design;
+            ApplicationDesign appDesign = Shared.ApplicationDict[il.AppRefId].Design;
 
             System.Windows.Forms.TreeNode tnParent = null;
             System.Windows.Forms.TreeNode tn = this.treeViewFilterItems.Nodes.Add(IvueGX.LangResources.Resource.IDS_FOLDERINDEXES);
-            foreach (FolderIndex index in nodeIndexDesign.FolderIndexes)
+            foreach (FolderIndex index in appDesign.FolderIndexes)
             {
                 tnParent = tn.Nodes.Add(index.Name);
                 tnParent.Tag = index;
@@ -577,10 +577,10 @@ namespace IvueGX
                 }
             }
 
-            if (nodeIndexDesign.PagesetAttributes != null)
+            if (appDesign.PagesetAttributes != null)
             {
                 tn = this.treeViewFilterItems.Nodes.Add(IvueGX.LangResources.Resource.IDS_ATTRIBUTES);
-                foreach (PagesetAttribute attribute in nodeIndexDesign.PagesetAttributes)
+                foreach (PagesetAttribute attribute in appDesign.PagesetAttributes)
                 {
                     tnParent = tn.Nodes.Add(attribute.DisplayName);
                     tnParent.Tag = attribute;
@@ -606,10 +606,10 @@ namespace IvueGX
                 }
             }
 
-            if (nodeIndexDesign.DocumentTypeNodes != null)
+            if (appDesign.DocumentTypeNodes != null)
             {
                 tn = this.treeViewFilterItems.Nodes.Add(IvueGX.LangResources.Resource.IDS_SUBFOLDERS);
-                foreach (DocumentTypeNode node in nodeIndexDesign.DocumentTypeNodes)
+                foreach (DocumentTypeNode node in appDesign.DocumentTypeNodes)
                 {
                     tnParent = tn.Nodes.Add(node.NodeName);
                     tnParent.Tag = node;
