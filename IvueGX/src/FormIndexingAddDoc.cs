@@ -457,9 +457,8 @@ namespace IvueGX
                     int appRefId = -1;
                     foreach (var p in g.OrderBy(p => p.Name))
                     {
-                        var il = p;
-                        list.Add(il);
-                        appRefId = il.AppRefId;
+                        list.Add(p);
+                        appRefId = p.AppRefId;
                     }
 
                     string appName = string.Empty;

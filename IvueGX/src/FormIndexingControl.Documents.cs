@@ -260,7 +260,6 @@ namespace IvueGX
                 // indexes
                 //
                 XmlNodeList indexes = xMetaInfo.SelectNodes("//FolderIndexes/*");
-                XmlNode element;
                 // Each child element needs Name and Value attributes; a missing one throws a
                 // NullReferenceException. panelIndexes.Tag is assumed to hold the layout panel
                 // once an application is selected.
@@ -268,9 +267,8 @@ namespace IvueGX
                 {
                     indexesControlFilled = true;
                     layoutPanel = (ControlLayoutPanel)panelIndexes.Tag;
-                    foreach (object obj in indexes)
+                    foreach (XmlNode element in indexes)
                     {
-                        element = (XmlNode)obj;
                         layoutPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
                     }
                 }
@@ -288,9 +286,8 @@ namespace IvueGX
                         layoutPanel = (ControlLayoutPanel)panelAttributes.Tag;
                         if (layoutPanel != null)
                         {
-                            foreach (object obj in indexes)
+                            foreach (XmlNode element in indexes)
                             {
-                                element = (XmlNode)obj;
                                 layoutPanel.SetControlText(element.Attributes["Name"].Value, element.Attributes["Value"].Value);
                             }
                             AddAttributes();
@@ -1041,8 +1038,7 @@ namespace IvueGX
             // page nodes, which have nothing to display.
             if (treeViewSubfolders.SelectedNode.Level == 1 && _currDocument != null)
             { // this will be a "page selected" node
-                TreeNode n = e.Node;
-                LoadDisplayFile(int.Parse(n.Text), e.Node.Parent.Text);
+                LoadDisplayFile(int.Parse(e.Node.Text), e.Node.Parent.Text);
             }
 
             if (_activeApplication.HasAttributes)
@@ -1091,7 +1087,7 @@ namespace IvueGX
             using (FormIndexingPAL frmPAL = new FormIndexingPAL())
             {
                 frmPAL.labelAssoc.Text = assoc;
-                frmPAL.nudPAL.Value = (decimal)(pal == -1 ? 0 : pal);
+                frmPAL.nudPAL.Value = pal == -1 ? 0 : pal;
 
                 frmPAL.Location = new Point(screenXY.X, screenXY.Y);
 

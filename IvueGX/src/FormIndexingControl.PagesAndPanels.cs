@@ -57,7 +57,7 @@ namespace IvueGX
                     if (listViewPages.SelectedItems.Count == 0) return;
                     screenOffset = SystemInformation.WorkingArea.Location;
                     // Do Drag and Drop
-                    DragDropEffects dropEffect = listViewPages.DoDragDrop(0, DragDropEffects.Move);
+                    listViewPages.DoDragDrop(0, DragDropEffects.Move);
                 }
             }
         }
@@ -155,18 +155,16 @@ namespace IvueGX
             ListViewItem listItem;
             if (mode == 0)
             {
-                foreach (ListViewItem pageEntry in listViewPages.SelectedItems)
+                foreach (ListViewItem item in listViewPages.SelectedItems)
                 {
-                    listItem = (ListViewItem)pageEntry;
-                    moveQ.Enqueue(listItem);
+                    moveQ.Enqueue(item);
                 }
             }
             else
             {
-                foreach (ListViewItem pageEntry in listViewPages.Items)
+                foreach (ListViewItem item in listViewPages.Items)
                 {
-                    listItem = (ListViewItem)pageEntry;
-                    moveQ.Enqueue(listItem);
+                    moveQ.Enqueue(item);
                 }
             }
 
@@ -408,11 +406,9 @@ namespace IvueGX
 
             List<int> page_number_list = new List<int>();
 
-            ListViewItem listItem;
             foreach (ListViewItem item in listViewPages.SelectedItems)
             {
-                listItem = (ListViewItem)item;
-                page_number_list.Add((int)listItem.Tag);
+                page_number_list.Add((int)item.Tag);
             }
 
             this.Cursor = Cursors.WaitCursor;
@@ -425,8 +421,7 @@ namespace IvueGX
                     listViewPages.BeginUpdate();
                     foreach (ListViewItem item in listViewPages.SelectedItems)
                     {
-                        listItem = (ListViewItem)item;
-                        listItem.Remove();
+                        item.Remove();
                     }
                     listViewPages.EndUpdate();
                     // Assumes every selected page belonged to the current document's page count.
@@ -804,13 +799,11 @@ namespace IvueGX
             Control errControl = null;
 
             Dictionary<string, AttributeEntity> attributeValueDict = new Dictionary<string, AttributeEntity>();
-            IcmFieldMetadata field;
             Control ctrl;
             int recodeValue;
 
-            foreach (IcmFieldMetadata attrField in _activeApplication.AttributeFields)
+            foreach (IcmFieldMetadata field in _activeApplication.AttributeFields)
             {
-                field = attrField;
                 if (panelAttributes.Controls.ContainsKey(field.ColumnName))
                 {
                     ctrl = panelAttributes.Controls[field.ColumnName];
@@ -1135,11 +1128,9 @@ namespace IvueGX
 
             ControlLayoutPanel layoutPanel = (ControlLayoutPanel)panelIndexes.Tag;
 
-            IcmFieldMetadata field;
             string fieldValue;
-            foreach (IcmFieldMetadata folderField in _activeApplication.FolderFields)
+            foreach (IcmFieldMetadata field in _activeApplication.FolderFields)
             {
-                field = folderField;
                 fieldValue = layoutPanel.GetControlText(field.ColumnName);
                 if (!String.IsNullOrEmpty(fieldValue))
                     if (fieldValue != "*nc*")

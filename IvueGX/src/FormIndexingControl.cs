@@ -644,8 +644,7 @@ namespace IvueGX
           UIUpdateState ();
           if (_enableImageDisplay)
           {
-            ListViewItem currlvi = listViewPages.Items[0];
-            LoadDisplayFile ((int)currlvi.Tag, IvueGX.LangResources.Resource.IDS_PAGE);
+            LoadDisplayFile ((int)listViewPages.Items[0].Tag, IvueGX.LangResources.Resource.IDS_PAGE);
           }
         }
       }

@@ -306,9 +306,8 @@ namespace IvueGX
                     int appRefId = -1;
                     foreach (var appRef in from p in groupByAppRef orderby p.Name select p)
                     {
-                        IndexList item = appRef;
-                        list.Add(item);
-                        appRefId = item.AppRefId;
+                        list.Add(appRef);
+                        appRefId = appRef.AppRefId;
                     }
 
                     string groupName = string.Empty;
@@ -325,9 +324,8 @@ namespace IvueGX
                 foreach (var kvp in dictAppRef)
                 {
                     var group = this.listViewDocLists.Groups.Add(kvp.Key, kvp.Key);
-                    foreach (IndexList indexList in kvp.Value)
+                    foreach (IndexList item in kvp.Value)
                     {
-                        IndexList item = indexList;
                         var listViewItem = this.listViewDocLists.Items.Add(item.Name);
                         listViewItem.Group = group;
                         listViewItem.SubItems.Add(item.Type);
@@ -389,9 +387,8 @@ namespace IvueGX
                         int appRefId = -1;
                         foreach (var appRef in from p in groupByAppRef orderby p.Name select p)
                         {
-                            IndexList item = appRef;
-                            list.Add(item);
-                            appRefId = item.AppRefId;
+                            list.Add(appRef);
+                            appRefId = appRef.AppRefId;
                         }
 
                         string groupName = string.Empty;
@@ -408,9 +405,8 @@ namespace IvueGX
                     foreach (var kvp in dictAppRef)
                     {
                         var group = this.listViewDocLists.Groups.Add(kvp.Key, kvp.Key);
-                        foreach (IndexList il in kvp.Value)
+                        foreach (IndexList indexList in kvp.Value)
                         {
-                            IndexList indexList = il;
                             var listViewItem = this.listViewDocLists.Items.Add(indexList.Name);
                             listViewItem.Group = group;
                             foreach (IndexListDetail ild in this._indexListsDetail)
@@ -632,7 +628,6 @@ namespace IvueGX
 
         private void treeViewFilterItems_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            string parentName = string.Empty;
             this.textBoxFilterValue.Enabled = true;
             this.textBoxFilterValue.Text = "";
 
@@ -690,7 +685,6 @@ namespace IvueGX
             if (this.treeViewFilterItems.SelectedNode.Tag is DocumentTypeNode)
             {
                 this.labelFV.Text = IvueGX.LangResources.Resource.IDS_SUBFOLDER;
-                DocumentTypeNode node = (DocumentTypeNode)this.treeViewFilterItems.SelectedNode.Tag;
                 this.textBoxFilterValue.Text = this.treeViewFilterItems.SelectedNode.Text;
             }
         }
