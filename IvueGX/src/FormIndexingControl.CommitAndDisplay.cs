@@ -885,18 +885,18 @@ namespace IvueGX
       }
       else
       {
-        int pstOption = 0;
+        int pdfOption = 0;
         if (Path.GetExtension(path).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
         { 
           // In a 64-bit process PDFs always go to the native viewer instead of the embedded
           // browser.
           if (System.Environment.Is64BitProcess)
-            pstOption = -1; 
+            pdfOption = -1; 
           else
-           pstOption = 1;
+           pdfOption = 1;
                
         }
-          if (UserIndexingSettings.Current.IndexingAutoOpenVFs || pstOption == -1)
+          if (UserIndexingSettings.Current.IndexingAutoOpenVFs || pdfOption == -1)
         {
           InvokeNativeFileViewer();
         }

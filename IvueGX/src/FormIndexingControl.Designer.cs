@@ -358,7 +358,7 @@ namespace IvueGX
             // 
             this.menuItemMove.Name = "menuItemMove";
             resources.ApplyResources(this.menuItemMove, "menuItemMove");
-            this.menuItemMove.Click += new System.EventHandler(this.menuItemMove_Click_1);
+            this.menuItemMove.Click += new System.EventHandler(this.menuItemMove_Click);
             // 
             // menuItemMoveAll
             // 

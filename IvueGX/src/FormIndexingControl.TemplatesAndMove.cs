@@ -240,7 +240,7 @@ namespace IvueGX
 
         #region Methods - Move List
 
-        private void menuItemMove_Click_1(object sender, EventArgs e)
+        private void menuItemMove_Click(object sender, EventArgs e)
         {
             if (dgvDocuments.SelectedRows.Count != 1)
                 return;
