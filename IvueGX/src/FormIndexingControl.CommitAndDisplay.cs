@@ -43,15 +43,14 @@ namespace IvueGX
       if (null == Shared.InternalClient)
           return;
       int level, siblingCount;
-      bool valid;
 
-      buttonToAllPages.Enabled = tsItemAllPages.Enabled = valid = false;
-      buttonToSelPages.Enabled = tsItemSelectPages.Enabled = valid = false;
-      buttonFromAllPages.Enabled = tsItemUndoAllPages.Enabled = valid = false;
-      buttonFromSelPages.Enabled = tsItemUndoSelectPage.Enabled = valid = false;
-      buttonPageUp.Enabled = tsItemMoveUp.Enabled = valid = false;
-      buttonPageDown.Enabled = tsItemMoveDown.Enabled = valid = false;           
-      buttonDeletePages.Enabled = tsItemDelete.Enabled = valid = listViewPages.SelectedItems.Count > 0;   
+      buttonToAllPages.Enabled = tsItemAllPages.Enabled = false;
+      buttonToSelPages.Enabled = tsItemSelectPages.Enabled = false;
+      buttonFromAllPages.Enabled = tsItemUndoAllPages.Enabled = false;
+      buttonFromSelPages.Enabled = tsItemUndoSelectPage.Enabled = false;
+      buttonPageUp.Enabled = tsItemMoveUp.Enabled = false;
+      buttonPageDown.Enabled = tsItemMoveDown.Enabled = false;           
+      buttonDeletePages.Enabled = tsItemDelete.Enabled = listViewPages.SelectedItems.Count > 0;   
       buttonSeparatePages.Enabled = false;
       if (listViewPages.SelectedItems.Count == 1)
         if (listViewPages.SelectedItems[0].Index > 0)
@@ -66,13 +65,13 @@ namespace IvueGX
           tsItemAllPages.Enabled = buttonToAllPages.Enabled = level == 0 && listViewPages.Items.Count > 0;
           tsItemSelectPages.Enabled = buttonToSelPages.Enabled = level == 0 && listViewPages.SelectedItems.Count > 0;
           tsItemUndoAllPages.Enabled = buttonFromAllPages.Enabled = level == 0 && treeViewSubfolders.SelectedNode.Nodes.Count > 0;
-          tsItemUndoSelectPage.Enabled = buttonFromSelPages.Enabled = valid = level == 1;
+          tsItemUndoSelectPage.Enabled = buttonFromSelPages.Enabled = level == 1;
 
           if (level == 1)
           {
             siblingCount = treeViewSubfolders.SelectedNode.Parent.Nodes.Count;
-            tsItemMoveUp.Enabled = buttonPageUp.Enabled = valid = treeViewSubfolders.SelectedNode.Index > 0;                                                      
-            tsItemMoveDown.Enabled = buttonPageDown.Enabled = valid = treeViewSubfolders.SelectedNode.Index < (siblingCount - 1);                                           
+            tsItemMoveUp.Enabled = buttonPageUp.Enabled = treeViewSubfolders.SelectedNode.Index > 0;                                                      
+            tsItemMoveDown.Enabled = buttonPageDown.Enabled = treeViewSubfolders.SelectedNode.Index < (siblingCount - 1);                                           
           }
         }
       }

@@ -351,13 +351,13 @@ namespace IvueGX
             // first, make ID swap
             int id = int.Parse(selected.Text);
 
-            int nextID;
+            int siblingID;
             if (swapDirection == 0)
             {
                 // Direction 0 needs a previous sibling and any other value needs a next sibling;
                 // at the first or last page the sibling is null and int.Parse of its text throws.
-                nextID = int.Parse(selected.PrevNode.Text);
-                selected.Text = nextID.ToString();
+                siblingID = int.Parse(selected.PrevNode.Text);
+                selected.Text = siblingID.ToString();
                 selected.PrevNode.Text = id.ToString();
 
                 object swapID = selected.Tag;
@@ -368,8 +368,8 @@ namespace IvueGX
             }
             else
             {
-                nextID = int.Parse(selected.NextNode.Text);
-                selected.Text = nextID.ToString();
+                siblingID = int.Parse(selected.NextNode.Text);
+                selected.Text = siblingID.ToString();
                 selected.NextNode.Text = id.ToString();
 
                 object swapID = selected.Tag;
