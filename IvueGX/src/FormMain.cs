@@ -579,15 +579,15 @@ namespace IvueGX
 
         /// <summary>
         /// Copies the local settings of every application and the indexing settings to the
-        /// provider's settings store. Process1 appends an entry on every call, so it runs once.
+        /// provider's settings store. MigrateApplicationSettings appends an entry on every call, so it runs once.
         /// </summary>
         private void menuItemUpgradeSettings_Click(object sender, EventArgs e)
         {
             try
             {
                 foreach (int appId in Shared.ApplicationDict.Keys)
-                    Upgrade.Process1(Shared.InternalClient.ApplicationDomain, appId);
-                Upgrade.Process2();
+                    Upgrade.MigrateApplicationSettings(Shared.InternalClient.ApplicationDomain, appId);
+                Upgrade.MigrateIndexingSettings();
                 Upgrade.Commit(Shared.InternalClient.SessionID);
                 menuItemUpgradeSettings.Enabled = false;
                 SetStatus(string.Format("Settings of {0} application(s) saved to the provider.", Shared.ApplicationDict.Count), false);

@@ -15,7 +15,7 @@ namespace IvueGX
     {
         public static void Commit(string sessionId)
         {
-            // Pushes whatever Process1 and Process2 placed into the shared settings store. If
+            // Pushes whatever MigrateApplicationSettings and MigrateIndexingSettings placed into the shared settings store. If
             // Commit runs before them, none of the migrated values are included.
             SettingsStorageProvider.Current.SaveCloud(sessionId);
         }
@@ -24,7 +24,7 @@ namespace IvueGX
         /// Copies this app's local preferences into a new ApplicationSettings entry. A second call
         /// for the same appid adds a second entry, because the section is appended to.
         /// </summary>
-        public static void Process1(String domain, int appid)
+        public static void MigrateApplicationSettings(String domain, int appid)
         {
             // Main App Settings
 
@@ -107,7 +107,7 @@ namespace IvueGX
             applicationSetting.FolderViewPortfolio = fvpo;
         }
 
-        public static void Process2()
+        public static void MigrateIndexingSettings()
         {
             // Fills UserIndexingSettings.Current, which every line below reads.
             UserIndexingSettings.Load();
@@ -136,7 +136,7 @@ namespace IvueGX
             indexingSettings.RetainIndexes.Value = UserIndexingSettings.Current.IndexingRetainIndexes;
          
             // Replaces the whole indexing section instead of merging, so a previously stored
-            // indexing section is overwritten. Process2 takes no app id, so one section serves all
+            // indexing section is overwritten. MigrateIndexingSettings takes no app id, so one section serves all
             // applications.
             SettingsStorageProvider.Current.IndexingSettingsSection = indexingSettings;
         }
